@@ -1,0 +1,47 @@
+/*
+ * A promotional panel. On Start it asks AppPanelService for an app, then creates a link button
+ * from the prefab under Foreground, pointing at the returned link. When the button's texture has
+ * been set, the background and close button appear, with the close button at the coordinates the
+ * service sent.
+ */
+using UnityEngine;
+
+public class AppPanel : Panel
+{
+	public LinkButton LinkButtonPrefab;
+	public GameObject CloseButton;
+	
+	public AppPanelService Service = new AppPanelService();
+	
+	/// <summary>
+	/// Overridden with an empty body, so the escape key does nothing on this panel.
+	/// </summary>
+	protected override void OnEscape()
+	{
+		
+	}
+	
+	protected override void Start ()
+	{
+		base.Start();
+		
+		Service.RequestApps(
+			(element)=>
+			{
+				LinkButton controller = GameManager.Instantiate<LinkButton>(LinkButtonPrefab);
+				controller.Loading.SetActive(false);
+				controller.Style = null;
+				controller.Url = element.link;
+				// The background and close button stay hidden until this callback runs.
+				controller.SetTexture(element.texture, ()=>
+				      {
+					Background.gameObject.SetActive(true);
+					CloseButton.gameObject.SetActive(true);
+					CloseButton.transform.localPosition = new Vector3( element.closex, element.closey, -20f);
+				});
+				
+				controller.transform.parent = Foreground.transform;
+				controller.transform.localPosition = Vector3.zero;
+			});
+	}
+}

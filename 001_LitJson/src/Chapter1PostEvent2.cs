@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Chapter1PostEvent2 : TouchEventItem
+{
+	
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class GameStateData
+{
+    public DateTime Date;
+}

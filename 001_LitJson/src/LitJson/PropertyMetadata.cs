@@ -1,0 +1,16 @@
+/*
+ * Records one reflected member, its Type, and whether Info is a field.
+ */
+using System;
+using System.Reflection;
+
+
+namespace LitJson
+{
+	internal struct PropertyMetadata
+	{
+		public MemberInfo Info;
+		public bool       IsField;
+		public Type       Type;
+	}
+}

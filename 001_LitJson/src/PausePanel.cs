@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PausePanel : Panel
+{
+    protected override void OnPanelHided()
+    {
+        GameController.Instance.GameResume();
+    }
+}

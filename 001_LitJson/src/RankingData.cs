@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RankingData
+{
+	public long FacebookID;
+    public int	Socre;
+}

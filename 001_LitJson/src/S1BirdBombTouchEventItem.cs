@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class S1BirdBombTouchEventItem : TouchEventItem {
+
+    public GameObject BombPrefab;
+
+    public Transform Bird;
+
+    public override void Complete() {
+        base.Complete();
+        GameManager.Sound.PlaySE(Sounds.se_bomb);
+        var o = GameManager.Instantiate(BombPrefab);
+        o.transform.parent = Bird;
+        o.transform.localPosition = Vector3.zero;
+        o.transform.parent =transform;
+        Destroy(o, 1);
+        
+        iTween.ShakeRotation(Chapter.chapterCamera.gameObject, iTween.Hash("amount", Vector3.forward * 2, "time", 0.5, "easetype", iTween.EaseType.linear));
+        EffectController.Instance.ShowHeartEffect(0.8f, 5);
+    }
+}

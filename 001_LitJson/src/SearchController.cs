@@ -1,0 +1,9 @@
+/*
+ * Component with no fields or methods.
+ */
+using UnityEngine;
+
+public class SearchController : MonoBehaviour
+{
+
+}

@@ -1,0 +1,6 @@
+public class Services
+{
+	public const string Ranking         = "ranking";
+	public const string PurchaseHistory = "purchase_history";
+	public const string Delivery        = "delivery";
+}
