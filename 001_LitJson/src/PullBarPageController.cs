@@ -154,7 +154,7 @@ public class PullBarPageController : MonoBehaviour {
                     GameObject obj = null;
                     if(element.type == PullBarService.ElementTypes.AppButton) {
                         var button = GameManager.Instantiate<AppButton>(AppLinkButtonPrefab);
-                        button.SetTexture(element.icon, element.label);
+                        button.SetTexture(element.icon, element.label, 0);
                         button.Url = element.googleplay;
                         obj = button.gameObject;
                     } else if(element.type == PullBarService.ElementTypes.LinkButton) {
@@ -162,9 +162,9 @@ public class PullBarPageController : MonoBehaviour {
                         obj = button.gameObject;
                         // If both texture and poster are given, poster is applied last and wins.
                         if(element.texture != null)
-                            button.SetTexture(element.texture);
+                            button.SetTexture(element.texture, 0);
                         if(element.poster != null)
-                            button.SetTexture(element.poster);
+                            button.SetTexture(element.poster, 0);
                         button.Url = element.link;
                         // A link button falls back to the Google Play link when no link is given
                         // or it is empty.
@@ -173,7 +173,7 @@ public class PullBarPageController : MonoBehaviour {
                     } else if(element.type == PullBarService.ElementTypes.Image) {
                         var img = GameManager.Instantiate<Image>(ImagePrefab);
                         obj = img.gameObject;
-                        img.SetTexture(element.texture);
+                        img.SetTexture(element.texture, 0);
                     }
                     obj.transform.parent = page.transform;
                     // Element coordinates are local to the page object, so each page's layout
