@@ -1,0 +1,101 @@
+// Stand-in for UnityEngine.WWW and WWWForm (Unity engine): real HTTP in the background; hosts ending in ".example" go to WWW.Redirect when it is set.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        internal List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+
+        public void AddField(string fieldName, string value) { this.fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+    }
+
+    public class WWW
+    {
+        public static string Redirect = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+
+        volatile bool finished;
+        byte[] data = new byte[0];
+        string failure;
+        Texture2D image;
+
+        public WWW(string url) : this(url, null)
+        {
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            Task.Run(() => this.Fetch(url, form));
+        }
+
+        public string url { get; private set; }
+
+        public bool isDone { get { return this.finished; } }
+
+        public string error { get { return this.finished ? this.failure : null; } }
+
+        public byte[] bytes { get { return this.finished ? this.data : new byte[0]; } }
+
+        public string text { get { return Encoding.UTF8.GetString(this.bytes); } }
+
+        public Texture2D texture
+        {
+            get
+            {
+                if (this.image == null && this.finished)
+                {
+                    int[] size = ImageSize(this.data);
+                    this.image = new Texture2D(size[0], size[1]);
+                }
+                return this.image;
+            }
+        }
+
+        async Task Fetch(string url, WWWForm form)
+        {
+            try
+            {
+                Uri uri = new Uri(url);
+                if (!string.IsNullOrEmpty(Redirect) && uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
+                {
+                    uri = new Uri(Redirect.TrimEnd('/') + uri.PathAndQuery);
+                }
+                HttpResponseMessage r = form == null ? await client.GetAsync(uri) : await client.PostAsync(uri, new FormUrlEncodedContent(form.fields));
+                this.data = await r.Content.ReadAsByteArrayAsync();
+                if (!r.IsSuccessStatusCode)
+                {
+                    this.failure = (int)r.StatusCode + " " + r.ReasonPhrase;
+                }
+            }
+            catch (Exception e)
+            {
+                this.failure = e.Message;
+            }
+            this.finished = true;
+        }
+
+        static int[] ImageSize(byte[] d)
+        {
+            if (d.Length >= 24 && d[0] == 0x89 && d[1] == 'P' && d[2] == 'N' && d[3] == 'G')
+            {
+                return new[] { d[16] << 24 | d[17] << 16 | d[18] << 8 | d[19], d[20] << 24 | d[21] << 16 | d[22] << 8 | d[23] };
+            }
+            for (int i = 2; d.Length > 1 && d[0] == 0xFF && d[1] == 0xD8 && i + 8 < d.Length && d[i] == 0xFF; i += 2 + (d[i + 2] << 8 | d[i + 3]))
+            {
+                int m = d[i + 1];
+                if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
+                {
+                    return new[] { d[i + 7] << 8 | d[i + 8], d[i + 5] << 8 | d[i + 6] };
+                }
+            }
+            return new[] { 1, 1 };
+        }
+    }
+}
