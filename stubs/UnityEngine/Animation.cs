@@ -1,8 +1,11 @@
 // Stand-in for UnityEngine.Animator and Animation (Unity engine): record what was played; no clips run.
+using System;
+
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
+        [field: NonSerialized]
         public string PlayedState { get; private set; }
 
         public void Play(string stateName) { this.PlayedState = stateName; }
@@ -10,6 +13,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
+        [field: NonSerialized]
         public bool isPlaying { get; private set; }
 
         public bool Play()

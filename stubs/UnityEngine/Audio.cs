@@ -24,6 +24,7 @@ namespace UnityEngine
         public bool loop;
         public AudioVelocityUpdateMode velocityUpdateMode;
 
+        [field: NonSerialized]
         public bool isPlaying { get; private set; }
 
         public void Play()

@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.Material, Renderer, MeshRenderer, MeshFilter, Mesh, Light, LineRenderer, Font and Gizmos (Unity engine): plain holders of what the code sets; nothing is drawn.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,6 +33,7 @@ namespace UnityEngine
     {
         [SerializeField]
         Material shared;
+        [NonSerialized]
         bool own;
 
         public Material sharedMaterial
@@ -69,6 +71,7 @@ namespace UnityEngine
     {
         [SerializeField]
         Mesh shared;
+        [NonSerialized]
         bool own;
 
         public Mesh mesh
