@@ -33,6 +33,8 @@ namespace UnityEngine
 
         public Transform transform { get { return this.tr; } }
 
+        public GameObject gameObject { get { return this; } }
+
         public bool activeSelf { get { return this.activeSelf0; } }
 
         public bool activeInHierarchy

@@ -16,6 +16,10 @@ namespace UnityEngine
             this.height = height;
         }
 
+        public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
+        {
+        }
+
         public float xMin { get { return this.x; } }
         public float yMin { get { return this.y; } }
         public float xMax { get { return this.x + this.width; } }

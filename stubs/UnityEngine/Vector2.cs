@@ -19,6 +19,12 @@ namespace UnityEngine
 
         public float magnitude { get { return (float)Math.Sqrt(this.x * this.x + this.y * this.y); } }
 
+        public void Normalize()
+        {
+            float m = this.magnitude;
+            this = m > 1e-5f ? this / m : zero;
+        }
+
         public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
