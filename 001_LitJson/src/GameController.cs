@@ -74,7 +74,7 @@ public class GameController : GameControllerBase
 
         if (!this.Login)
         {
-            GameManager.Service.GooglePlus.SignIn(delegate
+            GameManager.Service.GooglePlus.SignIn(delegate()
             {
             });
 

@@ -129,7 +129,7 @@ public class SoundManager : MonoBehaviour
 	
     public void PlaySE(Sounds index)
     {
-        if(!this.IsSEEnabled || index ==Sounds.null_sound)
+        if(!this.IsSEEnabled || index ==Sounds.None)
 		{
             return;
         }

@@ -93,11 +93,11 @@ public class TouchEventItem : EventItem
 
         if (!IsCompleted)
         {
-            Singleton<GUIGroup>.Instance.Text.Show(TouchText, null);
+            Singleton<GUIGroup>.Instance.Text.Show(TouchText);
         }
         else
         {
-            Singleton<GUIGroup>.Instance.Text.Show(CompleteText, null);
+            Singleton<GUIGroup>.Instance.Text.Show(CompleteText);
         }
     }
 }

@@ -1,0 +1,7 @@
+public enum DialogButtons
+{
+    OK,
+    Yes,
+    No,
+    YesNo
+}

@@ -1,0 +1,7 @@
+public enum EventTypes
+{
+    Normal,
+    Touch,
+    Time,
+    TouchCount
+}

@@ -1,0 +1,14 @@
+public interface IGameController
+{
+    void GameStart();
+
+    void GameClear();
+
+    void GameOver();
+
+    void GamePause();
+
+    void GameQuit();
+
+    void GameBack();
+}

@@ -1,0 +1,5 @@
+// Passed to the device as an int.
+public enum SocialTypes
+{
+    Twitter
+}

@@ -1,0 +1,33 @@
+// Text keys named in code; the texts are in Resources/Strings.txt.
+public enum Strings
+{
+    AppName,
+    Store,
+    GooglePlay,
+    SNSMessage,
+    SNSMessageClear,
+    SNSShare,
+    msg_newgame,
+    do_you_go_title,
+    msg_buy_coin,
+    coin_unlock_puzzle,
+    do_you_unlock_puzzle,
+    hit_free_coin,
+    hit_free_coin1,
+    hit_free_coin2,
+    map,
+    desc_s2puzzle,
+    desc_s2puzzleneed4,
+    text_s2_girlvoice,
+    text_s3light,
+    text_s3_ashioto,
+    text_s4_shower,
+    text_s5_mirror,
+    text_s5_drain,
+    LK_Christmasgift2,
+    LK_MADS_POPUP_DESCRIPTION_01,
+    LK_MADS_POPUP_DESCRIPTION_02,
+    LK_POPUP_JUSOU0,
+    LK_PUSH_TITLE,
+    LK_PUSH_CONTENT
+}
