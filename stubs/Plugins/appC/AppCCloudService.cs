@@ -1,0 +1,10 @@
+// Stand-in for AppCCloudService (appC plug-in): opening its web page is only logged.
+using UnityEngine;
+
+public static class AppCCloudService
+{
+    public static void CallWebActivity()
+    {
+        Debug.Log("AppCCloudService.CallWebActivity");
+    }
+}
