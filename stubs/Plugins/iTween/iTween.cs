@@ -227,7 +227,7 @@ public class iTween : MonoBehaviour
         this.elapsed += Time.deltaTime;
         float t = this.time > 0f ? Mathf.Clamp01(this.elapsed / this.time) : 1f;
         this.Apply(this.reverse ? 1f - t : t);
-        if (t < 1f)
+        if (t < 1f || this.stopped)
         {
             return;
         }
