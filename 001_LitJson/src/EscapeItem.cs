@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EscapeItem : EscapeContent
+{
+    public string ID;
+
+    public tk2dBaseSprite Sprite;
+}

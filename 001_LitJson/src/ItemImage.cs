@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemImage : MonoBehaviour
+{
+    public tk2dBaseSprite Image;
+
+    public tk2dTextMesh Text;
+}
