@@ -1,0 +1,4 @@
+public abstract class AchievementService
+{
+    public abstract void Unlock(string achievementId);
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class AchievementStatus
+{
+    public string ID;
+    public bool Status;
+}

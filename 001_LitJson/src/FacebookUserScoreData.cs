@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class FacebookUserScoreData : FacebookUserData
+{
+    public uint score;
+}

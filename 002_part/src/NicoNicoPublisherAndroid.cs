@@ -1,0 +1,12 @@
+using UnityEngine;
+
+class NicoNicoPublisherAndroid : NicoNicoPublisher
+{
+    private AndroidJavaObject publishObject;
+
+    public NicoNicoPublisherAndroid(Program program, AndroidJavaObject javaObject)
+        : base(program)
+    {
+        this.publishObject = javaObject;
+    }
+}
