@@ -22,7 +22,7 @@ public class LineRendererTest : MonoBehaviour
         {
             Line = GetComponent<LineRenderer>();
         }
-        Line.positionCount = points.Count;
+        Line.SetVertexCount(points.Count);
         Line.SetPosition(points.Count - 1, point);
     }
 }
