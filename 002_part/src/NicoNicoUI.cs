@@ -4,14 +4,12 @@ using UnityEngine;
 public class NicoNicoUI : MonoBehaviour
 {
     public Texture2D backgroundTexture;
-    public int MaxMessageLine = 10;
-    public int FontSize = 20;
 
     private NicoNicoMessageDisplayer displayer;
 
     private void Start()
     {
-        this.displayer = new NicoNicoMessageDisplayer(this.MaxMessageLine, this.FontSize);
+        this.displayer = new NicoNicoMessageDisplayer(10, 20);
         this.displayer.display = true;
 
         NicoNico n = NicoNico.SharedInstance;
