@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public Component GetComponent(string type) { return this.go.GetComponent(type); }
 
-        public T GetComponentInChildren<T>() { return this.go.GetComponentInChildren<T>(); }
-
         public T[] GetComponentsInChildren<T>() { return this.go.GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return this.go.GetComponentsInChildren<T>(includeInactive); }

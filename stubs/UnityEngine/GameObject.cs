@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool live;
         internal bool asset;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object")
         {
@@ -99,12 +98,6 @@ namespace UnityEngine
             List<T> list = new List<T>();
             this.Collect(list, false, true);
             return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = this.GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()

@@ -19,7 +19,7 @@ namespace UnityEngine
         static Queue<KeyValuePair<bool, Vector2>> clicks = new Queue<KeyValuePair<bool, Vector2>>();
         static List<KeyCode> keys = new List<KeyCode>();
         static HashSet<long> touching = new HashSet<long>();
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
 
         public static bool Quitted { get; private set; }
@@ -254,7 +254,7 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, bool withArg)
         {
-            string key = type.FullName + ":" + name + ":" + withArg;
+            var key = (type, name, withArg);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
             {
@@ -593,6 +593,13 @@ namespace UnityEngine
             {
                 c.done = true;
                 coroutines.Remove(c);
+                foreach (Coroutine parent in coroutines.ToArray())
+                {
+                    if (parent.wait == c && !parent.done)
+                    {
+                        Advance(parent);
+                    }
+                }
                 return;
             }
             c.wait = c.routine.Current;

@@ -93,7 +93,6 @@ namespace UnityEngine
             GameObject g = new GameObject(src.objectName, true);
             g.activeSelf0 = src.activeSelf0;
             g.layer = src.layer;
-            g.tag = src.tag;
             g.tr.localRotation = src.tr.localRotation;
             g.tr.localPosition = src.tr.localPosition;
             g.tr.localScale = src.tr.localScale;
@@ -139,7 +138,7 @@ namespace UnityEngine
                 bool own = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
                     {
                         continue;
                     }
@@ -215,7 +214,7 @@ namespace UnityEngine
             {
                 return true;
             }
-            if (t.IsSerializable && !(v is Delegate) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            if (t.IsDefined(typeof(SerializableAttribute), false) && !(v is Delegate) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
             {
                 object n = Activator.CreateInstance(t, true);
                 for (Type b = t; b != null && b != typeof(object); b = b.BaseType)
@@ -223,7 +222,7 @@ namespace UnityEngine
                     foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         object e;
-                        if (!f.IsNotSerialized && (f.IsPublic || IsSerializeField(f)) && TryClone(f.GetValue(v), map, shallowOk, out e))
+                        if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || IsSerializeField(f)) && TryClone(f.GetValue(v), map, shallowOk, out e))
                         {
                             f.SetValue(n, e);
                         }

@@ -9,14 +9,12 @@ namespace UnityEngine
         public static float maximumDeltaTime = 1f / 3f;
 
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
             deltaTime = Math.Min(dt, maximumDeltaTime) * timeScale;
             time += deltaTime;
             realtimeSinceStartup += dt;
@@ -28,7 +26,6 @@ namespace UnityEngine
             timeScale = 1f;
             maximumDeltaTime = 1f / 3f;
             deltaTime = 0f;
-            unscaledDeltaTime = 0f;
             time = 0f;
             realtimeSinceStartup = 0f;
             frameCount = 0;

@@ -126,13 +126,13 @@ namespace UnityEngine
             get { return this.parent0 == null ? this.localScale : Vector3.Scale(this.parent0.lossyScale, this.localScale); }
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = this.localPosition + this.localRotation * Vector3.Scale(this.localScale, p);
             return this.parent0 == null ? local : this.parent0.TransformPoint(local);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = (this.parent0 == null ? p : this.parent0.InverseTransformPoint(p)) - this.localPosition;
             Vector3 r = Quaternion.Inverse(this.localRotation) * local;
