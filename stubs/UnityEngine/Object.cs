@@ -156,14 +156,7 @@ namespace UnityEngine
 
         static bool IsSerializeField(FieldInfo f)
         {
-            foreach (object a in f.GetCustomAttributes(true))
-            {
-                if (a.GetType().Name.StartsWith("SerializeField", StringComparison.Ordinal))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return f.IsDefined(typeof(SerializeField), true);
         }
 
         static bool TryClone(object v, Dictionary<Object, Object> map, bool shallowOk, out object result)
