@@ -21,6 +21,7 @@ namespace UnityEngine
         static HashSet<long> touching = new HashSet<long>();
         static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
+        static bool loading;
 
         public static bool Quitted { get; private set; }
 
@@ -84,6 +85,26 @@ namespace UnityEngine
             finally
             {
                 building = was;
+            }
+        }
+
+        public static void Load(Action build)
+        {
+            loading = true;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                loading = false;
+            }
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (g.tr.parent0 == null)
+                {
+                    Refresh(g);
+                }
             }
         }
 
@@ -391,6 +412,10 @@ namespace UnityEngine
 
         internal static void Refresh(GameObject g)
         {
+            if (loading)
+            {
+                return;
+            }
             bool now = !g.destroyed && !g.asset && g.activeInHierarchy;
             if (now != g.live)
             {
@@ -411,7 +436,7 @@ namespace UnityEngine
 
         internal static void Sync(MonoBehaviour mb)
         {
-            if (mb.destroyed || mb.go.asset)
+            if (mb.destroyed || mb.go.asset || loading)
             {
                 return;
             }
