@@ -19,8 +19,9 @@ namespace UnityEngine
         static Queue<KeyValuePair<bool, Vector2>> clicks = new Queue<KeyValuePair<bool, Vector2>>();
         static List<KeyCode> keys = new List<KeyCode>();
         static HashSet<long> touching = new HashSet<long>();
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
+        static bool loading;
 
         public static bool Quitted { get; private set; }
 
@@ -84,6 +85,26 @@ namespace UnityEngine
             finally
             {
                 building = was;
+            }
+        }
+
+        public static void Load(Action build)
+        {
+            loading = true;
+            try
+            {
+                build();
+            }
+            finally
+            {
+                loading = false;
+            }
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (g.tr.parent0 == null)
+                {
+                    Refresh(g);
+                }
             }
         }
 
@@ -254,7 +275,7 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, bool withArg)
         {
-            string key = type.FullName + ":" + name + ":" + withArg;
+            var key = (type, name, withArg);
             MethodInfo found;
             if (methods.TryGetValue(key, out found))
             {
@@ -391,6 +412,10 @@ namespace UnityEngine
 
         internal static void Refresh(GameObject g)
         {
+            if (loading)
+            {
+                return;
+            }
             bool now = !g.destroyed && !g.asset && g.activeInHierarchy;
             if (now != g.live)
             {
@@ -411,7 +436,7 @@ namespace UnityEngine
 
         internal static void Sync(MonoBehaviour mb)
         {
-            if (mb.destroyed || mb.go.asset)
+            if (mb.destroyed || mb.go.asset || loading)
             {
                 return;
             }
@@ -593,6 +618,13 @@ namespace UnityEngine
             {
                 c.done = true;
                 coroutines.Remove(c);
+                foreach (Coroutine parent in coroutines.ToArray())
+                {
+                    if (parent.wait == c && !parent.done)
+                    {
+                        Advance(parent);
+                    }
+                }
                 return;
             }
             c.wait = c.routine.Current;
