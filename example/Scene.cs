@@ -1,0 +1,798 @@
+// The host's scene: the game's objects built in code with the real classes (blank art), the assets
+// the code loads by name, and input as a player gives it. The example and the tests share it.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class Scene
+{
+    public const int UILayer = 5;
+    public const int ChapterLayer = 8;
+
+    public static readonly string[] Chapters = { "Chapter01", "Chapter02", "Chapter03", "Chapter04", "Chapter05", "Chapter06", "Chapter07", "Chapter08", "Chapter09", "Chapter10", "Chapter11", "Chapter12" };
+
+    static readonly string[] Dialogs = { "MessageDialog", "MessageGiftDialog", "MovieDialog" };
+
+    static List<GameObject> roots = new List<GameObject>();
+    static PanelAnimation show;
+    static Camera ui;
+    static Transform guiRoot;
+    static bool prefab;
+
+    // A fresh scene: engine reset, assets registered, objects built and awake, and two frames run
+    // (GameController.Start shows the title, the panels start).
+    public static void Build()
+    {
+        Host.Reset();
+        roots.Clear();
+        show = ScriptableObject.CreateInstance<PanelAnimation>();
+        show.Foreground = new PanelAnimationParameters();
+        Assets();
+        GameObject manager = Obj("GameManager", null);
+        GameManager gm = manager.AddComponent<GameManager>();
+        ui = gm.UICamera = Obj("UICamera", manager.transform, 0, 0, -500).AddComponent<Camera>();
+        ui.orthographicSize = 480;
+        ui.cullingMask = 1 << UILayer;
+        ui.depth = 1;
+        ServiceManager service = gm.ServiceManager = Obj("ServiceManager", manager.transform).AddComponent<ServiceManager>();
+        SoundManager sound = gm.SoundManager = Obj("SoundManager", manager.transform).AddComponent<SoundManager>();
+        sound.BGMPlayer = Obj("BGM", sound.transform).AddComponent<AudioSource>();
+        sound.SEPlayer = Obj("SE", sound.transform).AddComponent<AudioSource>();
+        sound.LoopSEPlayer = Obj("LoopSE", sound.transform).AddComponent<AudioSource>();
+        List<AudioClip> clips = new List<AudioClip>();
+        foreach (string name in Enum.GetNames(typeof(Sounds)))
+        {
+            if (name != "None")
+            {
+                clips.Add(Clip(name));
+            }
+        }
+        sound.SEList = clips.ToArray();
+        Gui();
+        GameObject game = Obj("GameController", null);
+        GameController controller = game.AddComponent<GameController>();
+        controller.ShareImage = new Texture2D(1, 1);
+        controller.intervalHealer = game.AddComponent<IntervalHealer>();
+        controller.stageController = Obj("StageController", game.transform).AddComponent<StageController>();
+        EscapeGameController escape = Obj("EscapeGameController", null).AddComponent<EscapeGameController>();
+        escape.ChapterParent = Obj("ChapterParent", escape.transform).transform;
+        escape.Chapters = (string[])Chapters.Clone();
+        escape.LightGame = Hidden<LightGameController>("LightGame", escape.transform);
+        escape.LockGame = Hidden<LockController>("LockGame", escape.transform);
+        escape.PasswordGame = Hidden<PasswordController>("PasswordGame", escape.transform);
+        escape.PuzzleGame = Hidden<PuzzleController>("PuzzleGame", escape.transform);
+        escape.SearchGame = Hidden<SearchController>("SearchGame", escape.transform);
+        escape.MatchGame = Hidden<MatchController>("MatchGame", escape.transform);
+        ItemController items = Obj("ItemController", null).AddComponent<ItemController>();
+        items.ItemAtlas = Obj("ItemAtlas", items.transform).AddComponent<tk2dSpriteCollectionData>();
+        MasterDates dates = Obj("MasterDates", null).AddComponent<MasterDates>();
+        dates.itemTable = ScriptableObject.CreateInstance<ItemTable>();
+        dates.itemTable.Datas.Add(new ItemData { ID = "item_flashlight2", Localize = "item_flashlight2", FromA = "item_flashlight", FromB = "item_battery", ToA = "item_flashlight", ToB = "item_battery" });
+        foreach (string id in new[] { "item_flashlight", "item_battery", "item_cat01", "item_cat02", "item_cat03", "item_bluelight", "item_redpaper", "item_piece" })
+        {
+            dates.itemTable.Datas.Add(new ItemData { ID = id, Localize = id });
+        }
+        dates.hintTable = ScriptableObject.CreateInstance<HintTable>();
+        dates.hintTable.Datas.Add(new HintData { Key = "hint_s1_flashlight", Price = 0, Stage = 0 });
+        dates.hintTable.Datas.Add(new HintData { Key = "hint_s1_door", Price = 1, Stage = 0 });
+        dates.hintTable.Datas.Add(new HintData { Key = "hint_s2", Price = 1, Stage = 1 });
+        dates.hintTable.Datas.Add(new HintData { Key = "hint_house", Price = 2, Stage = -1 });
+        Obj("PurchaseReceiver", null).AddComponent<PurchaseReceiver>().purchaseManager = Obj("PurchaseManager", null).AddComponent<PurchaseManager>();
+        Obj("AchivementController", null).AddComponent<AchivementController>();
+        Effects();
+        Obj("FacebookReceiver", null).AddComponent<FacebookReceiver>();
+        Obj("GooglePlusReceiver", null).AddComponent<GooglePlusReceiver>();
+        Obj("GameCenterReceiver", null).AddComponent<GameCenterReceiver>();
+        Obj("GCMReceiver", null).AddComponent<GCMReceiver>();
+        Debuger debuger = Obj("Debuger", null).AddComponent<Debuger>();
+        debuger.Children.Add(service.gameObject);
+        debuger.Children.Add(Obj("Shop", debuger.transform).AddComponent<ShopDebuger>().gameObject);
+        debuger.Children.Add(Obj("Facebook", debuger.transform).AddComponent<FacebookDebeger>().gameObject);
+        debuger.Children.Add(Obj("GooglePlus", debuger.transform).AddComponent<GooglePlusDebeger>().gameObject);
+        debuger.Children.Add(Obj("GameCenter", debuger.transform).AddComponent<GameCenterDebuger>().gameObject);
+        debuger.Children.Add(Obj("GCM", debuger.transform).AddComponent<GCMDebuger>().gameObject);
+        debuger.Children.Add(Obj("Interface", debuger.transform).AddComponent<InterfaceDebuger>().gameObject);
+        foreach (GameObject root in roots)
+        {
+            Fill(root);
+        }
+        foreach (GameObject root in roots)
+        {
+            root.SetActive(true);
+        }
+        Host.Run(2f / 30f);
+    }
+
+    static void Gui()
+    {
+        GUIGroup gui = Obj("GUIGroup", null).AddComponent<GUIGroup>();
+        gui.gameObject.layer = UILayer;
+        Transform g = guiRoot = gui.transform;
+        gui.FadeSprite = Sprite("Fade", g, null, 0, 0, -300);
+        gui.FadeSprite.color = Color.black;
+        gui.FadeTime = 1f;
+        gui.TerrifyingRate = 10;
+
+        HUDPanel hud = gui.HUD = Panel<HUDPanel>("HUD", 0, false);
+        Transform t = hud.transform;
+        Btn("Coin", t, -240, 430);
+        hud.CoinIcon = Sprite("CoinIcon", t, "coin", -240, 430).transform;
+        hud.CoinLabel = Text("CoinLabel", t, "x0", -160, 430);
+        hud.GooglePlay = Btn("GooglePlay", t, -80, 430, "ShowAchivements");
+        hud.UntiyAdsX1 = Btn("UntiyAdsX1", t, 80, 430, "MovieAd");
+        hud.UntiyAdsX2 = Btn("UntiyAdsX2", t, 80, 350, "MovieAd");
+        Btn("Hint", t, 240, 430);
+        hud.GameCenter = Btn("GameCenter", t, -80, 350);
+        hud.BagIcon = Btn("Bag", t, -265, -430).AddComponent<tk2dSprite>();
+        hud.BagIcon.SetSprite("btn_item");
+        Btn("Memo", t, -159, -430);
+        hud.MapController = Obj("MapController", t);
+        hud.MapIcon = Btn("Map", hud.MapController.transform, -53, -430).AddComponent<tk2dSprite>();
+        Btn("Setting", t, 53, -430);
+        Btn("GamePause", t, 159, -430);
+        Btn("GameResult", t, 265, -430);
+
+        StartupPanel start = gui.Startup = Panel<StartupPanel>("Startup", -10, true);
+        t = start.transform;
+        start.Alert = Obj("Alert", t);
+        Text("Warning", start.Alert.transform, "This game is scary. Play with the sound on.", 0, 100);
+        Btn("Alert", start.Alert.transform, 0, 0, "CloseAlert").GetComponent<BoxCollider>().size = new Vector3(640, 960, 10);
+        start.Opening = Obj("Opening", t);
+        start.Text = Text("Story", start.Opening.transform, "One night I woke up in a house I did not know...", 0, -700).gameObject;
+        start.Content = Obj("Content", t);
+        Transform c = start.Content.transform;
+        Sprite("Title", c, "title", 0, 300);
+        start.ContinueButton = Btn("GameStart", c, -80, 170);
+        Btn("GameNew", c, 80, 170);
+        Btn("Setting", c, -240, 90);
+        Btn("Share", c, -80, 90);
+        Btn("Review", c, 80, 90);
+        start.GooglePlay = Btn("GooglePlay", c, 240, 90, "ShowAchivements");
+        Btn("Edges", c, -240, 10);
+        Btn("MoreGame", c, -80, 10);
+        Btn("NewApps", c, 80, 10);
+        start.Jusou2Button = Btn("jusou_link_2", c, 240, 10);
+        Btn("nuko", c, -240, -70, "OpenUrl");
+        Btn("treasure", c, -80, -70, "OpenUrl");
+        start.GameCenter = Btn("GameCenter", c, 80, -70, "ShowAchivements");
+
+        SettingPanel set = gui.Setting = Panel<SettingPanel>("Setting", -30, true);
+        t = set.transform;
+        set.texture = new Texture2D(1, 1);
+        set.OffSound = Sprite("OffSound", Btn("Sound", t, -240, 330).transform, "off", 0, 0, -1).gameObject;
+        set.OffMusic = Sprite("OffMusic", Btn("Music", t, -80, 330).transform, "off", 0, 0, -1).gameObject;
+        set.OffVibrate = Sprite("OffVibrate", Btn("Vibrate", t, 80, 330).transform, "off", 0, 0, -1).gameObject;
+        set.OffMusic2 = Sprite("OffMusic2", t, "off", 160, 330, -1).gameObject;
+        set.OffMusic2.SetActive(false);
+        Btn("Close", t, 240, 330, "Hide");
+        set.TitleButton = Btn("GoTitle", t, -240, 250);
+        Btn("Share", t, -80, 250);
+        Btn("Facebook", t, 80, 250);
+        Btn("Twitter", t, 240, 250);
+        Btn("Line", t, -240, -230);
+        Btn("WhatsApp", t, -80, -230);
+
+        t = (gui.Pause = Panel<PausePanel>("Pause", -30, true)).transform;
+        Text("Label", t, "PAUSE", 0, 100);
+        Btn("Resume", t, -80, 10, "Hide");
+        ResultPanel result = gui.Result = Panel<ResultPanel>("Result", -30, true);
+        t = result.transform;
+        result.Score = Text("Score", t, "0", 0, 100);
+        Btn("Retry", t, -240, 10);
+        Btn("GoStartup", t, -80, 10);
+        Btn("Ranking", t, 80, 10);
+        Btn("MoreGame", t, 240, 10);
+
+        HintPanel hint = gui.Hint = Panel<HintPanel>("Hint", -30, true);
+        t = hint.transform;
+        hint.HintParent = Obj("HintParent", t, 0, 170).transform;
+        hint.DialogCamera = Obj("DialogCamera", t, 0, 0, -500).AddComponent<Camera>();
+        hint.DialogCamera.cullingMask = 0;
+        hint.NGUICamera = hint.DialogCamera.gameObject.AddComponent<UICamera>();
+        hint.CoinLabel = Text("CoinLabel", t, "", -160, 250);
+        hint.MovieButton = Btn("ShowMovie", t, -80, 330).AddComponent<tk2dSprite>();
+        hint.MovieIcon = Sprite("MovieIcon", hint.MovieButton.transform, "movie", 0, 0, -1);
+        hint.MovieLabel = Text("MovieLabel", t, "", 80, 330);
+        Btn("ShowShop", t, -240, 330);
+        Btn("Close", t, 240, 330, "Hide");
+        hint.HintItemPrefab = Prefab("HintItem", () =>
+        {
+            HintItem row = Obj("HintItem", null).AddComponent<HintItem>();
+            row.Title = Obj("Title", row.transform).AddComponent<UILabel>();
+            row.Price = Obj("Price", row.transform, 200, 0).AddComponent<UILabel>();
+            return row;
+        });
+        HintDetailPanel detail = hint.Detail = Panel<HintDetailPanel>("HintDetail", -40, true);
+        detail.transform.parent = t;
+        detail.Title = Text("Title", detail.transform, "", 0, 250);
+        detail.Content = Text("Content", detail.transform, "", 0, 100);
+        Btn("Close", detail.transform, 80, -310, "Hide");
+
+        foreach (bool two in new[] { false, true })
+        {
+            Panel p = two ? (Panel)(gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true)) : gui.Shop = Panel<ShopPanel>("Shop", -60, true);
+            tk2dTextMesh coins = Text("CoinLabel", p.transform, "", 0, 330);
+            if (two)
+            {
+                gui.Shop2.CoinLabel = coins;
+            }
+            else
+            {
+                gui.Shop.CoinLabel = coins;
+            }
+            string[] products = Enum.GetNames(typeof(PurchaseItems));
+            for (int i = 0; i < products.Length; i++)
+            {
+                GameObject buy = Btn(products[i], p.transform, -240 + 160 * (i % 4), 250 - 80 * (i / 4), "Buy");
+                buy.GetComponent<Button>().Tag = buy;
+            }
+            Btn("Close", p.transform, -240, -310, "Hide");
+        }
+
+        DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -40, true);
+        t = info.transform;
+        info.Detail = Obj("Content", t).transform;
+        info.Message = Text("Message", t, "", 0, -70);
+        info.HideButton = Btn("Close", t, 240, -310, "Hide");
+        info.UnlockButton = Btn("Unlock", t, -80, -230);
+        info.UnlockMessage = Text("UnlockMessage", info.UnlockButton.transform, "", 0, 0, -1);
+        ItemDetailPanel item = gui.ItemDetail = Panel<ItemDetailPanel>("ItemDetail", -40, true);
+        item.Detail = Obj("Content", item.transform).transform;
+        item.Title = Text("Title", item.transform, "", 0, 250);
+        Btn("Close", item.transform, 240, -310, "Hide");
+        GamePanel small = gui.Game = Panel<GamePanel>("Game", -40, true);
+        t = small.transform;
+        small.Detail = Obj("Content", t).transform;
+        small.Message = Text("Message", t, "", 0, 330);
+        small.UnlockButton = Btn("Unlock", t, -80, -230);
+        small.UnlockMessage = Text("UnlockMessage", small.UnlockButton.transform, "", 0, 0, -1);
+        Btn("Close", t, 240, -310, "Hide");
+
+        TerrifyingPanel scare = gui.Terrifying = Panel<TerrifyingPanel>("Terrifying", -70, true);
+        scare.MoveSpeed = 1.5f;
+        scare.Shadow = Sprite("Shadow", scare.transform, "shadow", 700, 0).gameObject;
+
+        TextPanel text = gui.Text = Panel<TextPanel>("Text", -20, false);
+        text.gameObject.SetActive(true);
+        text.Title = Text("Title", text.transform, "", 0, -300);
+        text.Back = Obj("Back", text.transform, 0, -300, 1).AddComponent<tk2dSlicedSprite>();
+
+        MemoPanel memo = gui.Memo = Panel<MemoPanel>("Memo", -30, true);
+        t = memo.transform;
+        memo.PenObject = Btn("Pen", t, -240, -310);
+        memo.EraserObject = Btn("Eraser", t, -240, -310);
+        Btn("Clear", t, -80, -310);
+        Btn("Close", t, 240, -310, "Hide");
+        memo.Memo = Obj("Paper", t).AddComponent<MemoPaper>();
+        memo.Memo.MemoCamera = ui;
+        memo.Memo.LeftTop = Obj("LeftTop", memo.Memo.transform, -280, 380).transform;
+        memo.Memo.RightBottom = Obj("RightBottom", memo.Memo.transform, 280, -260).transform;
+        memo.Memo.LinePrefab = Prefab("Line", () =>
+        {
+            GameObject line = Obj("Line", null);
+            line.AddComponent<LineRenderer>();
+            return line.AddComponent<LineRendererTest>();
+        });
+
+        MapPanel map = gui.Map = Panel<MapPanel>("Map", -30, true);
+        map.Red = new Color(1f, 0f, 0f, 1f);
+        map.Yellow = new Color(1f, 0.92f, 0.016f, 1f);
+        string[] rooms = { "Genkan", "ChildrenRoom", "Living", "Bathroom", "Toilet" };
+        map.Rooms = new tk2dBaseSprite[rooms.Length];
+        for (int i = 0; i < rooms.Length; i++)
+        {
+            map.Rooms[i] = Btn(rooms[i], map.transform, -240 + 160 * (i % 4), 250 - 80 * (i / 4)).AddComponent<tk2dSprite>();
+        }
+        Btn("Doors", map.transform, -80, 170);
+        Btn("Close", map.transform, 240, -310, "Hide");
+
+        BagPanel bag = gui.Bag = Panel<BagPanel>("Bag", -30, true);
+        t = bag.transform;
+        bag.StartPoint = Obj("Items", t, -240, 250).transform;
+        bag.DetailParent = Obj("Details", t, 0, -70).transform;
+        bag.Offset = new Vector3(120, 80, 0);
+        bag.DetailOffset = new Vector3(220, 0, 0);
+        Btn("Equip", t, -240, -230);
+        Btn("Combine", t, -80, -230);
+        Btn("Dismantle", t, 80, -230);
+        Btn("Close", t, 240, -310, "Hide");
+        bag.LockPanel = Obj("Lock", t, 0, 0, -5);
+        bag.LockPanel.AddComponent<BoxCollider>().size = new Vector3(640, 960, 1);
+        bag.ItemIconPrefab = Prefab("ItemIcon", () =>
+        {
+            ItemButton b = Touch<ItemButton>("ItemIcon", null, 0, 0, "SelectItem");
+            b.sprite = b.gameObject.AddComponent<tk2dSprite>();
+            b.Focus = Sprite("Focus", b.transform, "focus", 0, 0, -1).gameObject;
+            return b;
+        });
+        bag.ItemDetailPrefab = Prefab("ItemImage", () =>
+        {
+            ItemImage image = Obj("ItemImage", null).AddComponent<ItemImage>();
+            image.Image = image.gameObject.AddComponent<tk2dSprite>();
+            image.Text = Text("Text", image.transform, "", 0, -80);
+            return image;
+        });
+
+        RankingPanel ranking = gui.Ranking = Obj("Ranking", g).AddComponent<RankingPanel>();
+        ranking.gameObject.SetActive(false);
+        ranking.RankingItemParent = Obj("Items", ranking.transform).transform;
+        ranking.RankingItemPrafab = Prefab("RankingItem", () =>
+        {
+            FacebookRankingItem row = Obj("RankingItem", null).AddComponent<FacebookRankingItem>();
+            row.No = Obj("No", row.transform).AddComponent<UILabel>();
+            row.Name = Obj("Name", row.transform, 60, 0).AddComponent<UILabel>();
+            row.Score = Obj("Score", row.transform, 200, 0).AddComponent<UILabel>();
+            row.Photo = Obj("Photo", row.transform, -60, 0).AddComponent<FacebookPhoto>();
+            return row;
+        });
+    }
+
+    static void Effects()
+    {
+        EffectController effects = Obj("EffectController", null, 0, 0, -200).AddComponent<EffectController>();
+        effects.gameObject.layer = UILayer;
+        effects.HeartEffectPrefab = Prefab("HeartEffect", () =>
+        {
+            HeartEffect heart = Obj("HeartEffect", null).AddComponent<HeartEffect>();
+            heart.gameObject.AddComponent<AudioSource>();
+            heart.Heart = Clip("se_heart");
+            return heart;
+        });
+        effects.CoinEffectPrefab = Prefab("CoinEffect", () =>
+        {
+            CoinCountEffect coin = Obj("CoinEffect", null).AddComponent<CoinCountEffect>();
+            coin.Count = Text("Count", coin.transform, "", 0, 0);
+            return coin;
+        });
+        effects.HandEffectPrefab = Prefab("HandEffect", () => Effect("hand", 2f));
+        effects.TouchEffectPrefab = Prefab("TouchEffect", () => Effect("touch", 0.5f));
+    }
+
+    static GameObject Effect(string sprite, float life)
+    {
+        GameObject g = Sprite(sprite, null, sprite, 0, 0).gameObject;
+        g.AddComponent<AutoDestroy>().LifeTime = life;
+        return g;
+    }
+
+    // The assets the code loads by name; a test may register more (or replace them) after Build.
+    static void Assets()
+    {
+        foreach (string name in Enum.GetNames(typeof(Musics)))
+        {
+            Resources.Register("GameMusics/2D/" + name, Clip(name));
+        }
+        foreach (string name in Dialogs)
+        {
+            Resources.Register("GamePrefabs/" + name, Prefab(name, () =>
+            {
+                MessageDialog dialog = name == "MessageGiftDialog" ? Obj(name, null).AddComponent<MessageGiftDialog>() : Obj(name, null).AddComponent<MessageDialog>();
+                Back(dialog, true);
+                dialog.Message = Text("Message", dialog.transform, "", 0, 0);
+                dialog.Yes = Btn("Yes", dialog.transform, -80, -150, "OnButton");
+                dialog.No = Btn("No", dialog.transform, 80, -150, "OnButton");
+                dialog.OK = Btn("OK", dialog.transform, 240, -150, "OnButton");
+                return dialog.gameObject;
+            }));
+        }
+        Resources.Register("Tutorial", Prefab("Tutorial", () =>
+        {
+            Tutorial tutorial = Obj("Tutorial", null).AddComponent<Tutorial>();
+            tutorial.gameObject.layer = UILayer;
+            tutorial.Steps = new[]
+            {
+                Text("Step1", tutorial.transform, "Tap things in the room to look at them.", 0, 0).gameObject,
+                Text("Step2", tutorial.transform, "Stuck? Tap HINT.", 0, 0).gameObject
+            };
+            return tutorial.gameObject;
+        }));
+        for (int i = 0; i < Chapters.Length; i++)
+        {
+            int next = i;
+            Chapter(Chapters[i], room =>
+            {
+                if (next == 0)
+                {
+                    TouchEventItem pick = Item<TouchEventItem>(room, "Flashlight", -150, 0);
+                    pick.IsOneShot = true;
+                    pick.TouchSound = "se_tap";
+                    pick.OnCompleteHidden = new[] { pick.gameObject };
+                    EscapeItem content = Obj("item_flashlight", pick.transform).AddComponent<EscapeItem>();
+                    content.gameObject.SetActive(false);
+                    content.ID = "item_flashlight";
+                    content.Sprite = content.gameObject.AddComponent<tk2dSprite>();
+                    pick.Content = content;
+                    CoinTouchEventItem coin = Item<CoinTouchEventItem>(room, "Coin_3", 0, 200);
+                    coin.IsOneShot = true;
+                    coin.CompletedKey = "Chapter01Coin";
+                    coin.OnCompleteHidden = new[] { coin.gameObject };
+                }
+                if (next < Chapters.Length - 1)
+                {
+                    Item<GotoNextEventItem>(room, "Door", 150, 0).CompletedSound = "se_door_open";
+                }
+            });
+        }
+    }
+
+    // Registers a chapter prefab under name: a ChapterController with its audio and camera (the
+    // camera sees ChapterLayer); build adds the event items (see Item), which become its Items.
+    public static ChapterController Chapter(string name, Action<Transform> build)
+    {
+        ChapterController chapter = Prefab(name, () =>
+        {
+            ChapterController room = Obj(name, null).AddComponent<ChapterController>();
+            room.gameObject.layer = ChapterLayer;
+            room.Audio = room.gameObject.AddComponent<AudioSource>();
+            room.Audio.loop = true;
+            Camera camera = Obj("Camera", room.transform, 0, 0, -100).AddComponent<Camera>();
+            camera.orthographicSize = 480;
+            camera.cullingMask = 1 << ChapterLayer;
+            room.chapterCamera = camera.gameObject.AddComponent<ChapterCamera>();
+            room.chapterCamera.GameCamera = camera;
+            build(room.transform);
+            room.Items = room.GetComponentsInChildren<EventItem>(true);
+            return room;
+        });
+        Resources.Register(name, chapter.gameObject);
+        return chapter;
+    }
+
+    // An event item in a chapter: a 160x160 touch box with a sprite, auto-started, one touch,
+    // saved under the chapter's name + its own.
+    public static T Item<T>(Transform chapter, string name, float x, float y) where T : EventItem
+    {
+        GameObject g = Obj(name, chapter, x, y);
+        g.AddComponent<BoxCollider>().size = new Vector3(160, 160, 10);
+        g.AddComponent<tk2dSprite>().SetSprite(name);
+        T item = g.AddComponent<T>();
+        item.SaveKey = chapter.name + name;
+        item.IsAutoStart = true;
+        return item;
+    }
+
+    // Builds an asset (inactive in the engine, loaded by Instantiate); arrays, lists and strings
+    // left null become empty, as the engine's serializer leaves them.
+    public static T Prefab<T>(string name, Func<T> build) where T : UnityEngine.Object
+    {
+        bool was = prefab;
+        prefab = true;
+        T made = null;
+        try
+        {
+            Host.Prefab(() =>
+            {
+                made = build();
+                GameObject g = made as GameObject ?? ((Component)(object)made).gameObject;
+                Fill(g);
+                return g;
+            });
+        }
+        finally
+        {
+            prefab = was;
+        }
+        return made;
+    }
+
+    static void Fill(GameObject root)
+    {
+        foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+        {
+            for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (f.GetValue(mb) != null || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    {
+                        continue;
+                    }
+                    if (ft == typeof(string))
+                    {
+                        f.SetValue(mb, string.Empty);
+                    }
+                    else if (ft.IsArray && ft.GetArrayRank() == 1)
+                    {
+                        f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
+                    }
+                    else if ((ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) || (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null))
+                    {
+                        f.SetValue(mb, Activator.CreateInstance(ft));
+                    }
+                }
+            }
+        }
+    }
+
+    static AudioClip Clip(string name)
+    {
+        AudioClip clip = new AudioClip();
+        clip.name = name;
+        clip.length = 1f;
+        return clip;
+    }
+
+    static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
+    {
+        GameObject g = new GameObject(name);
+        if (parent != null)
+        {
+            g.layer = parent.gameObject.layer;
+            g.transform.parent = parent;
+        }
+        else if (!prefab)
+        {
+            g.SetActive(false);
+            roots.Add(g);
+        }
+        g.transform.localPosition = new Vector3(x, y, z);
+        return g;
+    }
+
+    static T Hidden<T>(string name, Transform parent) where T : Component
+    {
+        GameObject g = Obj(name, parent);
+        g.SetActive(false);
+        return g.AddComponent<T>();
+    }
+
+    // A panel under the GUI group on the UI layer, hidden.
+    static T Panel<T>(string name, float z, bool modal) where T : Panel
+    {
+        GameObject g = Obj(name, guiRoot, 0, 0, z);
+        g.SetActive(false);
+        T panel = g.AddComponent<T>();
+        panel.GUICamera = ui;
+        Back(panel, modal);
+        panel.Foreground = Obj("Foreground", g.transform).AddComponent<tk2dSprite>();
+        return panel;
+    }
+
+    // A modal panel's background has a full-screen collider behind its buttons, so taps do not
+    // reach the panels below.
+    static void Back(Panel panel, bool modal)
+    {
+        panel.gameObject.layer = UILayer;
+        panel.LayerMask = 1 << UILayer;
+        panel.ShowAnimation = show;
+        panel.Background = Obj("Background", panel.transform, 0, 0, 5).AddComponent<tk2dSprite>();
+        if (modal)
+        {
+            panel.Background.gameObject.AddComponent<BoxCollider>().size = new Vector3(640, 960, 1);
+        }
+    }
+
+    // A button: the game's Button (Method defaults to the object's name) with a 100x60 collider.
+    static GameObject Btn(string name, Transform parent, float x, float y, string method = null)
+    {
+        return Touch<Button>(name, parent, x, y, method).gameObject;
+    }
+
+    static T Touch<T>(string name, Transform parent, float x, float y, string method) where T : Button
+    {
+        GameObject g = Obj(name, parent, x, y);
+        g.layer = UILayer;
+        g.AddComponent<BoxCollider>().size = new Vector3(100, 60, 10);
+        T button = g.AddComponent<T>();
+        button.Method = method;
+        return button;
+    }
+
+    static tk2dTextMesh Text(string name, Transform parent, string text, float x, float y, float z = 0)
+    {
+        tk2dTextMesh mesh = Obj(name, parent, x, y, z).AddComponent<tk2dTextMesh>();
+        mesh.text = text;
+        return mesh;
+    }
+
+    static tk2dSprite Sprite(string name, Transform parent, string sprite, float x, float y, float z = 0)
+    {
+        tk2dSprite s = Obj(name, parent, x, y, z).AddComponent<tk2dSprite>();
+        s.SetSprite(sprite);
+        return s;
+    }
+
+    // Every active object with an enabled collider whose name, or path ending, is given.
+    public static List<GameObject> Find(string path)
+    {
+        List<GameObject> found = new List<GameObject>();
+        foreach (Transform root in Roots())
+        {
+            foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>())
+            {
+                if (box.enabled && (box.name == path || Path(box.transform).EndsWith("/" + path)))
+                {
+                    found.Add(box.gameObject);
+                }
+            }
+        }
+        return found;
+    }
+
+    // Taps the named object as a player would: its collider centre, seen through the camera of its
+    // layer, is pressed and released on the screen. False if no such object is on screen.
+    public static bool Tap(string path)
+    {
+        GameObject best = null;
+        float near = float.MaxValue;
+        foreach (GameObject g in Find(path))
+        {
+            Camera camera = CameraOf(g.layer);
+            float z = camera == null ? float.MaxValue : camera.WorldToScreenPoint(Centre(g)).z;
+            if (z < near)
+            {
+                best = g;
+                near = z;
+            }
+        }
+        return best != null && Tap(best);
+    }
+
+    public static bool Tap(GameObject target)
+    {
+        Camera camera = CameraOf(target.layer);
+        if (camera == null || !target.activeInHierarchy)
+        {
+            return false;
+        }
+        Vector3 p = camera.WorldToScreenPoint(Centre(target));
+        Host.Tap(new Vector2(p.x, p.y));
+        return true;
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Host.Key(key);
+        Host.Step();
+    }
+
+    public static void Wait(float seconds)
+    {
+        Host.Run(seconds);
+    }
+
+    public static bool Click(string label)
+    {
+        return Host.ClickButton(label);
+    }
+
+    static Vector3 Centre(GameObject g)
+    {
+        return g.transform.position + Vector3.Scale(g.transform.lossyScale, g.GetComponent<BoxCollider>().center);
+    }
+
+    static Camera CameraOf(int layer)
+    {
+        Camera best = null;
+        foreach (Transform root in Roots())
+        {
+            foreach (Camera c in root.GetComponentsInChildren<Camera>())
+            {
+                if (c.enabled && (c.cullingMask & (1 << layer)) != 0 && (best == null || c.depth > best.depth))
+                {
+                    best = c;
+                }
+            }
+        }
+        return best;
+    }
+
+    static List<Transform> Roots()
+    {
+        List<Transform> list = new List<Transform>();
+        foreach (GameObject root in roots)
+        {
+            if (root != null && root.activeInHierarchy)
+            {
+                list.Add(root.transform);
+            }
+        }
+        foreach (string name in Dialogs)
+        {
+            GameObject dialog = GameObject.Find(name + "(Clone)");
+            if (dialog != null)
+            {
+                list.Add(dialog.transform);
+            }
+        }
+        return list;
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name;
+    }
+
+    // What is on screen: one line per open panel (its buttons [name <sprite>], texts "..." and
+    // sprites <name>), the chapter in play with its touchable objects, and OnGUI texts.
+    public static string Describe()
+    {
+        List<string> lines = new List<string>();
+        GUIGroup gui = Singleton<GUIGroup>.Instance;
+        if (gui != null)
+        {
+            foreach (Transform t in gui.transform)
+            {
+                Line(t, lines);
+            }
+        }
+        foreach (Transform t in Roots())
+        {
+            if (t.GetComponent<MessageDialog>() != null)
+            {
+                Line(t, lines);
+            }
+        }
+        EscapeGameController game = EscapeGameController.Instance;
+        if (game != null && game.CurrentChapter != null)
+        {
+            StringBuilder line = new StringBuilder("Chapter " + game.CurrentChapter.name.Replace("(Clone)", "") + (game.CurrentChapter.IsLock ? " (locked):" : ":"));
+            foreach (BoxCollider box in game.CurrentChapter.GetComponentsInChildren<BoxCollider>())
+            {
+                line.Append(" [" + box.name + "]");
+            }
+            lines.Add(line.ToString());
+        }
+        if (gui != null && gui.IsFadeing)
+        {
+            lines.Add("(fading)");
+        }
+        if (GUI.Shown.Count > 0)
+        {
+            lines.Add("GUI: " + string.Join(" | ", GUI.Shown));
+        }
+        return string.Join("\n", lines);
+    }
+
+    static void Line(Transform panel, List<string> lines)
+    {
+        if (!panel.gameObject.activeInHierarchy || panel.name == "Fade")
+        {
+            return;
+        }
+        StringBuilder line = new StringBuilder();
+        int at = lines.Count;
+        Walk(panel, line, lines);
+        if (line.Length > 0)
+        {
+            lines.Insert(at, panel.name.Replace("(Clone)", "") + ":" + line);
+        }
+    }
+
+    static void Walk(Transform t, StringBuilder line, List<string> lines)
+    {
+        if (!t.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        tk2dTextMesh text = t.GetComponent<tk2dTextMesh>();
+        tk2dBaseSprite sprite = t.GetComponent<tk2dBaseSprite>();
+        string name = sprite == null ? "" : sprite.spriteName;
+        if (t.GetComponent<ButtonBase>() != null)
+        {
+            line.Append(" [" + t.name + (name.Length > 0 && name != t.name ? " <" + name + ">" : "") + "]");
+        }
+        else if (text != null && text.text.Length > 0)
+        {
+            line.Append(" \"" + text.text.Replace("\n", " / ") + "\"");
+        }
+        else if (name.Length > 0)
+        {
+            line.Append(" <" + name + ">");
+        }
+        foreach (Transform child in t)
+        {
+            if (child.GetComponent<PanelBase>() != null)
+            {
+                Line(child, lines);
+            }
+            else
+            {
+                Walk(child, line, lines);
+            }
+        }
+    }
+}
