@@ -50,7 +50,7 @@ public class GameController : GameControllerBase
         PlayerPrefs.Save();
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         Track.OnEnd();
     }
