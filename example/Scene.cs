@@ -21,8 +21,8 @@ public static class Scene
     static Transform guiRoot;
     static bool prefab;
 
-    // A fresh scene: engine reset, assets registered, objects built and awake, and two frames run
-    // (GameController.Start shows the title, the panels start).
+    // A fresh scene: engine reset, assets registered, objects loaded (awake once all are built), and
+    // two frames run (GameController.Start shows the title, the panels start).
     public static void Build()
     {
         Host.Reset();
@@ -30,6 +30,12 @@ public static class Scene
         show = ScriptableObject.CreateInstance<PanelAnimation>();
         show.Foreground = new PanelAnimationParameters();
         Assets();
+        Host.Load(Objects);
+        Host.Run(2f / 30f);
+    }
+
+    static void Objects()
+    {
         GameObject manager = Obj("GameManager", null);
         GameManager gm = manager.AddComponent<GameManager>();
         ui = gm.UICamera = Obj("UICamera", manager.transform, 0, 0, -500).AddComponent<Camera>();
@@ -98,11 +104,6 @@ public static class Scene
         {
             Fill(root);
         }
-        foreach (GameObject root in roots)
-        {
-            root.SetActive(true);
-        }
-        Host.Run(2f / 30f);
     }
 
     static void Gui()
@@ -399,11 +400,7 @@ public static class Scene
                     pick.IsOneShot = true;
                     pick.TouchSound = "se_tap";
                     pick.OnCompleteHidden = new[] { pick.gameObject };
-                    EscapeItem content = Obj("item_flashlight", pick.transform).AddComponent<EscapeItem>();
-                    content.gameObject.SetActive(false);
-                    content.ID = "item_flashlight";
-                    content.Sprite = content.gameObject.AddComponent<tk2dSprite>();
-                    pick.Content = content;
+                    Content<EscapeItem>(pick, "item_flashlight");
                     CoinTouchEventItem coin = Item<CoinTouchEventItem>(room, "Coin_3", 0, 200);
                     coin.IsOneShot = true;
                     coin.CompletedKey = "Chapter01Coin";
@@ -453,6 +450,23 @@ public static class Scene
         return item;
     }
 
+    // The content an event item opens (information, item, small game): an inactive child that the
+    // panel copies; an EscapeItem gets its ID and sprite from the name.
+    public static T Content<T>(EventItem item, string name) where T : EscapeContent
+    {
+        GameObject g = Obj(name, item.transform);
+        g.SetActive(false);
+        T content = g.AddComponent<T>();
+        EscapeItem thing = content as EscapeItem;
+        if (thing != null)
+        {
+            thing.ID = name;
+            thing.Sprite = g.AddComponent<tk2dSprite>();
+        }
+        item.Content = content;
+        return content;
+    }
+
     // Builds an asset (inactive in the engine, loaded by Instantiate); arrays, lists and strings
     // left null become empty, as the engine's serializer leaves them.
     public static T Prefab<T>(string name, Func<T> build) where T : UnityEngine.Object
@@ -486,7 +500,7 @@ public static class Scene
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     Type ft = f.FieldType;
-                    if (f.GetValue(mb) != null || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    if (f.GetValue(mb) != null || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
                     {
                         continue;
                     }
@@ -498,7 +512,7 @@ public static class Scene
                     {
                         f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
                     }
-                    else if ((ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) || (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null))
+                    else if ((ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) || (ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null))
                     {
                         f.SetValue(mb, Activator.CreateInstance(ft));
                     }
@@ -515,7 +529,7 @@ public static class Scene
         return clip;
     }
 
-    static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
+    public static GameObject Obj(string name, Transform parent, float x = 0, float y = 0, float z = 0)
     {
         GameObject g = new GameObject(name);
         if (parent != null)
@@ -525,7 +539,6 @@ public static class Scene
         }
         else if (!prefab)
         {
-            g.SetActive(false);
             roots.Add(g);
         }
         g.transform.localPosition = new Vector3(x, y, z);
@@ -566,7 +579,7 @@ public static class Scene
     }
 
     // A button: the game's Button (Method defaults to the object's name) with a 100x60 collider.
-    static GameObject Btn(string name, Transform parent, float x, float y, string method = null)
+    public static GameObject Btn(string name, Transform parent, float x, float y, string method = null)
     {
         return Touch<Button>(name, parent, x, y, method).gameObject;
     }
@@ -581,14 +594,14 @@ public static class Scene
         return button;
     }
 
-    static tk2dTextMesh Text(string name, Transform parent, string text, float x, float y, float z = 0)
+    public static tk2dTextMesh Text(string name, Transform parent, string text, float x, float y, float z = 0)
     {
         tk2dTextMesh mesh = Obj(name, parent, x, y, z).AddComponent<tk2dTextMesh>();
         mesh.text = text;
         return mesh;
     }
 
-    static tk2dSprite Sprite(string name, Transform parent, string sprite, float x, float y, float z = 0)
+    public static tk2dSprite Sprite(string name, Transform parent, string sprite, float x, float y, float z = 0)
     {
         tk2dSprite s = Obj(name, parent, x, y, z).AddComponent<tk2dSprite>();
         s.SetSprite(sprite);
@@ -768,16 +781,18 @@ public static class Scene
         {
             return;
         }
-        tk2dTextMesh text = t.GetComponent<tk2dTextMesh>();
+        tk2dTextMesh mesh = t.GetComponent<tk2dTextMesh>();
+        UILabel label = t.GetComponent<UILabel>();
+        string text = mesh != null ? mesh.text : label != null ? label.text : "";
         tk2dBaseSprite sprite = t.GetComponent<tk2dBaseSprite>();
         string name = sprite == null ? "" : sprite.spriteName;
         if (t.GetComponent<ButtonBase>() != null)
         {
             line.Append(" [" + t.name + (name.Length > 0 && name != t.name ? " <" + name + ">" : "") + "]");
         }
-        else if (text != null && text.text.Length > 0)
+        else if (text.Length > 0)
         {
-            line.Append(" \"" + text.text.Replace("\n", " / ") + "\"");
+            line.Append(" \"" + text.Replace("\n", " / ") + "\"");
         }
         else if (name.Length > 0)
         {
