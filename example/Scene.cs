@@ -38,15 +38,15 @@ public static class Scene
     {
         GameObject manager = Obj("GameManager", null);
         GameManager gm = manager.AddComponent<GameManager>();
-        ui = gm.UICamera = Obj("UICamera", manager.transform, 0, 0, -500).AddComponent<Camera>();
+        ui = gm.UICamera = Add<Camera>("UICamera", manager.transform, 0, 0, -500);
         ui.orthographicSize = 480;
         ui.cullingMask = 1 << UILayer;
         ui.depth = 1;
-        ServiceManager service = gm.ServiceManager = Obj("ServiceManager", manager.transform).AddComponent<ServiceManager>();
-        SoundManager sound = gm.SoundManager = Obj("SoundManager", manager.transform).AddComponent<SoundManager>();
-        sound.BGMPlayer = Obj("BGM", sound.transform).AddComponent<AudioSource>();
-        sound.SEPlayer = Obj("SE", sound.transform).AddComponent<AudioSource>();
-        sound.LoopSEPlayer = Obj("LoopSE", sound.transform).AddComponent<AudioSource>();
+        ServiceManager service = gm.ServiceManager = Add<ServiceManager>("ServiceManager", manager.transform);
+        SoundManager sound = gm.SoundManager = Add<SoundManager>("SoundManager", manager.transform);
+        sound.BGMPlayer = Add<AudioSource>("BGM", sound.transform);
+        sound.SEPlayer = Add<AudioSource>("SE", sound.transform);
+        sound.LoopSEPlayer = Add<AudioSource>("LoopSE", sound.transform);
         List<AudioClip> clips = new List<AudioClip>();
         foreach (string name in Enum.GetNames(typeof(Sounds)))
         {
@@ -61,8 +61,8 @@ public static class Scene
         GameController controller = game.AddComponent<GameController>();
         controller.ShareImage = new Texture2D(1, 1);
         controller.intervalHealer = game.AddComponent<IntervalHealer>();
-        controller.stageController = Obj("StageController", game.transform).AddComponent<StageController>();
-        EscapeGameController escape = Obj("EscapeGameController", null).AddComponent<EscapeGameController>();
+        controller.stageController = Add<StageController>("StageController", game.transform);
+        EscapeGameController escape = Add<EscapeGameController>("EscapeGameController", null);
         escape.ChapterParent = Obj("ChapterParent", escape.transform).transform;
         escape.Chapters = (string[])Chapters.Clone();
         escape.LightGame = Hidden<LightGameController>("LightGame", escape.transform);
@@ -71,9 +71,9 @@ public static class Scene
         escape.PuzzleGame = Hidden<PuzzleController>("PuzzleGame", escape.transform);
         escape.SearchGame = Hidden<SearchController>("SearchGame", escape.transform);
         escape.MatchGame = Hidden<MatchController>("MatchGame", escape.transform);
-        ItemController items = Obj("ItemController", null).AddComponent<ItemController>();
-        items.ItemAtlas = Obj("ItemAtlas", items.transform).AddComponent<tk2dSpriteCollectionData>();
-        MasterDates dates = Obj("MasterDates", null).AddComponent<MasterDates>();
+        ItemController items = Add<ItemController>("ItemController", null);
+        items.ItemAtlas = Add<tk2dSpriteCollectionData>("ItemAtlas", items.transform);
+        MasterDates dates = Add<MasterDates>("MasterDates", null);
         dates.itemTable = ScriptableObject.CreateInstance<ItemTable>();
         dates.itemTable.Datas.Add(new ItemData { ID = "item_flashlight2", Localize = "item_flashlight2", FromA = "item_flashlight", FromB = "item_battery", ToA = "item_flashlight", ToB = "item_battery" });
         foreach (string id in new[] { "item_flashlight", "item_battery", "item_cat01", "item_cat02", "item_cat03", "item_bluelight", "item_redpaper", "item_piece" })
@@ -85,21 +85,19 @@ public static class Scene
         dates.hintTable.Datas.Add(new HintData { Key = "hint_s1_door", Price = 1, Stage = 0 });
         dates.hintTable.Datas.Add(new HintData { Key = "hint_s2", Price = 1, Stage = 1 });
         dates.hintTable.Datas.Add(new HintData { Key = "hint_house", Price = 2, Stage = -1 });
-        Obj("PurchaseReceiver", null).AddComponent<PurchaseReceiver>().purchaseManager = Obj("PurchaseManager", null).AddComponent<PurchaseManager>();
-        Obj("AchivementController", null).AddComponent<AchivementController>();
+        Add<PurchaseReceiver>("PurchaseReceiver", null).purchaseManager = Add<PurchaseManager>("PurchaseManager", null);
+        Add<AchivementController>("AchivementController", null);
         Effects();
-        Obj("FacebookReceiver", null).AddComponent<FacebookReceiver>();
-        Obj("GooglePlusReceiver", null).AddComponent<GooglePlusReceiver>();
-        Obj("GameCenterReceiver", null).AddComponent<GameCenterReceiver>();
-        Obj("GCMReceiver", null).AddComponent<GCMReceiver>();
-        Debuger debuger = Obj("Debuger", null).AddComponent<Debuger>();
+        Add<FacebookReceiver>("FacebookReceiver", null);
+        Add<GooglePlusReceiver>("GooglePlusReceiver", null);
+        Add<GameCenterReceiver>("GameCenterReceiver", null);
+        Add<GCMReceiver>("GCMReceiver", null);
+        Debuger debuger = Add<Debuger>("Debuger", null);
         debuger.Children.Add(service.gameObject);
-        debuger.Children.Add(Obj("Shop", debuger.transform).AddComponent<ShopDebuger>().gameObject);
-        debuger.Children.Add(Obj("Facebook", debuger.transform).AddComponent<FacebookDebeger>().gameObject);
-        debuger.Children.Add(Obj("GooglePlus", debuger.transform).AddComponent<GooglePlusDebeger>().gameObject);
-        debuger.Children.Add(Obj("GameCenter", debuger.transform).AddComponent<GameCenterDebuger>().gameObject);
-        debuger.Children.Add(Obj("GCM", debuger.transform).AddComponent<GCMDebuger>().gameObject);
-        debuger.Children.Add(Obj("Interface", debuger.transform).AddComponent<InterfaceDebuger>().gameObject);
+        foreach (Type window in new[] { typeof(ShopDebuger), typeof(FacebookDebeger), typeof(GooglePlusDebeger), typeof(GameCenterDebuger), typeof(GCMDebuger), typeof(InterfaceDebuger) })
+        {
+            debuger.Children.Add(Obj(window.Name, debuger.transform).AddComponent(window).gameObject);
+        }
         foreach (GameObject root in roots)
         {
             Fill(root);
@@ -108,7 +106,7 @@ public static class Scene
 
     static void Gui()
     {
-        GUIGroup gui = Obj("GUIGroup", null).AddComponent<GUIGroup>();
+        GUIGroup gui = Add<GUIGroup>("GUIGroup", null);
         gui.gameObject.layer = UILayer;
         Transform g = guiRoot = gui.transform;
         gui.FadeSprite = Sprite("Fade", g, null, 0, 0, -300);
@@ -118,14 +116,13 @@ public static class Scene
 
         HUDPanel hud = gui.HUD = Panel<HUDPanel>("HUD", 0, false);
         Transform t = hud.transform;
-        Btn("Coin", t, -240, 430);
-        hud.CoinIcon = Sprite("CoinIcon", t, "coin", -240, 430).transform;
-        hud.CoinLabel = Text("CoinLabel", t, "x0", -160, 430);
-        hud.GooglePlay = Btn("GooglePlay", t, -80, 430, "ShowAchivements");
-        hud.UntiyAdsX1 = Btn("UntiyAdsX1", t, 80, 430, "MovieAd");
-        hud.UntiyAdsX2 = Btn("UntiyAdsX2", t, 80, 350, "MovieAd");
-        Btn("Hint", t, 240, 430);
-        hud.GameCenter = Btn("GameCenter", t, -80, 350);
+        hud.CoinIcon = Btn("Coin", t, -256, 430).transform;
+        hud.CoinLabel = Text("CoinLabel", t, "x0", -256, 380);
+        hud.GooglePlay = Btn("GooglePlay", t, -128, 430, "ShowAchivements");
+        hud.GameCenter = Btn("GameCenter", t, -128, 430);
+        hud.UntiyAdsX1 = Btn("UntiyAdsX1", t, 0, 430, "MovieAd");
+        hud.UntiyAdsX2 = Btn("UntiyAdsX2", t, 128, 430, "MovieAd");
+        Btn("Hint", t, 256, 430);
         hud.BagIcon = Btn("Bag", t, -265, -430).AddComponent<tk2dSprite>();
         hud.BagIcon.SetSprite("btn_item");
         Btn("Memo", t, -159, -430);
@@ -157,7 +154,7 @@ public static class Scene
         start.Jusou2Button = Btn("jusou_link_2", c, 240, 10);
         Btn("nuko", c, -240, -70, "OpenUrl");
         Btn("treasure", c, -80, -70, "OpenUrl");
-        start.GameCenter = Btn("GameCenter", c, 80, -70, "ShowAchivements");
+        start.GameCenter = Btn("GameCenter", c, 240, 90, "ShowAchivements");
 
         SettingPanel set = gui.Setting = Panel<SettingPanel>("Setting", -30, true);
         t = set.transform;
@@ -189,7 +186,7 @@ public static class Scene
         HintPanel hint = gui.Hint = Panel<HintPanel>("Hint", -30, true);
         t = hint.transform;
         hint.HintParent = Obj("HintParent", t, 0, 170).transform;
-        hint.DialogCamera = Obj("DialogCamera", t, 0, 0, -500).AddComponent<Camera>();
+        hint.DialogCamera = Add<Camera>("DialogCamera", t, 0, 0, -500);
         hint.DialogCamera.cullingMask = 0;
         hint.NGUICamera = hint.DialogCamera.gameObject.AddComponent<UICamera>();
         hint.CoinLabel = Text("CoinLabel", t, "", -160, 250);
@@ -200,9 +197,9 @@ public static class Scene
         Btn("Close", t, 240, 330, "Hide");
         hint.HintItemPrefab = Prefab("HintItem", () =>
         {
-            HintItem row = Obj("HintItem", null).AddComponent<HintItem>();
-            row.Title = Obj("Title", row.transform).AddComponent<UILabel>();
-            row.Price = Obj("Price", row.transform, 200, 0).AddComponent<UILabel>();
+            HintItem row = Add<HintItem>("HintItem", null);
+            row.Title = Add<UILabel>("Title", row.transform);
+            row.Price = Add<UILabel>("Price", row.transform, 200, 0);
             return row;
         });
         HintDetailPanel detail = hint.Detail = Panel<HintDetailPanel>("HintDetail", -40, true);
@@ -258,7 +255,7 @@ public static class Scene
         TextPanel text = gui.Text = Panel<TextPanel>("Text", -20, false);
         text.gameObject.SetActive(true);
         text.Title = Text("Title", text.transform, "", 0, -300);
-        text.Back = Obj("Back", text.transform, 0, -300, 1).AddComponent<tk2dSlicedSprite>();
+        text.Back = Add<tk2dSlicedSprite>("Back", text.transform, 0, -300, 1);
 
         MemoPanel memo = gui.Memo = Panel<MemoPanel>("Memo", -30, true);
         t = memo.transform;
@@ -266,7 +263,7 @@ public static class Scene
         memo.EraserObject = Btn("Eraser", t, -240, -310);
         Btn("Clear", t, -80, -310);
         Btn("Close", t, 240, -310, "Hide");
-        memo.Memo = Obj("Paper", t).AddComponent<MemoPaper>();
+        memo.Memo = Add<MemoPaper>("Paper", t);
         memo.Memo.MemoCamera = ui;
         memo.Memo.LeftTop = Obj("LeftTop", memo.Memo.transform, -280, 380).transform;
         memo.Memo.RightBottom = Obj("RightBottom", memo.Memo.transform, 280, -260).transform;
@@ -310,40 +307,40 @@ public static class Scene
         });
         bag.ItemDetailPrefab = Prefab("ItemImage", () =>
         {
-            ItemImage image = Obj("ItemImage", null).AddComponent<ItemImage>();
+            ItemImage image = Add<ItemImage>("ItemImage", null);
             image.Image = image.gameObject.AddComponent<tk2dSprite>();
             image.Text = Text("Text", image.transform, "", 0, -80);
             return image;
         });
 
-        RankingPanel ranking = gui.Ranking = Obj("Ranking", g).AddComponent<RankingPanel>();
+        RankingPanel ranking = gui.Ranking = Add<RankingPanel>("Ranking", g);
         ranking.gameObject.SetActive(false);
         ranking.RankingItemParent = Obj("Items", ranking.transform).transform;
         ranking.RankingItemPrafab = Prefab("RankingItem", () =>
         {
-            FacebookRankingItem row = Obj("RankingItem", null).AddComponent<FacebookRankingItem>();
-            row.No = Obj("No", row.transform).AddComponent<UILabel>();
-            row.Name = Obj("Name", row.transform, 60, 0).AddComponent<UILabel>();
-            row.Score = Obj("Score", row.transform, 200, 0).AddComponent<UILabel>();
-            row.Photo = Obj("Photo", row.transform, -60, 0).AddComponent<FacebookPhoto>();
+            FacebookRankingItem row = Add<FacebookRankingItem>("RankingItem", null);
+            row.No = Add<UILabel>("No", row.transform);
+            row.Name = Add<UILabel>("Name", row.transform, 60, 0);
+            row.Score = Add<UILabel>("Score", row.transform, 200, 0);
+            row.Photo = Add<FacebookPhoto>("Photo", row.transform, -60, 0);
             return row;
         });
     }
 
     static void Effects()
     {
-        EffectController effects = Obj("EffectController", null, 0, 0, -200).AddComponent<EffectController>();
+        EffectController effects = Add<EffectController>("EffectController", null, 0, 0, -200);
         effects.gameObject.layer = UILayer;
         effects.HeartEffectPrefab = Prefab("HeartEffect", () =>
         {
-            HeartEffect heart = Obj("HeartEffect", null).AddComponent<HeartEffect>();
+            HeartEffect heart = Add<HeartEffect>("HeartEffect", null);
             heart.gameObject.AddComponent<AudioSource>();
             heart.Heart = Clip("se_heart");
             return heart;
         });
         effects.CoinEffectPrefab = Prefab("CoinEffect", () =>
         {
-            CoinCountEffect coin = Obj("CoinEffect", null).AddComponent<CoinCountEffect>();
+            CoinCountEffect coin = Add<CoinCountEffect>("CoinEffect", null);
             coin.Count = Text("Count", coin.transform, "", 0, 0);
             return coin;
         });
@@ -369,7 +366,7 @@ public static class Scene
         {
             Resources.Register("GamePrefabs/" + name, Prefab(name, () =>
             {
-                MessageDialog dialog = name == "MessageGiftDialog" ? Obj(name, null).AddComponent<MessageGiftDialog>() : Obj(name, null).AddComponent<MessageDialog>();
+                MessageDialog dialog = name == "MessageGiftDialog" ? Add<MessageGiftDialog>(name, null) : Add<MessageDialog>(name, null);
                 Back(dialog, true);
                 dialog.Message = Text("Message", dialog.transform, "", 0, 0);
                 dialog.Yes = Btn("Yes", dialog.transform, -80, -150, "OnButton");
@@ -380,7 +377,7 @@ public static class Scene
         }
         Resources.Register("Tutorial", Prefab("Tutorial", () =>
         {
-            Tutorial tutorial = Obj("Tutorial", null).AddComponent<Tutorial>();
+            Tutorial tutorial = Add<Tutorial>("Tutorial", null);
             tutorial.gameObject.layer = UILayer;
             tutorial.Steps = new[]
             {
@@ -420,11 +417,11 @@ public static class Scene
     {
         ChapterController chapter = Prefab(name, () =>
         {
-            ChapterController room = Obj(name, null).AddComponent<ChapterController>();
+            ChapterController room = Add<ChapterController>(name, null);
             room.gameObject.layer = ChapterLayer;
             room.Audio = room.gameObject.AddComponent<AudioSource>();
             room.Audio.loop = true;
-            Camera camera = Obj("Camera", room.transform, 0, 0, -100).AddComponent<Camera>();
+            Camera camera = Add<Camera>("Camera", room.transform, 0, 0, -100);
             camera.orthographicSize = 480;
             camera.cullingMask = 1 << ChapterLayer;
             room.chapterCamera = camera.gameObject.AddComponent<ChapterCamera>();
@@ -545,6 +542,11 @@ public static class Scene
         return g;
     }
 
+    public static T Add<T>(string name, Transform parent, float x = 0, float y = 0, float z = 0) where T : Component
+    {
+        return Obj(name, parent, x, y, z).AddComponent<T>();
+    }
+
     static T Hidden<T>(string name, Transform parent) where T : Component
     {
         GameObject g = Obj(name, parent);
@@ -560,7 +562,7 @@ public static class Scene
         T panel = g.AddComponent<T>();
         panel.GUICamera = ui;
         Back(panel, modal);
-        panel.Foreground = Obj("Foreground", g.transform).AddComponent<tk2dSprite>();
+        panel.Foreground = Add<tk2dSprite>("Foreground", g.transform);
         return panel;
     }
 
@@ -571,7 +573,7 @@ public static class Scene
         panel.gameObject.layer = UILayer;
         panel.LayerMask = 1 << UILayer;
         panel.ShowAnimation = show;
-        panel.Background = Obj("Background", panel.transform, 0, 0, 5).AddComponent<tk2dSprite>();
+        panel.Background = Add<tk2dSprite>("Background", panel.transform, 0, 0, 5);
         if (modal)
         {
             panel.Background.gameObject.AddComponent<BoxCollider>().size = new Vector3(640, 960, 1);
@@ -596,14 +598,14 @@ public static class Scene
 
     public static tk2dTextMesh Text(string name, Transform parent, string text, float x, float y, float z = 0)
     {
-        tk2dTextMesh mesh = Obj(name, parent, x, y, z).AddComponent<tk2dTextMesh>();
+        tk2dTextMesh mesh = Add<tk2dTextMesh>(name, parent, x, y, z);
         mesh.text = text;
         return mesh;
     }
 
     public static tk2dSprite Sprite(string name, Transform parent, string sprite, float x, float y, float z = 0)
     {
-        tk2dSprite s = Obj(name, parent, x, y, z).AddComponent<tk2dSprite>();
+        tk2dSprite s = Add<tk2dSprite>(name, parent, x, y, z);
         s.SetSprite(sprite);
         return s;
     }

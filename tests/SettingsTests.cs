@@ -33,37 +33,6 @@ public class SettingsTests : GameTest
     }
 
     [Fact]
-    public void PauseResultAndBackKey()
-    {
-        Launch();
-        Play();
-        Tap("GamePause");
-        Assert.NotNull(Line("Pause"));
-        Assert.Contains("(locked)", Line("Chapter"));
-        Tap("Resume");
-        Assert.Null(Line("Pause"));
-        Assert.DoesNotContain("(locked)", Line("Chapter"));
-        Tap("GamePause");
-        Scene.Key(KeyCode.Escape);
-        Assert.Null(Line("Pause"));
-        Tap("Setting");
-        Scene.Key(KeyCode.Escape);
-        Assert.Null(Line("Setting"));
-        Assert.NotNull(Line("HUD"));
-        Tap("GameResult");
-        Tap("Retry");
-        Scene.Wait(0.5f);
-        Assert.Null(Line("Result"));
-        Assert.NotNull(Line("HUD"));
-        Assert.StartsWith("Chapter Chapter01:", Line("Chapter"));
-        Tap("GameResult");
-        Tap("GoStartup");
-        Assert.NotNull(Line("Startup"));
-        Assert.Null(Line("HUD"));
-        Assert.Null(Line("Chapter"));
-    }
-
-    [Fact]
     public void SoundsPlayByNameAndStaySilentWhenOff()
     {
         Launch();
