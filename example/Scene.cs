@@ -208,26 +208,10 @@ public static class Scene
         detail.Content = Text("Content", detail.transform, "", 0, 100);
         Btn("Close", detail.transform, 80, -310, "Hide");
 
-        foreach (bool two in new[] { false, true })
-        {
-            Panel p = two ? (Panel)(gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true)) : gui.Shop = Panel<ShopPanel>("Shop", -60, true);
-            tk2dTextMesh coins = Text("CoinLabel", p.transform, "", 0, 330);
-            if (two)
-            {
-                gui.Shop2.CoinLabel = coins;
-            }
-            else
-            {
-                gui.Shop.CoinLabel = coins;
-            }
-            string[] products = Enum.GetNames(typeof(PurchaseItems));
-            for (int i = 0; i < products.Length; i++)
-            {
-                GameObject buy = Btn(products[i], p.transform, -240 + 160 * (i % 4), 250 - 80 * (i / 4), "Buy");
-                buy.GetComponent<Button>().Tag = buy;
-            }
-            Btn("Close", p.transform, -240, -310, "Hide");
-        }
+        gui.Shop = Panel<ShopPanel>("Shop", -60, true);
+        gui.Shop.CoinLabel = Products(gui.Shop);
+        gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true);
+        gui.Shop2.CoinLabel = Products(gui.Shop2);
 
         DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -40, true);
         t = info.transform;
@@ -325,6 +309,19 @@ public static class Scene
             row.Photo = Add<FacebookPhoto>("Photo", row.transform, -60, 0);
             return row;
         });
+    }
+
+    // A shop's coin label and its buy buttons, each carrying its product id as its Tag's name.
+    static tk2dTextMesh Products(Panel shop)
+    {
+        string[] products = Enum.GetNames(typeof(PurchaseItems));
+        for (int i = 0; i < products.Length; i++)
+        {
+            GameObject buy = Btn(products[i], shop.transform, -240 + 160 * (i % 4), 250 - 80 * (i / 4), "Buy");
+            buy.GetComponent<Button>().Tag = buy;
+        }
+        Btn("Close", shop.transform, -240, -310, "Hide");
+        return Text("CoinLabel", shop.transform, "", 0, 330);
     }
 
     static void Effects()

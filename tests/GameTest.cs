@@ -10,15 +10,21 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
+    static string dir = Path.Combine(Path.GetTempPath(), "game-tests");
+
     protected GameTest()
     {
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+        PlayerPrefs.FilePath = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".json");
         AudioSource.Played.Clear();
     }
 
     public void Dispose()
     {
         Host.Reset();
+        if (Directory.Exists(dir))
+        {
+            Directory.Delete(dir, true);
+        }
     }
 
     // A returning player (opening and tutorial seen) launches the game.
@@ -32,7 +38,7 @@ public abstract class GameTest : IDisposable
     // The program starts again on the saved file: PlayerPrefs are read back from disk.
     protected static void Restart()
     {
-        string next = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+        string next = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".json");
         File.Copy(PlayerPrefs.FilePath, next);
         PlayerPrefs.FilePath = next;
         Scene.Build();
