@@ -195,7 +195,7 @@ public static class Scene
         hint.MovieLabel = Text("MovieLabel", t, "", 80, 330);
         Btn("ShowShop", t, -240, 330);
         Btn("Close", t, 240, 330, "Hide");
-        hint.HintItemPrefab = Prefab("HintItem", () =>
+        hint.HintItemPrefab = Prefab(() =>
         {
             HintItem row = Add<HintItem>("HintItem", null);
             row.Title = Add<UILabel>("Title", row.transform);
@@ -251,7 +251,7 @@ public static class Scene
         memo.Memo.MemoCamera = ui;
         memo.Memo.LeftTop = Obj("LeftTop", memo.Memo.transform, -280, 380).transform;
         memo.Memo.RightBottom = Obj("RightBottom", memo.Memo.transform, 280, -260).transform;
-        memo.Memo.LinePrefab = Prefab("Line", () =>
+        memo.Memo.LinePrefab = Prefab(() =>
         {
             GameObject line = Obj("Line", null);
             line.AddComponent<LineRenderer>();
@@ -282,14 +282,14 @@ public static class Scene
         Btn("Close", t, 240, -310, "Hide");
         bag.LockPanel = Obj("Lock", t, 0, 0, -5);
         bag.LockPanel.AddComponent<BoxCollider>().size = new Vector3(640, 960, 1);
-        bag.ItemIconPrefab = Prefab("ItemIcon", () =>
+        bag.ItemIconPrefab = Prefab(() =>
         {
             ItemButton b = Touch<ItemButton>("ItemIcon", null, 0, 0, "SelectItem");
             b.sprite = b.gameObject.AddComponent<tk2dSprite>();
             b.Focus = Sprite("Focus", b.transform, "focus", 0, 0, -1).gameObject;
             return b;
         });
-        bag.ItemDetailPrefab = Prefab("ItemImage", () =>
+        bag.ItemDetailPrefab = Prefab(() =>
         {
             ItemImage image = Add<ItemImage>("ItemImage", null);
             image.Image = image.gameObject.AddComponent<tk2dSprite>();
@@ -300,7 +300,7 @@ public static class Scene
         RankingPanel ranking = gui.Ranking = Add<RankingPanel>("Ranking", g);
         ranking.gameObject.SetActive(false);
         ranking.RankingItemParent = Obj("Items", ranking.transform).transform;
-        ranking.RankingItemPrafab = Prefab("RankingItem", () =>
+        ranking.RankingItemPrafab = Prefab(() =>
         {
             FacebookRankingItem row = Add<FacebookRankingItem>("RankingItem", null);
             row.No = Add<UILabel>("No", row.transform);
@@ -328,21 +328,21 @@ public static class Scene
     {
         EffectController effects = Add<EffectController>("EffectController", null, 0, 0, -200);
         effects.gameObject.layer = UILayer;
-        effects.HeartEffectPrefab = Prefab("HeartEffect", () =>
+        effects.HeartEffectPrefab = Prefab(() =>
         {
             HeartEffect heart = Add<HeartEffect>("HeartEffect", null);
             heart.gameObject.AddComponent<AudioSource>();
             heart.Heart = Clip("se_heart");
             return heart;
         });
-        effects.CoinEffectPrefab = Prefab("CoinEffect", () =>
+        effects.CoinEffectPrefab = Prefab(() =>
         {
             CoinCountEffect coin = Add<CoinCountEffect>("CoinEffect", null);
             coin.Count = Text("Count", coin.transform, "", 0, 0);
             return coin;
         });
-        effects.HandEffectPrefab = Prefab("HandEffect", () => Effect("hand", 2f));
-        effects.TouchEffectPrefab = Prefab("TouchEffect", () => Effect("touch", 0.5f));
+        effects.HandEffectPrefab = Prefab(() => Effect("hand", 2f));
+        effects.TouchEffectPrefab = Prefab(() => Effect("touch", 0.5f));
     }
 
     static GameObject Effect(string sprite, float life)
@@ -361,7 +361,7 @@ public static class Scene
         }
         foreach (string name in Dialogs)
         {
-            Resources.Register("GamePrefabs/" + name, Prefab(name, () =>
+            Resources.Register("GamePrefabs/" + name, Prefab(() =>
             {
                 MessageDialog dialog = name == "MessageGiftDialog" ? Add<MessageGiftDialog>(name, null) : Add<MessageDialog>(name, null);
                 Back(dialog, true);
@@ -372,7 +372,7 @@ public static class Scene
                 return dialog.gameObject;
             }));
         }
-        Resources.Register("Tutorial", Prefab("Tutorial", () =>
+        Resources.Register("Tutorial", Prefab(() =>
         {
             Tutorial tutorial = Add<Tutorial>("Tutorial", null);
             tutorial.gameObject.layer = UILayer;
@@ -412,7 +412,7 @@ public static class Scene
     // camera sees ChapterLayer); build adds the event items (see Item), which become its Items.
     public static ChapterController Chapter(string name, Action<Transform> build)
     {
-        ChapterController chapter = Prefab(name, () =>
+        ChapterController chapter = Prefab(() =>
         {
             ChapterController room = Add<ChapterController>(name, null);
             room.gameObject.layer = ChapterLayer;
@@ -463,7 +463,7 @@ public static class Scene
 
     // Builds an asset (inactive in the engine, loaded by Instantiate); arrays, lists and strings
     // left null become empty, as the engine's serializer leaves them.
-    public static T Prefab<T>(string name, Func<T> build) where T : UnityEngine.Object
+    public static T Prefab<T>(Func<T> build) where T : UnityEngine.Object
     {
         bool was = prefab;
         prefab = true;
