@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Text;
 using UnityEngine;
 
-public static class Scene
+public static partial class Scene
 {
     public const int UILayer = 5;
     public const int ChapterLayer = 8;
