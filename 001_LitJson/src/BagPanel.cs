@@ -83,6 +83,11 @@ public class BagPanel : UpdateMeshColorPanel
 			var result = ItemController.Instance.Combine(Selected[0].Name, Selected[1].Name);
 			if (!string.IsNullOrEmpty(result))
 			{
+				// An equipped item used up in the combine is unequipped.
+				if (!ItemController.Instance.Contains(ItemController.Instance.CurrentItem))
+				{
+					ItemController.Instance.UseItem();
+				}
 				StartCoroutine(CombineCoroutine(result));
                 GameManager.Sound.PlaySE(Sounds.se_itemmix);
 			}
@@ -157,6 +162,7 @@ public class BagPanel : UpdateMeshColorPanel
 				{
 					ItemController.Instance.CurrentItem = null;
 					GUIGroup.Instance.HUD.BagIcon.SetSprite("btn_item");
+					ItemController.Instance.Save(true);
 				}
 				ResetItems();
 				// Parts are selected in grid order. With three parts, SelectItem's reset leaves
@@ -207,6 +213,7 @@ public class BagPanel : UpdateMeshColorPanel
             // Any deselect unequips, even if the deselected item was not the equipped one.
             ItemController.Instance.CurrentItem = null;
             GUIGroup.Instance.HUD.BagIcon.SetSprite("btn_item");
+            ItemController.Instance.Save(true);
 			Selected.Remove(item);
         }
 		UpdateDetail();

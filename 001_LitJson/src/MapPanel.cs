@@ -5,6 +5,7 @@ public class MapPanel : Panel
     public Color Red;
     public Color Yellow;
     public tk2dBaseSprite[] Rooms;
+    private tk2dBaseSprite pulsing;
 
     protected override void OnPanelShowing()
     {
@@ -16,12 +17,18 @@ public class MapPanel : Panel
             if ((EscapeGameController.Instance.CurrentChapterIndex - 6 == i && i != 4) || (EscapeGameController.Instance.CurrentChapterIndex == 11 && i == 4))
             {
                 Rooms[i].gameObject.transform.SetLocalZ(-20);
-                iTween.ValueTo(Rooms[i].gameObject, iTween.Hash("from", Red, "to", new Color(0.63f, 0f ,0f, 1), "onupdate", "OnColorUpdate", "time", 1, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+                pulsing = Rooms[i];
+                iTween.ValueTo(Rooms[i].gameObject, iTween.Hash("from", Red, "to", new Color(0.63f, 0f ,0f, 1), "onupdate", "OnColorUpdate", "onupdatetarget", gameObject, "time", 1, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
             }
             else
                 Rooms[i].gameObject.transform.SetLocalZ(-10);
         }
         Rooms[4].gameObject.SetActive(PlayerPrefs.GetInt("ToiletCompleted")==1);
+    }
+
+    void OnColorUpdate(Color color)
+    {
+        pulsing.color = color;
     }
 
     void Genkan()
