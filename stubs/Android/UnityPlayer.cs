@@ -1,16 +1,9 @@
-// Stand-in for the Java class com.unity3d.player.UnityPlayer (Unity's Android player): only currentActivity.
-using UnityEngine;
-
-namespace Android
+// Stand-in for com.unity3d.player.UnityPlayer (the device's Unity player, Java side): currentActivity, whose runOnUiThread AndroidJavaObject runs at once.
+namespace com.unity3d.player
 {
-    [JavaClass("com.unity3d.player.UnityPlayer")]
+    [UnityEngine.JavaClass("com.unity3d.player.UnityPlayer")]
     public static class UnityPlayer
     {
-        // AndroidJavaObject runs runOnUiThread itself, on the calling thread.
-        public sealed class Activity
-        {
-        }
-
-        public static readonly Activity currentActivity = new Activity();
+        public static readonly object currentActivity = new object();
     }
 }
