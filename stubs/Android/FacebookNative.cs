@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
-namespace Android
+namespace jp.tortatra.services.social.facebook
 {
     [JavaClass("jp.tortatra.services.social.facebook.FacebookNative")]
     public static class FacebookNative

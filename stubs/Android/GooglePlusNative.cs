@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
-namespace Android
+namespace jp.tortatra.services.social.google
 {
     [JavaClass("jp.tortatra.services.social.google.GooglePlusNative")]
     public static class GooglePlusNative

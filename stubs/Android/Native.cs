@@ -2,10 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Android
+namespace jp.tortatra.util
 {
     [JavaClass("jp.tortatra.util.Native")]
-    public static class DeviceNative
+    public static class Native
     {
         public const string PurchaseReceiver = "PurchaseReceiver", GCMReceiver = "GCMReceiver";
         public static List<string> Calls = new List<string>();
@@ -13,7 +13,7 @@ namespace Android
         public static Dictionary<string, string> Prices;
         public static string Model, Manufacturer, RegistrationId;
 
-        static DeviceNative()
+        static Native()
         {
             Reset();
         }
