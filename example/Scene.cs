@@ -98,6 +98,7 @@ public static partial class Scene
         {
             debuger.Children.Add(Obj(window.Name, debuger.transform).AddComponent(window).gameObject);
         }
+        debuger.GetComponentsInChildren<FacebookDebeger>(true)[0].Panel = FacebookPanel();
         foreach (GameObject root in roots)
         {
             Fill(root);
