@@ -49,7 +49,7 @@ public class SocialTests : GameTest
         Assert.False(result.IsSucceeded);
         FacebookNative.Offline = false;
 
-        FacebookDebugPanel panel = Find<FacebookDebugPanel>();
+        FacebookDebugPanel panel = Find<FacebookDebeger>().Panel;
         Click("FacebookDebeger");
         Click("Login");
         Click(" GetAccessToken");
