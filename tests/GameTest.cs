@@ -10,7 +10,7 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-    static string dir = Path.Combine(Path.GetTempPath(), "game-tests");
+    static string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 
     protected GameTest()
     {
