@@ -212,6 +212,7 @@ public static partial class Scene
         gui.Shop.CoinLabel = Products(gui.Shop);
         gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true);
         gui.Shop2.CoinLabel = Products(gui.Shop2);
+        Shop(gui);
 
         DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -40, true);
         t = info.transform;
@@ -400,7 +401,7 @@ public static partial class Scene
                     coin.CompletedKey = "Chapter01Coin";
                     coin.OnCompleteHidden = new[] { coin.gameObject };
                 }
-                if (next < Chapters.Length - 1)
+                if (next < Chapters.Length - 1 && !WayOn(next, room))
                 {
                     Item<GotoNextEventItem>(room, "Door", 150, 0).CompletedSound = "se_door_open";
                 }

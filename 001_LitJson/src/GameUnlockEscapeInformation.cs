@@ -17,7 +17,8 @@ public class GameUnlockEscapeInformation : EscapeInformation
         base.OnCreate();
         if (IsGameAllUnlock)
         {
-            StartCoroutine(Pass());
+            // The detail panel is still inactive here, so the coroutine runs on the services object.
+            GameManager.Service.StartCoroutine(Pass());
         }
     }
 
