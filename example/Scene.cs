@@ -65,12 +65,7 @@ public static partial class Scene
         EscapeGameController escape = Add<EscapeGameController>("EscapeGameController", null);
         escape.ChapterParent = Obj("ChapterParent", escape.transform).transform;
         escape.Chapters = (string[])Chapters.Clone();
-        escape.LightGame = Hidden<LightGameController>("LightGame", escape.transform);
-        escape.LockGame = Hidden<LockController>("LockGame", escape.transform);
-        escape.PasswordGame = Hidden<PasswordController>("PasswordGame", escape.transform);
-        escape.PuzzleGame = Hidden<PuzzleController>("PuzzleGame", escape.transform);
-        escape.SearchGame = Hidden<SearchController>("SearchGame", escape.transform);
-        escape.MatchGame = Hidden<MatchController>("MatchGame", escape.transform);
+        SmallGames(escape);
         ItemController items = Add<ItemController>("ItemController", null);
         items.ItemAtlas = Add<tk2dSpriteCollectionData>("ItemAtlas", items.transform);
         MasterDates dates = Add<MasterDates>("MasterDates", null);
@@ -213,7 +208,7 @@ public static partial class Scene
         gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true);
         gui.Shop2.CoinLabel = Products(gui.Shop2);
 
-        DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -40, true);
+        DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -55, true);
         t = info.transform;
         info.Detail = Obj("Content", t).transform;
         info.Message = Text("Message", t, "", 0, -70);

@@ -52,6 +52,11 @@ public class LightGameController : EscapeSmallGame
 		}
 		else
 		{
+			this.IsCompleting = true;
+			foreach (LightItem light in this.Lights)
+			{
+				light.IsOn = true;
+			}
 			this.Close.SetActive(false);
 			this.Open.SetActive(true);
 			((GamePanel)this.Parent).SetUnlockButton(false);
