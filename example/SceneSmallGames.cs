@@ -1,7 +1,6 @@
 // The small games: the EscapeGameController's own ones (each seen by a camera of its own, on a layer
 // of its own, away from the rooms; the HUD's debug buttons start the prototypes) and builders for
 // the small games a room opens in the game or detail panel.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
