@@ -155,6 +155,7 @@ public static partial class Scene
         Btn("nuko", c, -240, -70, "OpenUrl");
         Btn("treasure", c, -80, -70, "OpenUrl");
         start.GameCenter = Btn("GameCenter", c, 240, 90, "ShowAchivements");
+        Promotions(c);
 
         SettingPanel set = gui.Setting = Panel<SettingPanel>("Setting", -30, true);
         t = set.transform;

@@ -1,6 +1,7 @@
 // Stand-in for the game's server: answers the game's POSTs (form field "data", the game's own
 // ObjectExtends encoding of JSON with a "Service" field) from data/<service>.json, records purchase
-// histories and serves blank PNGs named by size (/img/128x64.png).
+// histories and serves blank PNGs named by size (/img/128x64.png). A data file holding only "*"
+// (nothing) or "#" (error) is answered as it is.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,7 @@ using LitJson;
 public class GameServer
 {
     public readonly List<string> Histories = new List<string>();
+    public readonly List<string> Requests = new List<string>();
     public string DataDir = Path.Combine(AppContext.BaseDirectory, "data");
     public string HistoryFile = Environment.GetEnvironmentVariable("GAME_SERVER_HISTORY") ?? "purchase_history.log";
     public string Url { get; private set; }
@@ -67,9 +69,10 @@ public class GameServer
                 return;
             }
             byte[] body;
+            string asked = context.Request.Url.AbsolutePath;
             try
             {
-                body = this.Answer(context.Request);
+                body = this.Answer(context.Request, ref asked);
             }
             catch (Exception e)
             {
@@ -78,10 +81,15 @@ public class GameServer
             }
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
+            lock (this.Requests)
+            {
+                this.Requests.Add(asked);
+            }
         }
     }
 
-    byte[] Answer(HttpListenerRequest request)
+    // Requests lists each answered request: the service posted, or the path got.
+    byte[] Answer(HttpListenerRequest request, ref string asked)
     {
         if (request.HttpMethod != "POST")
         {
@@ -97,7 +105,8 @@ public class GameServer
         string json = Uri.UnescapeDataString(HttpUtility.ParseQueryString(form)["data"]).Decrypt();
         Console.WriteLine("Game server stand-in: " + json);
         JsonData post = JsonMapper.ToObject(json);
-        return Encoding.UTF8.GetBytes(this.Reply((string)post["Service"], post, json));
+        asked = (string)post["Service"];
+        return Encoding.UTF8.GetBytes(this.Reply(asked, post, json));
     }
 
     // "*" is "nothing", "#" an error; any other answer is encoded JSON.
@@ -128,7 +137,8 @@ public class GameServer
             case "pullbar":
             case "niconico":
             case "delivery":
-                return this.Data(service).ToJson().Encrypt();
+                string text = File.ReadAllText(Path.Combine(this.DataDir, service + ".json")).Trim();
+                return text == "*" || text == "#" ? text : JsonMapper.ToObject(text).ToJson().Encrypt();
         }
         return "#";
     }
