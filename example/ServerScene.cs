@@ -1,13 +1,16 @@
 // The scene's parts that talk to the game's server: the title screen's app link, app panel and pull
-// bar, and the NicoNico banner. They ask the server when they start, so they are built only when the
-// engine's WWW is pointed at one (WWW.Redirect, from GAME_SERVER_URL): no request leaves the machine.
+// bar, and the NicoNico banner. They ask the server when they start, so they are built only when
+// Online (set when GAME_SERVER_URL points the engine's WWW at a server): no request leaves the machine.
+using System;
 using UnityEngine;
 
 public static partial class Scene
 {
+    public static bool Online = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL"));
+
     static void Promotions(Transform title)
     {
-        if (string.IsNullOrEmpty(WWW.Redirect))
+        if (!Online)
         {
             return;
         }

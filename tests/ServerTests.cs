@@ -14,12 +14,14 @@ public class ServerTests : GameTest, IDisposable
 {
     readonly GameServer server = new GameServer();
     readonly string saved = WWW.Redirect;
+    readonly bool online = Scene.Online;
 
     public ServerTests()
     {
         this.server.HistoryFile = Path.GetTempFileName();
         this.server.Start();
         WWW.Redirect = this.server.Url;
+        Scene.Online = true;
         Application.OpenedURLs.Clear();
     }
 
@@ -27,6 +29,7 @@ public class ServerTests : GameTest, IDisposable
     {
         base.Dispose();
         WWW.Redirect = this.saved;
+        Scene.Online = this.online;
         this.server.Stop();
         File.Delete(this.server.HistoryFile);
     }
@@ -40,6 +43,16 @@ public class ServerTests : GameTest, IDisposable
             Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
             Host.Step();
             Thread.Sleep(5);
+        }
+    }
+
+    // Frames over real time, for answers that show nothing.
+    static void Settle()
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            Host.Step();
+            Thread.Sleep(10);
         }
     }
 
@@ -129,12 +142,12 @@ public class ServerTests : GameTest, IDisposable
         Launch();
         Host.UnitySendMessage("PurchaseReceiver", "OnPurchaseCompleted", "coin11");
         Until(() => this.server.Histories.Count == 1);
-        JsonData history = JsonMapper.ToObject(this.server.Histories[0]);
+        JsonData history = JsonMapper.ToObject(this.server.Histories.First());
         Assert.Equal("coin11", (string)history["Product"]);
         Assert.StartsWith(DateTime.Now.ToString("yyyy/MM/dd"), (string)history["PurchaseDate"]);
         Assert.Equal(Native.GetModel(), (string)history["Model"]);
         Assert.Equal(Native.GetManufacturer(), (string)history["Manufacturer"]);
-        Assert.Equal(this.server.Histories[0], File.ReadAllText(this.server.HistoryFile).Trim());
+        Assert.Equal(this.server.Histories.First(), File.ReadAllText(this.server.HistoryFile).Trim());
     }
 
     [Fact]
@@ -154,7 +167,7 @@ public class ServerTests : GameTest, IDisposable
         Assert.Equal("x" + (coins + 1), Singleton<GUIGroup>.Instance.HUD.CoinLabel.text);
         Scene.Click("Daily Present");
         Until(() => this.server.Requests.Count(r => r == "daily_present") == 2);
-        Scene.Wait(0.5f);
+        Settle();
         Assert.Equal(coins + 1, ItemController.Instance.Coin.Value);
 
         List<string> messages = null;
@@ -181,10 +194,9 @@ public class ServerTests : GameTest, IDisposable
         bool called = false;
         Launch();
         Communications.PrivateServer.Request("UserInterface", "Unknown", null, t => called = true);
-        Until(() => this.server.Requests.Count == 5 && Get<PullBarPanel>("PullBar").PageController.PullButton.activeSelf);
-        Scene.Wait(0.5f);
+        Until(() => this.server.Requests.Count == 5 && Get<PullBarPanel>("PullBar").PageController.PullButton.activeSelf && Host.Log.Any(l => l.StartsWith("Exception: System.NullReferenceException") && l.Contains("AppLinkButton")));
+        Settle();
         Directory.Delete(dir, true);
-        Assert.Contains(Host.Log, l => l.StartsWith("Exception: System.NullReferenceException") && l.Contains("AppLinkButton"));
         Assert.Equal(0, Get<AppLinkButton>("AppLink").Anchor.transform.childCount);
         Assert.Null(Get<AppPanel>("AppPanel").GetComponentsInChildren<LinkButton>(true).FirstOrDefault());
         Assert.Equal(0, Get<PullBarPanel>("PullBar").PageController.PageParent.childCount);

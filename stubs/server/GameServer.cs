@@ -3,6 +3,7 @@
 // histories and serves blank PNGs named by size (/img/128x64.png). A data file holding only "*"
 // (nothing) or "#" (error) is answered as it is.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -15,11 +16,13 @@ using LitJson;
 
 public class GameServer
 {
-    public readonly List<string> Histories = new List<string>();
-    public readonly List<string> Requests = new List<string>();
+    public readonly ConcurrentQueue<string> Histories = new ConcurrentQueue<string>();
+    // Each answered request: the service posted, or the path got.
+    public readonly ConcurrentQueue<string> Requests = new ConcurrentQueue<string>();
     public string DataDir = Path.Combine(AppContext.BaseDirectory, "data");
     public string HistoryFile = Environment.GetEnvironmentVariable("GAME_SERVER_HISTORY") ?? "purchase_history.log";
     public string Url { get; private set; }
+    public bool Echo;
 
     readonly HashSet<string> presentDays = new HashSet<string>();
     HttpListener listener;
@@ -27,7 +30,7 @@ public class GameServer
     public static void Main(string[] args)
     {
         string port = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "8080";
-        GameServer server = new GameServer();
+        GameServer server = new GameServer { Echo = true };
         server.Start(int.Parse(port));
         Console.WriteLine("Game server stand-in: GAME_SERVER_URL=" + server.Url);
         Thread.Sleep(Timeout.Infinite);
@@ -57,7 +60,7 @@ public class GameServer
 
     void Serve()
     {
-        while (this.listener.IsListening)
+        while (true)
         {
             HttpListenerContext context;
             try
@@ -68,27 +71,34 @@ public class GameServer
             {
                 return;
             }
-            byte[] body;
-            string asked = context.Request.Url.AbsolutePath;
-            try
-            {
-                body = this.Answer(context.Request, ref asked);
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("Game server stand-in: " + e.Message);
-                body = Encoding.UTF8.GetBytes("#");
-            }
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
-            lock (this.Requests)
-            {
-                this.Requests.Add(asked);
-            }
+            ThreadPool.QueueUserWorkItem(_ => this.Handle(context));
         }
     }
 
-    // Requests lists each answered request: the service posted, or the path got.
+    void Handle(HttpListenerContext context)
+    {
+        byte[] body;
+        string asked = context.Request.Url.AbsolutePath;
+        try
+        {
+            body = this.Answer(context.Request, ref asked);
+        }
+        catch (Exception e)
+        {
+            this.Say(e.Message);
+            body = Encoding.UTF8.GetBytes("#");
+        }
+        try
+        {
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+            this.Requests.Enqueue(asked);
+        }
+        catch (Exception)
+        {
+        }
+    }
+
     byte[] Answer(HttpListenerRequest request, ref string asked)
     {
         if (request.HttpMethod != "POST")
@@ -103,7 +113,7 @@ public class GameServer
         }
         string form = new StreamReader(request.InputStream).ReadToEnd();
         string json = Uri.UnescapeDataString(HttpUtility.ParseQueryString(form)["data"]).Decrypt();
-        Console.WriteLine("Game server stand-in: " + json);
+        this.Say(json);
         JsonData post = JsonMapper.ToObject(json);
         asked = (string)post["Service"];
         return Encoding.UTF8.GetBytes(this.Reply(asked, post, json));
@@ -117,7 +127,7 @@ public class GameServer
             case "purchase_history":
                 lock (this.Histories)
                 {
-                    this.Histories.Add(json);
+                    this.Histories.Enqueue(json);
                     File.AppendAllText(this.HistoryFile, json + Environment.NewLine);
                 }
                 return "*";
@@ -167,6 +177,14 @@ public class GameServer
             }
         }
         return "#";
+    }
+
+    void Say(string line)
+    {
+        if (this.Echo)
+        {
+            Console.WriteLine(line);
+        }
     }
 
     JsonData Data(string service)
