@@ -98,6 +98,7 @@ public static partial class Scene
         {
             debuger.Children.Add(Obj(window.Name, debuger.transform).AddComponent(window).gameObject);
         }
+        DebugPanels(debuger);
         foreach (GameObject root in roots)
         {
             Fill(root);

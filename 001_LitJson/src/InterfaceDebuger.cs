@@ -86,6 +86,7 @@ public class InterfaceDebuger : MonoBehaviour
                     if (GUI.Button(new Rect(2f, i * ListButtonSize.y, ScrollRect.width - 20f, ListButtonSize.y), info.Name, Style))
                     {
                         api = info;
+                        function = info.Functions[0];
                         result = string.Empty;
                         listOpen = false;
                     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GUI, GUILayout, GUIStyle and TextAnchor (Unity engine): immediate-mode GUI that records drawn texts (Shown) and answers one pending click (PendingClick).
+// Stand-in for UnityEngine.GUI, GUILayout, GUIStyle and TextAnchor (Unity engine): immediate-mode GUI that records drawn texts (Shown) and answers one pending click (PendingClick, matched on the trimmed label).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,7 +15,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Shown.Add(text);
-            if (PendingClick == null || PendingClick != text)
+            if (PendingClick == null || PendingClick.Trim() != text.Trim())
             {
                 return false;
             }

@@ -1,0 +1,184 @@
+// Debug screens: the Debuger and its OnGUI windows, the Facebook and GUI debug panels.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using jp.tortatra.services.social.facebook;
+using jp.tortatra.services.social.google;
+using UnityEngine;
+using Xunit;
+
+public class DebugTests : GameTest, IDisposable
+{
+    GameServer server;
+
+    void IDisposable.Dispose()
+    {
+        WWW.Redirect = null;
+        if (this.server != null)
+        {
+            this.server.Stop();
+        }
+        this.Dispose();
+    }
+
+    // The server stand-in on a free port, the game's placeholder hosts sent to it.
+    void Serve()
+    {
+        this.server = new GameServer { HistoryFile = PlayerPrefs.FilePath + ".log" };
+        this.server.Start();
+        WWW.Redirect = this.server.Url;
+    }
+
+    // Frames run until the answer came (real HTTP takes real time).
+    static void Until(Func<bool> done)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 5000)
+        {
+            Host.Step();
+            System.Threading.Thread.Sleep(5);
+        }
+        Assert.True(done());
+    }
+
+    static void Click(string label)
+    {
+        Assert.True(Scene.Click(label), label + " is not drawn");
+    }
+
+    static string Label(string name)
+    {
+        return GameObject.Find(name).GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void DebugerListsOpensAndClosesItsWindows()
+    {
+        Launch();
+        Assert.Contains("InterfaceDebuger", GUI.Shown);
+        Click("ShopDebuger");
+        Click("GameCenterDebuger");
+        Assert.Contains("Shop Debuger", GUI.Shown);
+        Assert.Contains("Game Center Debuger", GUI.Shown);
+        Click("X");
+        Host.Step();
+        Assert.DoesNotContain("Shop Debuger", GUI.Shown);
+        Assert.Contains("Game Center Debuger", GUI.Shown);
+    }
+
+    [Fact]
+    public void ServiceWindowGivesTheDailyPresentAndShopWindowCompletesPurchases()
+    {
+        Launch();
+        Serve();
+        Click("ServiceManager");
+        Click("Daily Present");
+        Until(() => ItemController.Instance.Coin.Value == 1);
+        Click("X");
+        Click("ShopDebuger");
+        Click("coin5 0");
+        Assert.Equal(6, ItemController.Instance.Coin.Value);
+        Until(() => this.server.Histories.Count == 1);
+        Assert.Contains("coin5", this.server.Histories[0]);
+    }
+
+    [Fact]
+    public void SocialWindowsReachTheDevice()
+    {
+        FacebookNative.Reset();
+        GooglePlusNative.Reset();
+        jp.tortatra.util.Native.Reset();
+        Launch();
+        Click("FacebookDebeger");
+        Click("Login");
+        Scene.Wait(0.1f);
+        Click("GetAccessToken");
+        Host.Step();
+        Assert.Contains("Token:facebook-access-token", GUI.Shown);
+        Click("X");
+        Click("GooglePlusDebeger");
+        Click("LoadAchievements");
+        Click("SignIn");
+        Scene.Wait(0.1f);
+        Assert.Contains("SignedIn", GUI.Shown);
+        Click("ACHIEVEMENT_ID_02");
+        Assert.Contains("ACHIEVEMENT_ID_02", GooglePlusNative.Unlocked);
+        Click("X");
+        Click("GameCenterDebuger");
+        Click("Initialize");
+        Click("Leaderboard");
+        Click("X");
+        Click("GCMDebuger");
+        Click("RequestRegistrationId");
+        Assert.Contains("requestRegistrationId:", jp.tortatra.util.Native.Calls);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+    }
+
+    [Fact]
+    public void InterfaceDebugerListsSubmitsAndShowsTheAnswer()
+    {
+        Launch();
+        Serve();
+        Click("InterfaceDebuger");
+        Until(() => GUI.Shown.Contains("UserInterface"));
+        Assert.Contains("Login", GUI.Shown);
+        Assert.Contains("guest", GUI.Shown);
+        Click("Submit");
+        Until(() => GUI.Shown.Contains("Responce"));
+        string answer = GUI.Shown.Single(s => s.Contains("\"Function\""));
+        Assert.Contains("\"UserName\":\"guest\"", answer);
+        Assert.Contains("\"Interface\":\"UserInterface\"", answer);
+        Click("UserInterface");
+        Click("DebugInterface");
+        Click("Submit");
+        Until(() => GUI.Shown.Any(s => s.Contains("\"Functions\"")));
+    }
+
+    [Fact]
+    public void FacebookDebugPanelShowsFriendsAndDeletesAppRequests()
+    {
+        FacebookNative.Reset();
+        Launch();
+        Click("FacebookDebeger");
+        Click("Login");
+        Click("GetFriends");
+        Click("ShowProfile");
+        Scene.Wait(0.1f);
+        Transform users = GameObject.Find("UsersGrid").transform;
+        Assert.Equal(3, users.childCount);
+        Assert.Equal("SatoHanako", users.GetChild(0).GetComponent<FacebookRankingItem>().Name.text);
+        Assert.True(Scene.Tap(users.GetChild(1).gameObject));
+        Assert.Equal("SuzukiJiro", Label("UserName"));
+        Assert.Equal("55", Label("Score"));
+        Click("GetAppRequest");
+        Click("ShowAppRequests");
+        Scene.Wait(0.1f);
+        Assert.Null(GameObject.Find("UsersGrid"));
+        Transform requests = GameObject.Find("MessageGrid").transform;
+        Assert.Equal(2, requests.childCount);
+        Assert.True(Scene.Tap(requests.GetChild(0).Find("Delete").gameObject));
+        Scene.Wait(0.2f);
+        Assert.Equal(new[] { "5002" }, FacebookNative.AppRequests.Keys);
+        Assert.Equal(1, requests.childCount);
+        Assert.Equal("Try this room.", requests.GetChild(0).GetComponent<FacebookAppRequestsItem>().Message.text);
+    }
+
+    [Fact]
+    public void GuiDebugPanelTogglesSavesAndResetsAll()
+    {
+        Launch();
+        Play();
+        Tap("ShowDebugPanel");
+        ItemController.Instance.Coin.Value = 7;
+        Tap("AddDiamond");
+        Tap("ShowDebugPanel");
+        Assert.Empty(Scene.Find("AddDiamond"));
+        Restart();
+        Assert.Equal(7, ItemController.Instance.Coin.Value);
+        Tap("ShowDebugPanel");
+        Tap("Initialize");
+        Assert.True(Host.Quitted);
+        Assert.False(PlayerPrefs.HasKey("GamePlayFlag"));
+    }
+}
