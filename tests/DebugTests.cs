@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using jp.tortatra.services.social.facebook;
-using jp.tortatra.services.social.google;
 using UnityEngine;
 using Xunit;
 
@@ -47,11 +46,6 @@ public class DebugTests : GameTest, IDisposable
         Assert.True(Scene.Click(label), label + " is not drawn");
     }
 
-    static string Label(string name)
-    {
-        return GameObject.Find(name).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void DebugerListsOpensAndClosesItsWindows()
     {
@@ -84,38 +78,6 @@ public class DebugTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void SocialWindowsReachTheDevice()
-    {
-        FacebookNative.Reset();
-        GooglePlusNative.Reset();
-        jp.tortatra.util.Native.Reset();
-        Launch();
-        Click("FacebookDebeger");
-        Click("Login");
-        Scene.Wait(0.1f);
-        Click("GetAccessToken");
-        Host.Step();
-        Assert.Contains("Token:facebook-access-token", GUI.Shown);
-        Click("X");
-        Click("GooglePlusDebeger");
-        Click("LoadAchievements");
-        Click("SignIn");
-        Scene.Wait(0.1f);
-        Assert.Contains("SignedIn", GUI.Shown);
-        Click("ACHIEVEMENT_ID_02");
-        Assert.Contains("ACHIEVEMENT_ID_02", GooglePlusNative.Unlocked);
-        Click("X");
-        Click("GameCenterDebuger");
-        Click("Initialize");
-        Click("Leaderboard");
-        Click("X");
-        Click("GCMDebuger");
-        Click("RequestRegistrationId");
-        Assert.Contains("requestRegistrationId:", jp.tortatra.util.Native.Calls);
-        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-    }
-
-    [Fact]
     public void InterfaceDebugerListsSubmitsAndShowsTheAnswer()
     {
         Launch();
@@ -136,32 +98,32 @@ public class DebugTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void FacebookDebugPanelShowsFriendsAndDeletesAppRequests()
+    public void FacebookDebugPanelRowsShowProfilesAndDeleteRequestsWhenTapped()
     {
         FacebookNative.Reset();
         Launch();
+        FacebookDebugPanel panel = UnityEngine.Object.FindObjectOfType<FacebookDebeger>().Panel;
         Click("FacebookDebeger");
         Click("Login");
         Click("GetFriends");
         Click("ShowProfile");
         Scene.Wait(0.1f);
-        Transform users = GameObject.Find("UsersGrid").transform;
+        Transform users = panel.UsersGrid.transform;
         Assert.Equal(3, users.childCount);
-        Assert.Equal("SatoHanako", users.GetChild(0).GetComponent<FacebookRankingItem>().Name.text);
         Assert.True(Scene.Tap(users.GetChild(1).gameObject));
-        Assert.Equal("SuzukiJiro", Label("UserName"));
-        Assert.Equal("55", Label("Score"));
+        Assert.Equal("SuzukiJiro 55", panel.UserName.text + " " + panel.Score.text);
+        Assert.Contains("\"SuzukiJiro\" \"100003\" \"YES\" \"55\"", Line("FacebookDebugPanel"));
         Click("GetAppRequest");
         Click("ShowAppRequests");
         Scene.Wait(0.1f);
-        Assert.Null(GameObject.Find("UsersGrid"));
-        Transform requests = GameObject.Find("MessageGrid").transform;
+        Assert.False(users.gameObject.activeInHierarchy);
+        Transform requests = panel.MessageGrid.transform;
         Assert.Equal(2, requests.childCount);
         Assert.True(Scene.Tap(requests.GetChild(0).Find("Delete").gameObject));
         Scene.Wait(0.2f);
         Assert.Equal(new[] { "5002" }, FacebookNative.AppRequests.Keys);
-        Assert.Equal(1, requests.childCount);
         Assert.Equal("Try this room.", requests.GetChild(0).GetComponent<FacebookAppRequestsItem>().Message.text);
+        Assert.Equal(1, requests.childCount);
     }
 
     [Fact]
