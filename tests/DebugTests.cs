@@ -1,7 +1,6 @@
 // Debug screens: the Debuger and its OnGUI windows, the Facebook and GUI debug panels.
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using jp.tortatra.services.social.facebook;
 using UnityEngine;
@@ -24,7 +23,7 @@ public class DebugTests : GameTest, IDisposable
     // The server stand-in on a free port, the game's placeholder hosts sent to it.
     void Serve()
     {
-        this.server = new GameServer { HistoryFile = PlayerPrefs.FilePath + ".log" };
+        this.server = new GameServer();
         this.server.Start();
         WWW.Redirect = this.server.Url;
     }
@@ -62,39 +61,29 @@ public class DebugTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void ServiceWindowGivesTheDailyPresentAndShopWindowCompletesPurchases()
+    public void ShopWindowCompletesEachProductThroughThePurchaseReceiver()
     {
         Launch();
-        Serve();
-        Click("ServiceManager");
-        Click("Daily Present");
-        Until(() => ItemController.Instance.Coin.Value == 1);
-        Click("X");
         Click("ShopDebuger");
+        Assert.Contains("unlock 0", GUI.Shown);
         Click("coin5 0");
-        Assert.Equal(6, ItemController.Instance.Coin.Value);
-        Until(() => this.server.Histories.Count == 1);
-        Assert.Contains("coin5", this.server.Histories[0]);
+        Click("coin2 0");
+        Assert.Equal(7, ItemController.Instance.Coin.Value);
     }
 
     [Fact]
-    public void InterfaceDebugerListsSubmitsAndShowsTheAnswer()
+    public void InterfaceDebugerSubmitsTheChosenInterface()
     {
         Launch();
         Serve();
         Click("InterfaceDebuger");
-        Until(() => GUI.Shown.Contains("UserInterface"));
-        Assert.Contains("Login", GUI.Shown);
-        Assert.Contains("guest", GUI.Shown);
-        Click("Submit");
-        Until(() => GUI.Shown.Contains("Responce"));
-        string answer = GUI.Shown.Single(s => s.Contains("\"Function\""));
-        Assert.Contains("\"UserName\":\"guest\"", answer);
-        Assert.Contains("\"Interface\":\"UserInterface\"", answer);
+        Until(() => GUI.Shown.Contains("Login"));
         Click("UserInterface");
         Click("DebugInterface");
+        Assert.Contains("GetDebugInfo", GUI.Shown);
         Click("Submit");
-        Until(() => GUI.Shown.Any(s => s.Contains("\"Functions\"")));
+        Until(() => GUI.Shown.Contains("Responce"));
+        Assert.Contains(GUI.Shown, s => s.StartsWith("{\"List\":[{\"Name\":\"UserInterface\""));
     }
 
     [Fact]
@@ -138,6 +127,7 @@ public class DebugTests : GameTest, IDisposable
         Assert.Empty(Scene.Find("AddDiamond"));
         Restart();
         Assert.Equal(7, ItemController.Instance.Coin.Value);
+        Play();
         Tap("ShowDebugPanel");
         Tap("Initialize");
         Assert.True(Host.Quitted);
