@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW and WWWForm (Unity engine): real HTTP in the background; hosts ending in ".example" go to WWW.Redirect when it is set.
+// Stand-in for UnityEngine.WWW and WWWForm (Unity engine): real HTTP in the background; hosts ending in ".example" go to WWW.Redirect, and fail at once when it is not set.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -32,7 +32,8 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            Task.Run(() => this.Fetch(url, form));
+            string redirect = Redirect;
+            Task.Run(() => this.Fetch(url, form, redirect));
         }
 
         public string url { get; private set; }
@@ -58,14 +59,18 @@ namespace UnityEngine
             }
         }
 
-        async Task Fetch(string url, WWWForm form)
+        async Task Fetch(string url, WWWForm form, string redirect)
         {
             try
             {
                 Uri uri = new Uri(url);
-                if (!string.IsNullOrEmpty(Redirect) && uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
+                if (uri.Host.EndsWith(".example", StringComparison.OrdinalIgnoreCase))
                 {
-                    uri = new Uri(Redirect.TrimEnd('/') + uri.PathAndQuery);
+                    if (string.IsNullOrEmpty(redirect))
+                    {
+                        throw new HttpRequestException("placeholder host " + uri.Host + ": no server set (GAME_SERVER_URL)");
+                    }
+                    uri = new Uri(redirect.TrimEnd('/') + uri.PathAndQuery);
                 }
                 HttpResponseMessage r = form == null ? await client.GetAsync(uri) : await client.PostAsync(uri, new FormUrlEncodedContent(form.fields));
                 this.data = await r.Content.ReadAsByteArrayAsync();
