@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Help = "commands: tap NAME (or PANEL/NAME), key KEY (Escape is back), wait SECONDS, click LABEL, pause, resume, show, quit";
+    const string Help = "commands: tap NAME (or PANEL/NAME), key KEY (Escape is back), wait SECONDS, click LABEL, debug (the developer's debug windows), pause, resume, show, quit";
 
     public static void Main()
     {
@@ -43,6 +43,10 @@ public static class Program
                         break;
                     case "resume":
                         Host.Resume();
+                        Host.Step();
+                        break;
+                    case "debug":
+                        Scene.ShowDebuger();
                         Host.Step();
                         break;
                     case "show":

@@ -19,10 +19,16 @@ public static partial class Scene
     static PanelAnimation show;
     static Camera ui;
     static Transform guiRoot;
+    static Debuger debug;
     static bool prefab;
 
     // A fresh scene: engine reset, assets registered, objects loaded (awake once all are built), and
     // two frames run (GameController.Start shows the title, the panels start).
+    public static void ShowDebuger()
+    {
+        debug.gameObject.SetActive(true);
+    }
+
     public static void Build()
     {
         Host.Reset();
@@ -95,6 +101,8 @@ public static partial class Scene
         }
         debuger.GetComponentsInChildren<FacebookDebeger>(true)[0].Panel = FacebookPanel();
         DebugPanels(debuger);
+        // The developer's debug windows (they can grant any product) stay off unless asked for.
+        (debug = debuger).gameObject.SetActive(false);
         foreach (GameObject root in roots)
         {
             Fill(root);

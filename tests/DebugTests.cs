@@ -42,6 +42,7 @@ public class DebugTests : GameTest, IDisposable
 
     static void Click(string label)
     {
+        Scene.ShowDebuger();
         Assert.True(Scene.Click(label), label + " is not drawn");
     }
 
@@ -49,6 +50,9 @@ public class DebugTests : GameTest, IDisposable
     public void DebugerListsOpensAndClosesItsWindows()
     {
         Launch();
+        Assert.DoesNotContain("InterfaceDebuger", GUI.Shown);
+        Scene.ShowDebuger();
+        Host.Step();
         Assert.Contains("InterfaceDebuger", GUI.Shown);
         Click("ShopDebuger");
         Click("GameCenterDebuger");
@@ -91,6 +95,7 @@ public class DebugTests : GameTest, IDisposable
     {
         FacebookNative.Reset();
         Launch();
+        Scene.ShowDebuger();
         FacebookDebugPanel panel = UnityEngine.Object.FindObjectOfType<FacebookDebeger>().Panel;
         Click("FacebookDebeger");
         Click("Login");

@@ -161,6 +161,7 @@ public class ServerTests : GameTest, IDisposable
         Assert.Equal(new[] { "01 1200 100001", "02 950 100002", "03 400 100003" }, ranking.RankingItems.Select(r => r.No.text + " " + r.Score.text + " " + r.UID));
 
         int coins = ItemController.Instance.Coin.Value;
+        Scene.ShowDebuger();
         Assert.True(Scene.Click("ServiceManager"));
         Assert.True(Scene.Click("Daily Present"));
         Until(() => ItemController.Instance.Coin.Value == coins + 1);

@@ -18,6 +18,7 @@ public class SocialTests : GameTest
     // Clicks an OnGUI button, then runs the frame that delivers the device's answer.
     static void Click(string label)
     {
+        Scene.ShowDebuger();
         Assert.True(Scene.Click(label), label + " is not drawn");
         Host.Step();
     }
@@ -49,6 +50,7 @@ public class SocialTests : GameTest
         Assert.False(result.IsSucceeded);
         FacebookNative.Offline = false;
 
+        Scene.ShowDebuger();
         FacebookDebugPanel panel = Find<FacebookDebeger>().Panel;
         Click("FacebookDebeger");
         Click("Login");
