@@ -18,6 +18,7 @@ public class CoinInDetail : Button
 		Track.OnReward(coinNum, this.SaveKey);
 		ItemController.Instance.Coin.Value += coinNum;
 		ItemController.Instance.Save(true);
+		Singleton<GUIGroup>.Instance.HUD.UpdateCoin();
 		GameManager.Sound.PlaySE(Sounds.se_getcoin);
 		this.Start();
 		if (button.Tag != null)

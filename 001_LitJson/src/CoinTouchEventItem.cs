@@ -9,6 +9,7 @@ public class CoinTouchEventItem : TouchEventItem {
         EffectController.Instance.ShowCoinEffect(transform.position, amount, false);
         ItemController.Instance.Coin.Value += amount;
         ItemController.Instance.Save(true);
+        Singleton<GUIGroup>.Instance.HUD.UpdateCoin();
         GameManager.Sound.PlaySE(Sounds.se_getcoin);
         PlayerPrefs.SetInt(CompletedKey, 1);
         PlayerPrefs.Save();
