@@ -416,7 +416,7 @@ public static partial class Scene
         {
             ChapterController room = Add<ChapterController>(name, null);
             room.gameObject.layer = ChapterLayer;
-            room.Audio = room.gameObject.AddComponent<AudioSource>();
+            room.Audio = Add<AudioSource>("Audio", room.transform);
             room.Audio.loop = true;
             Camera camera = Add<Camera>("Camera", room.transform, 0, 0, -100);
             camera.orthographicSize = 480;
