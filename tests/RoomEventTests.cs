@@ -186,4 +186,37 @@ public class RoomEventTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("Chapter01SpotIsCompleted"));
         Assert.Equal(1, PlayerPrefs.GetInt("Complete01"));
     }
+
+    [Fact]
+    public void CheckAllGateWaitsForEveryItemAndClosedPanelsThenGoesOn()
+    {
+        Launch();
+        Scene.Chapter("Chapter01", room =>
+        {
+            TouchEventItem note = Scene.Item<TouchEventItem>(room, "Note", -150, 0);
+            Scene.Content<EscapeInformation>(note, "Letter");
+            TouchEventItem vase = Scene.Item<TouchEventItem>(room, "Vase", 150, 0);
+            S4CheckAllEventItem gate = Scene.Item<S4CheckAllEventItem>(room, "Gate", 0, -300);
+            gate.EventItems = new EventItem[] { note, vase };
+            gate.NeedTime = 1f;
+        });
+        Play();
+        Tap("Vase");
+        Scene.Wait(2f);
+        Tap("Note");
+        Scene.Wait(2f);
+        Assert.NotNull(Line("Detail"));
+        Assert.DoesNotContain("se_shower", AudioSource.Played);
+        Tap("Detail/Close");
+        Scene.Wait(1.5f);
+        Assert.Contains("se_shower", AudioSource.Played);
+        Assert.Contains("(locked)", Line("Chapter"));
+        Assert.Null(Line("HUD"));
+        Scene.Wait(1f);
+        Assert.Contains("The shower turned on by itself.", Line("Text"));
+        Scene.Wait(6f);
+        Assert.Equal("Chapter Chapter02: [Door]", Line("Chapter"));
+        Assert.Equal(1, PlayerPrefs.GetInt("EscapeGameControllerCurrentChapterIndex"));
+        Assert.NotNull(Line("HUD"));
+    }
 }

@@ -44,6 +44,8 @@ public class ChapterController : MonoBehaviour
     public virtual void StartChapter()
     {
         touchCount = 0;
+        // Check-all gates hide the HUD for their sequence and leave it to the next room.
+        Singleton<GUIGroup>.Instance.HUD.gameObject.SetActive(true);
         // The tutorial runs until its last step stores the pref.
         if (PlayerPrefs.GetInt("Tutorial", 0) == 0 && Singleton<Tutorial>.Instance == null)
         {
