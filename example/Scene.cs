@@ -65,12 +65,7 @@ public static partial class Scene
         EscapeGameController escape = Add<EscapeGameController>("EscapeGameController", null);
         escape.ChapterParent = Obj("ChapterParent", escape.transform).transform;
         escape.Chapters = (string[])Chapters.Clone();
-        escape.LightGame = Hidden<LightGameController>("LightGame", escape.transform);
-        escape.LockGame = Hidden<LockController>("LockGame", escape.transform);
-        escape.PasswordGame = Hidden<PasswordController>("PasswordGame", escape.transform);
-        escape.PuzzleGame = Hidden<PuzzleController>("PuzzleGame", escape.transform);
-        escape.SearchGame = Hidden<SearchController>("SearchGame", escape.transform);
-        escape.MatchGame = Hidden<MatchController>("MatchGame", escape.transform);
+        SmallGames(escape);
         ItemController items = Add<ItemController>("ItemController", null);
         items.ItemAtlas = Add<tk2dSpriteCollectionData>("ItemAtlas", items.transform);
         MasterDates dates = Add<MasterDates>("MasterDates", null);
@@ -98,6 +93,8 @@ public static partial class Scene
         {
             debuger.Children.Add(Obj(window.Name, debuger.transform).AddComponent(window).gameObject);
         }
+        debuger.GetComponentsInChildren<FacebookDebeger>(true)[0].Panel = FacebookPanel();
+        DebugPanels(debuger);
         foreach (GameObject root in roots)
         {
             Fill(root);
@@ -155,6 +152,7 @@ public static partial class Scene
         Btn("nuko", c, -240, -70, "OpenUrl");
         Btn("treasure", c, -80, -70, "OpenUrl");
         start.GameCenter = Btn("GameCenter", c, 240, 90, "ShowAchivements");
+        Promotions(c);
 
         SettingPanel set = gui.Setting = Panel<SettingPanel>("Setting", -30, true);
         t = set.transform;
@@ -212,8 +210,9 @@ public static partial class Scene
         gui.Shop.CoinLabel = Products(gui.Shop);
         gui.Shop2 = Panel<Shop2Panel>("Shop2", -60, true);
         gui.Shop2.CoinLabel = Products(gui.Shop2);
+        Shop(gui);
 
-        DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -40, true);
+        DetailPanel info = gui.Detail = Panel<DetailPanel>("Detail", -55, true);
         t = info.transform;
         info.Detail = Obj("Content", t).transform;
         info.Message = Text("Message", t, "", 0, -70);
@@ -400,7 +399,7 @@ public static partial class Scene
                     coin.CompletedKey = "Chapter01Coin";
                     coin.OnCompleteHidden = new[] { coin.gameObject };
                 }
-                if (next < Chapters.Length - 1)
+                if (next < Chapters.Length - 1 && !WayOn(next, room))
                 {
                     Item<GotoNextEventItem>(room, "Door", 150, 0).CompletedSound = "se_door_open";
                 }
