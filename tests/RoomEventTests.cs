@@ -140,7 +140,7 @@ public class RoomEventTests : GameTest
     }
 
     [Fact]
-    public void FlashlightHeldOnTheSpotLongEnoughShowsTheFace()
+    public void CatHeadBringsTheHeartbeatFlashlightHeldOnTheSpotShowsTheFace()
     {
         Launch();
         Scene.Chapter("Chapter01", room =>
@@ -160,6 +160,7 @@ public class RoomEventTests : GameTest
             spot.FlashLight = torch.LightSprite;
             spot.FaceMesh = Scene.Add<MeshFilter>("Face", spot.transform);
             spot.Face = spot.FaceMesh.gameObject;
+            Scene.Item<S2CatHeadEventItem>(room, "Cat", -200, 300).CatHead = Scene.Add<Animator>("Head", room);
         });
         ItemController.Instance.Items.Add("item_flashlight2");
         Play();
@@ -171,6 +172,8 @@ public class RoomEventTests : GameTest
         Host.Release(new Vector2(120, 700));
         Scene.Wait(3f);
         Assert.Equal(200f, eye.position.x, 1);
+        Assert.Contains("se_catstep", AudioSource.Played);
+        Assert.Contains("se_heart", AudioSource.Played);
         Assert.Single(Scene.Find("Shade"));
         Assert.DoesNotContain("se_kioku2", AudioSource.Played);
         Tap("Bag");

@@ -580,7 +580,7 @@ namespace UnityEngine
             c.owner = owner;
             c.routine = routine;
             c.method = method;
-            if (routine == null || owner.destroyed || !owner.go.live)
+            if (routine == null || owner.destroyed || owner.go.asset || !owner.go.activeInHierarchy)
             {
                 Log.Add("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 c.done = true;
