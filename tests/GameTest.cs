@@ -33,6 +33,8 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt("GamePlayFlag", 1);
         PlayerPrefs.SetInt("Tutorial", 1);
         Scene.Build();
+        // The random scare panel has a test of its own; elsewhere it would cover what a test taps.
+        Singleton<GUIGroup>.Instance.TerrifyingRate = 0;
     }
 
     // The program starts again on the saved file: PlayerPrefs are read back from disk.
