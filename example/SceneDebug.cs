@@ -1,4 +1,4 @@
-// The debug screens beside the Debuger's windows: FacebookDebeger's NGUI panel (Scene.Social) shown
+// The debug screens beside the Debuger's windows: FacebookDebeger's NGUI panel (SceneSocial) shown
 // in the GUI, its rows clicked through its own NGUI camera; the GUI debug panel in the right margin, behind
 // the other panels (so it takes no tap meant for them).
 using UnityEngine;
