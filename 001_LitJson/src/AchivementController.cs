@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AchivementController : Singleton<AchivementController>
 {
-    // Remembers the id (kept over a new game) and unlocks it on Google Play Games.
+    // Remembers the id (kept over a new game) and unlocks it through the achievement service.
     public void Unlock(string id)
     {
         if (string.IsNullOrEmpty(id) || PlayerPrefs.GetInt(id, 0) == 1)
@@ -11,6 +11,6 @@ public class AchivementController : Singleton<AchivementController>
         }
         PlayerPrefs.SetInt(id, 1);
         PlayerPrefs.Save();
-        GameManager.Service.GooglePlus.UnlockAchievement(id);
+        GameManager.Service.Achievement.Unlock(id);
     }
 }
