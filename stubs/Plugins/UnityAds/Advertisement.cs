@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Advertisements (Unity Ads plug-in): a video ad service; Ready and Result are set by the host.
+// Stand-in for UnityEngine.Advertisements (Unity Ads plug-in): a video ad service, always ready; every ad is watched to the end.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -17,17 +17,14 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool Ready = true;
-        public static ShowResult Result = ShowResult.Finished;
-
         public static bool isReady()
         {
-            return Ready;
+            return true;
         }
 
         public static void Show(string placementId, ShowOptions options)
         {
-            ShowResult result = Ready ? Result : ShowResult.Failed;
+            ShowResult result = ShowResult.Finished;
             Debug.Log("Advertisement.Show " + (placementId ?? "default") + ": " + result);
             if (options != null && options.resultCallback != null)
             {

@@ -1,4 +1,4 @@
-// Stand-in for tk2dBaseSprite (2D Toolkit plug-in): holds a sprite's colour, collection and sprite name.
+// Stand-in for tk2dBaseSprite (2D Toolkit plug-in): holds a sprite's colour and sprite name.
 using UnityEngine;
 
 public class tk2dBaseSprite : MonoBehaviour
@@ -17,7 +17,6 @@ public class tk2dBaseSprite : MonoBehaviour
     }
 
     public Color color = Color.white;
-    public tk2dSpriteCollectionData Collection;
     public string spriteName;
 
     public void SetSprite(string name)
@@ -27,7 +26,6 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public void SetSprite(tk2dSpriteCollectionData collection, string name)
     {
-        this.Collection = collection;
         this.spriteName = name;
     }
 }

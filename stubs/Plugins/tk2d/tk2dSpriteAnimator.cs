@@ -1,17 +1,13 @@
-// Stand-in for tk2dSpriteAnimator (2D Toolkit plug-in): advances its clip time each frame.
+// Stand-in for tk2dSpriteAnimator (2D Toolkit plug-in): the per-frame update hook its UI subclass overrides; no clips run.
 using UnityEngine;
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-    public float ClipTimeSeconds;
-
     public virtual void LateUpdate()
     {
-        this.UpdateAnimation(Time.deltaTime);
     }
 
     public void UpdateAnimation(float deltaTime)
     {
-        this.ClipTimeSeconds += deltaTime;
     }
 }
