@@ -1,14 +1,11 @@
-// Stand-in for UnityEngine.Animator and Animation (Unity engine): record what was played; no clips run.
+// Stand-in for UnityEngine.Animator and Animation (Unity engine): no clips run; Animation records that it was played.
 using System;
 
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        [field: NonSerialized]
-        public string PlayedState { get; private set; }
-
-        public void Play(string stateName) { this.PlayedState = stateName; }
+        public void Play(string stateName) { }
     }
 
     public class Animation : Behaviour

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs, vibrations and keyboards are recorded.
+// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs and vibrations are recorded.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -48,15 +48,12 @@ namespace UnityEngine
 
     public class TouchScreenKeyboard
     {
-        public static TouchScreenKeyboard Current;
-
         public string text;
         public bool done;
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type, bool autocorrection, bool multiline, bool secure)
         {
-            Current = new TouchScreenKeyboard { text = text };
-            return Current;
+            return new TouchScreenKeyboard { text = text };
         }
     }
 }

@@ -92,10 +92,6 @@ namespace UnityEngine
         public TextAnchor alignment;
         public int fontSize;
 
-        public GUIStyle()
-        {
-        }
-
         public GUIStyle(string name)
         {
         }

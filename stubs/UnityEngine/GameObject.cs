@@ -100,11 +100,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T[] GetComponentsInChildren<T>()
-        {
-            return this.GetComponentsInChildren<T>(false);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();

@@ -11,7 +11,6 @@ namespace UnityEngine
         static bool down;
         static bool up;
         static List<KeyCode> keys = new List<KeyCode>();
-        static List<KeyCode> keysUp = new List<KeyCode>();
 
         public static Vector3 mousePosition { get { return mouse; } }
 
@@ -37,10 +36,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
-        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-
         public static float GetAxis(string axisName) { return 0f; }
 
         internal static void BeginFrame(KeyValuePair<bool, Vector2>? click, List<KeyCode> pressed)
@@ -55,7 +50,6 @@ namespace UnityEngine
                 up = !click.Value.Key && held;
                 held = click.Value.Key;
             }
-            keysUp = keys;
             keys = pressed;
         }
 
@@ -64,7 +58,6 @@ namespace UnityEngine
             mouse = lastMouse = Vector3.zero;
             held = down = up = false;
             keys = new List<KeyCode>();
-            keysUp = new List<KeyCode>();
             acceleration = Vector3.zero;
         }
     }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~4;
+        const int DefaultRaycastLayers = ~4;
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {

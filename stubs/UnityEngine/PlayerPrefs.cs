@@ -48,8 +48,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key); }
 
-        public static void DeleteKey(string key) { Remove(key); Save(); }
-
         public static void DeleteAll() { store = new Store(); loadedPath = FilePath; Save(); }
 
         public static void Save()

@@ -25,8 +25,6 @@ namespace UnityEngine
         public Color GetColor(string name) { return this.colors.TryGetValue(name, out Color c) ? c : new Color(1f, 1f, 1f, 1f); }
 
         public void SetTexture(string name, Texture texture) { this.textures[name] = texture; }
-
-        public Texture GetTexture(string name) { return this.textures.TryGetValue(name, out Texture t) ? t : null; }
     }
 
     public class Renderer : Component
@@ -35,12 +33,6 @@ namespace UnityEngine
         Material shared;
         [NonSerialized]
         bool own;
-
-        public Material sharedMaterial
-        {
-            get { return this.shared; }
-            set { this.shared = value; this.own = false; }
-        }
 
         public Material material
         {
@@ -105,10 +97,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         public List<Vector3> positions = new List<Vector3>();
-        public float startWidth;
-        public float endWidth;
-        public Color startColor;
-        public Color endColor;
 
         public void SetVertexCount(int count)
         {
@@ -120,18 +108,6 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) { this.positions[index] = position; }
-
-        public void SetWidth(float start, float end)
-        {
-            this.startWidth = start;
-            this.endWidth = end;
-        }
-
-        public void SetColors(Color start, Color end)
-        {
-            this.startColor = start;
-            this.endColor = end;
-        }
     }
 
     public class Font : Object

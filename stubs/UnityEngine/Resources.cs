@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public static Object Load(string path) { return assets.TryGetValue(path, out Object a) ? a : null; }
 
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
         public static void UnloadAsset(Object asset) { }
 
         public static void UnloadUnusedAssets() { }

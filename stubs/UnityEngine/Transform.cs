@@ -18,11 +18,6 @@ namespace UnityEngine
             set { this.SetParent(value, true); }
         }
 
-        public void SetParent(Transform p)
-        {
-            this.SetParent(p, true);
-        }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = this.position;
@@ -53,8 +48,6 @@ namespace UnityEngine
                 p.children.Add(this);
             }
         }
-
-        public Transform root { get { return this.parent0 == null ? this : this.parent0.root; } }
 
         public int childCount { get { return this.children.Count; } }
 
@@ -107,12 +100,6 @@ namespace UnityEngine
         {
             get { return this.parent0 == null ? this.localRotation : this.parent0.rotation * this.localRotation; }
             set { this.localRotation = this.parent0 == null ? value : Quaternion.Inverse(this.parent0.rotation) * value; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return this.rotation.eulerAngles; }
-            set { this.rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localEulerAngles

@@ -31,20 +31,15 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             string redirect = Redirect;
             Task.Run(() => this.Fetch(url, form, redirect));
         }
-
-        public string url { get; private set; }
 
         public bool isDone { get { return this.finished; } }
 
         public string error { get { return this.finished ? this.failure : null; } }
 
-        public byte[] bytes { get { return this.finished ? this.data : new byte[0]; } }
-
-        public string text { get { return Encoding.UTF8.GetString(this.bytes); } }
+        public string text { get { return this.finished ? Encoding.UTF8.GetString(this.data) : ""; } }
 
         public Texture2D texture
         {
