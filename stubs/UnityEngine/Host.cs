@@ -30,7 +30,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public float Time;
-            public float Rate;
         }
 
         public static void Reset()
@@ -65,11 +64,6 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-        }
-
-        public static void SetAcceleration(Vector3 acceleration)
-        {
-            Input.acceleration = acceleration;
         }
 
         public static GameObject Prefab(Func<GameObject> build)
@@ -222,14 +216,7 @@ namespace UnityEngine
             {
                 if (inv.Time <= Time.time && invokes.Contains(inv))
                 {
-                    if (inv.Rate > 0f)
-                    {
-                        inv.Time += inv.Rate;
-                    }
-                    else
-                    {
-                        invokes.Remove(inv);
-                    }
+                    invokes.Remove(inv);
                     if (!Call(inv.Owner, inv.Method, NoArg))
                     {
                         Log.Add("Trying to Invoke method: " + inv.Owner.GetType().Name + "." + inv.Method + " couldn't be called.");
@@ -568,7 +555,7 @@ namespace UnityEngine
                     Call(mb, "OnDestroy", NoArg);
                 }
                 StopCoroutines(mb, x => true);
-                CancelInvoke(mb, null);
+                invokes.RemoveAll(i => i.Owner == (object)mb);
                 behaviours.Remove(mb);
             }
             c.destroyed = true;
@@ -675,19 +662,13 @@ namespace UnityEngine
             return p == null || (bool)p.GetValue(w, null);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float rate)
+        internal static void Invoke(MonoBehaviour owner, string method, float time)
         {
             Invocation inv = new Invocation();
             inv.Owner = owner;
             inv.Method = method;
             inv.Time = Time.time + time;
-            inv.Rate = rate;
             invokes.Add(inv);
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
         }
 
         static void Triggers()

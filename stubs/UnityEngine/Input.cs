@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return mouse; } }
 
-        public static Vector3 acceleration { get; internal set; }
+        public static Vector3 acceleration { get { return Vector3.zero; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && held; }
 
@@ -58,7 +58,6 @@ namespace UnityEngine
             mouse = lastMouse = Vector3.zero;
             held = down = up = false;
             keys = new List<KeyCode>();
-            acceleration = Vector3.zero;
         }
     }
 }

@@ -37,11 +37,6 @@ namespace UnityEngine
             Host.StopCoroutines(this, c => c == routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Host.StopCoroutines(this, c => c.routine == routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             Host.StopCoroutines(this, c => c.method == methodName);
@@ -54,22 +49,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Host.Invoke(this, methodName, time, 0f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Host.Invoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Host.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Host.CancelInvoke(this, methodName);
+            Host.Invoke(this, methodName, time);
         }
     }
 }
