@@ -1,18 +1,36 @@
 // The host's part: builds the scene and runs the frame loop on typed commands, printing what changed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
 public static class Program
 {
-    const string Help = "commands: tap NAME (or PANEL/NAME), key KEY (Escape is back), wait SECONDS, click LABEL, debug (the developer's debug windows), pause, resume, show, quit";
+    const string Help = "commands: tap NAME (or PANEL/NAME; NAME#2 the second of that name), drag X,Y X,Y ... (screen points from bottom left, 640x960, or NAMEs), key KEY (Escape is back), wait SECONDS, click LABEL (LABEL#2 the second), type TEXT (into the open keyboard, else the OnGUI [field]; TEXT#2 the second), debug (the developer's debug windows), pause, resume, show, quit";
+
+    // What the device's Java side recorded, printed as it comes.
+    static readonly List<string>[] device = { jp.tortatra.util.Native.Calls, jp.tortatra.services.social.facebook.FacebookNative.Calls, jp.tortatra.services.social.google.GooglePlusNative.Calls };
+    static readonly int[] seen = new int[device.Length];
+
+    static void PrintDevice()
+    {
+        for (int i = 0; i < device.Length; i++)
+        {
+            for (; seen[i] < device[i].Count; seen[i]++)
+            {
+                string call = device[i][seen[i]];
+                Console.WriteLine("device: " + (call.Length > 200 ? call.Substring(0, 200) + "..." : call));
+            }
+        }
+    }
 
     public static void Main()
     {
         Scene.Build();
         string shown = Scene.Describe();
         Console.WriteLine(shown);
+        PrintDevice();
         Console.WriteLine(Help);
         string line;
         while (!Host.Quitted && (line = Console.ReadLine()) != null)
@@ -28,6 +46,12 @@ public static class Program
                         continue;
                     case "tap":
                         answer = Scene.Tap(arg) ? null : "nothing named " + arg + " on screen";
+                        break;
+                    case "drag":
+                        answer = Scene.Drag(arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) ? null : "a point is neither X,Y nor on screen: " + arg;
+                        break;
+                    case "type":
+                        answer = Scene.TypeText(arg) ? null : "no keyboard open and no OnGUI text field for " + arg;
                         break;
                     case "key":
                         Scene.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
@@ -75,6 +99,7 @@ public static class Program
             {
                 Console.WriteLine("+ " + come);
             }
+            PrintDevice();
             Console.WriteLine(answer ?? "ok");
             shown = now;
         }

@@ -2,6 +2,7 @@
 // the code loads by name, and input as a player gives it. The example and the tests share it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -635,9 +636,33 @@ public static partial class Scene
     // layer, is pressed and released on the screen. False if no such object is on screen.
     public static bool Tap(string path)
     {
+        GameObject g = Pick(path);
+        return g != null && Tap(g);
+    }
+
+    // The named object nearest its camera, or with "#N" after the name the Nth found of that name;
+    // failing a name, the touchable object showing that text (itself or a child).
+    static GameObject Pick(string path)
+    {
+        int n = Nth(ref path);
+        List<GameObject> found = Find(path);
+        foreach (Transform root in found.Count > 0 ? new List<Transform>() : Roots())
+        {
+            foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>())
+            {
+                if (box.enabled && Array.Exists(box.GetComponentsInChildren<Transform>(), t => TextOf(t) == path))
+                {
+                    found.Add(box.gameObject);
+                }
+            }
+        }
+        if (n > 0)
+        {
+            return n <= found.Count ? found[n - 1] : null;
+        }
         GameObject best = null;
         float near = float.MaxValue;
-        foreach (GameObject g in Find(path))
+        foreach (GameObject g in found)
         {
             Camera camera = CameraOf(g.layer);
             float z = camera == null ? float.MaxValue : camera.WorldToScreenPoint(Centre(g)).z;
@@ -647,7 +672,53 @@ public static partial class Scene
                 near = z;
             }
         }
-        return best != null && Tap(best);
+        return best;
+    }
+
+    // Takes a "#N" ending off name and answers N (0 when there is none).
+    static int Nth(ref string name)
+    {
+        int at = name.LastIndexOf('#');
+        int n;
+        if (at < 0 || !int.TryParse(name.Substring(at + 1), out n))
+        {
+            return 0;
+        }
+        name = name.Substring(0, at);
+        return n;
+    }
+
+    // Presses at the first point, moves through the others and releases at the last, a frame each;
+    // a point is X,Y on the screen or an object's name (its centre, as tap finds it).
+    public static bool Drag(string[] points)
+    {
+        List<Vector2> at = new List<Vector2>();
+        foreach (string point in points)
+        {
+            string[] xy = point.Split(',');
+            float x, y;
+            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+            {
+                at.Add(new Vector2(x, y));
+                continue;
+            }
+            GameObject g = Pick(point);
+            Camera camera = g == null ? null : CameraOf(g.layer);
+            if (camera == null)
+            {
+                return false;
+            }
+            Vector3 p = camera.WorldToScreenPoint(Centre(g));
+            at.Add(new Vector2(p.x, p.y));
+        }
+        foreach (Vector2 p in at)
+        {
+            Host.Press(p);
+            Host.Step();
+        }
+        Host.Release(at[at.Count - 1]);
+        Host.Step();
+        return true;
     }
 
     public static bool Tap(GameObject target)
@@ -675,7 +746,16 @@ public static partial class Scene
 
     public static bool Click(string label)
     {
-        return Host.ClickButton(label);
+        int n = Nth(ref label);
+        return Host.ClickButton(label, Math.Max(n, 1));
+    }
+
+    // Types into the open on-screen keyboard, else into the OnGUI text field shown first (or Nth
+    // with "#N" after the text).
+    public static bool TypeText(string text)
+    {
+        int n = Nth(ref text);
+        return Host.Type(text, Math.Max(n, 1));
     }
 
     static Vector3 Centre(GameObject g)
@@ -725,8 +805,9 @@ public static partial class Scene
         return t.parent == null ? "/" + t.name : Path(t.parent) + "/" + t.name;
     }
 
-    // What is on screen: one line per open panel (its buttons [name <sprite>], texts "..." and
-    // sprites <name>), the chapter in play with its touchable objects, and OnGUI texts.
+    // What is on screen: one line per open panel (its buttons [name <sprite>], texts "...", sprites
+    // <name> and drawn lines), the chapter in play and the open small games with their touchable
+    // objects, and OnGUI texts ([text] is a text field).
     public static string Describe()
     {
         List<string> lines = new List<string>();
@@ -748,12 +829,14 @@ public static partial class Scene
         EscapeGameController game = EscapeGameController.Instance;
         if (game != null && game.CurrentChapter != null)
         {
-            StringBuilder line = new StringBuilder("Chapter " + game.CurrentChapter.name.Replace("(Clone)", "") + (game.CurrentChapter.IsLock ? " (locked):" : ":"));
-            foreach (BoxCollider box in game.CurrentChapter.GetComponentsInChildren<BoxCollider>())
+            lines.Add(Touchable("Chapter " + game.CurrentChapter.name.Replace("(Clone)", "") + (game.CurrentChapter.IsLock ? " (locked):" : ":"), game.CurrentChapter));
+        }
+        foreach (Component small in game == null ? new Component[0] : new Component[] { game.LightGame, game.PuzzleGame, game.LockGame, game.PasswordGame, game.MatchGame })
+        {
+            if (small.gameObject.activeInHierarchy)
             {
-                line.Append(" [" + box.name + "]");
+                lines.Add(Touchable(small.name + ":", small));
             }
-            lines.Add(line.ToString());
         }
         if (gui != null && gui.IsFadeing)
         {
@@ -764,6 +847,16 @@ public static partial class Scene
             lines.Add("GUI: " + string.Join(" | ", GUI.Shown));
         }
         return string.Join("\n", lines);
+    }
+
+    static string Touchable(string head, Component view)
+    {
+        StringBuilder line = new StringBuilder(head);
+        foreach (BoxCollider box in view.GetComponentsInChildren<BoxCollider>())
+        {
+            line.Append(" [" + box.name + "]");
+        }
+        return line.ToString();
     }
 
     static void Line(Transform panel, List<string> lines)
@@ -781,15 +874,20 @@ public static partial class Scene
         }
     }
 
+    static string TextOf(Transform t)
+    {
+        tk2dTextMesh mesh = t.GetComponent<tk2dTextMesh>();
+        UILabel label = t.GetComponent<UILabel>();
+        return mesh != null ? mesh.text : label != null ? label.text : "";
+    }
+
     static void Walk(Transform t, StringBuilder line, List<string> lines)
     {
         if (!t.gameObject.activeInHierarchy)
         {
             return;
         }
-        tk2dTextMesh mesh = t.GetComponent<tk2dTextMesh>();
-        UILabel label = t.GetComponent<UILabel>();
-        string text = mesh != null ? mesh.text : label != null ? label.text : "";
+        string text = TextOf(t);
         tk2dBaseSprite sprite = t.GetComponent<tk2dBaseSprite>();
         string name = sprite == null ? "" : sprite.spriteName;
         if (t.GetComponent<ButtonBase>() != null)
@@ -803,6 +901,10 @@ public static partial class Scene
         else if (name.Length > 0)
         {
             line.Append(" <" + name + ">");
+        }
+        else if (t.GetComponent<LineRenderer>() != null)
+        {
+            line.Append(" <line of " + t.GetComponent<LineRenderer>().positions.Count + " points>");
         }
         foreach (Transform child in t)
         {

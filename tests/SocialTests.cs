@@ -66,7 +66,7 @@ public class SocialTests : GameTest
         Assert.Equal("1SatoHanako80 2SuzukiJiro55 3YamadaTaro30", string.Join(" ", rows.Select(r => r.No.text + r.Name.text + r.Score.text)));
         Press(rows[1].GetComponent<UIButtonMessage>());
         Assert.Equal("SuzukiJiro 55", panel.UserName.text + " " + panel.Score.text);
-        typeof(FacebookDebeger).GetField("score", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Find<FacebookDebeger>(), "120");
+        Assert.True(Scene.TypeText("120"));
         Click(" PostScore");
         Click(" GetScore");
         Assert.Equal("120", panel.Score.text);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs and vibrations are recorded.
+// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs and vibrations are recorded; the open keyboard is typed into by Host.Type.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -50,10 +50,11 @@ namespace UnityEngine
     {
         public string text;
         public bool done;
+        internal static TouchScreenKeyboard open;
 
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type, bool autocorrection, bool multiline, bool secure)
         {
-            return new TouchScreenKeyboard { text = text };
+            return open = new TouchScreenKeyboard { text = text };
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.GUI, GUILayout, GUIStyle and TextAnchor (Unity engine): immediate-mode GUI that records drawn texts (Shown) and answers one pending click (PendingClick, matched on the trimmed label).
+// Stand-in for UnityEngine.GUI, GUILayout, GUIStyle and TextAnchor (Unity engine): immediate-mode GUI that records drawn texts (Shown; a text field as [text]), answers one pending click (PendingClick, matched on the trimmed label; PendingIndex picks one of several) and types one pending text (PendingText) into the PendingField'th text field.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,6 +6,9 @@ namespace UnityEngine
     public static class GUI
     {
         public static string PendingClick;
+        public static int PendingIndex;
+        public static string PendingText;
+        public static int PendingField;
         public static List<string> Shown = new List<string>();
 
         public delegate void WindowFunction(int id);
@@ -15,7 +18,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Shown.Add(text);
-            if (PendingClick == null || PendingClick.Trim() != text.Trim())
+            if (PendingClick == null || PendingClick.Trim() != text.Trim() || --PendingIndex > 0)
             {
                 return false;
             }
@@ -37,7 +40,12 @@ namespace UnityEngine
 
         public static string TextField(Rect position, string text)
         {
-            Shown.Add(text);
+            if (PendingText != null && --PendingField == 0)
+            {
+                text = PendingText;
+                PendingText = null;
+            }
+            Shown.Add("[" + text + "]");
             return text;
         }
 

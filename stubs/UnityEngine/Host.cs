@@ -56,6 +56,8 @@ namespace UnityEngine
             Screen.height = 960;
             GUI.Shown.Clear();
             GUI.PendingClick = null;
+            GUI.PendingText = null;
+            TouchScreenKeyboard.open = null;
             Log.Clear();
             Quitted = false;
         }
@@ -125,12 +127,36 @@ namespace UnityEngine
             keys.Add(key);
         }
 
-        public static bool ClickButton(string label)
+        // Clicks the index'th OnGUI button of that label drawn on the next frame.
+        public static bool ClickButton(string label, int index = 1)
         {
             GUI.PendingClick = label;
+            GUI.PendingIndex = index;
             Step();
             bool hit = GUI.PendingClick == null;
             GUI.PendingClick = null;
+            return hit;
+        }
+
+        // Types text into the open on-screen keyboard and closes it (done), else into the index'th
+        // OnGUI text field drawn on the next frame. False if neither took it.
+        public static bool Type(string text, int index = 1)
+        {
+            TouchScreenKeyboard keyboard = TouchScreenKeyboard.open;
+            TouchScreenKeyboard.open = null;
+            if (keyboard != null)
+            {
+                keyboard.text = text;
+                keyboard.done = true;
+            }
+            else
+            {
+                GUI.PendingText = text;
+                GUI.PendingField = index;
+            }
+            Step();
+            bool hit = keyboard != null || GUI.PendingText == null;
+            GUI.PendingText = null;
             return hit;
         }
 
