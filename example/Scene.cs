@@ -829,13 +829,18 @@ public static partial class Scene
         EscapeGameController game = EscapeGameController.Instance;
         if (game != null && game.CurrentChapter != null)
         {
-            lines.Add(Touchable("Chapter " + game.CurrentChapter.name.Replace("(Clone)", "") + (game.CurrentChapter.IsLock ? " (locked):" : ":"), game.CurrentChapter));
+            StringBuilder line = new StringBuilder("Chapter " + game.CurrentChapter.name.Replace("(Clone)", "") + (game.CurrentChapter.IsLock ? " (locked):" : ":"));
+            foreach (BoxCollider box in game.CurrentChapter.GetComponentsInChildren<BoxCollider>())
+            {
+                line.Append(" [" + box.name + "]");
+            }
+            lines.Add(line.ToString());
         }
         foreach (Component small in game == null ? new Component[0] : new Component[] { game.LightGame, game.PuzzleGame, game.LockGame, game.PasswordGame, game.MatchGame })
         {
             if (small.gameObject.activeInHierarchy)
             {
-                lines.Add(Touchable(small.name + ":", small));
+                lines.Add(small.name + ":" + string.Concat(Array.ConvertAll(small.GetComponentsInChildren<BoxCollider>(), box => " [" + box.name + "]")));
             }
         }
         if (gui != null && gui.IsFadeing)
@@ -847,16 +852,6 @@ public static partial class Scene
             lines.Add("GUI: " + string.Join(" | ", GUI.Shown));
         }
         return string.Join("\n", lines);
-    }
-
-    static string Touchable(string head, Component view)
-    {
-        StringBuilder line = new StringBuilder(head);
-        foreach (BoxCollider box in view.GetComponentsInChildren<BoxCollider>())
-        {
-            line.Append(" [" + box.name + "]");
-        }
-        return line.ToString();
     }
 
     static void Line(Transform panel, List<string> lines)
