@@ -32,6 +32,9 @@ public static partial class Scene
     public static void Build()
     {
         Host.Reset();
+        // tk2d's UI manager keeps the UI time each frame.
+        tk2dUITime.Init();
+        Host.EachFrame = tk2dUITime.Update;
         roots.Clear();
         show = ScriptableObject.CreateInstance<PanelAnimation>();
         show.Foreground = new PanelAnimationParameters();
@@ -95,13 +98,14 @@ public static partial class Scene
         Add<GCMReceiver>("GCMReceiver", null);
         Debuger debuger = Add<Debuger>("Debuger", null);
         debuger.Children.Add(service.gameObject);
-        foreach (Type window in new[] { typeof(ShopDebuger), typeof(FacebookDebeger), typeof(GooglePlusDebeger), typeof(GameCenterDebuger), typeof(GCMDebuger), typeof(InterfaceDebuger) })
+        foreach (Type window in new[] { typeof(FacebookDebeger), typeof(GooglePlusDebeger), typeof(GameCenterDebuger), typeof(GCMDebuger), typeof(InterfaceDebuger) })
         {
             debuger.Children.Add(Obj(window.Name, debuger.transform).AddComponent(window).gameObject);
         }
         debuger.GetComponentsInChildren<FacebookDebeger>(true)[0].Panel = FacebookPanel();
         DebugPanels(debuger);
-        // The developer's debug windows (they can grant any product) stay off unless asked for.
+        // The developer's debug windows stay off unless asked for; ShopDebuger, which grants any
+        // product (the full game too), is left out.
         (debug = debuger).gameObject.SetActive(false);
         foreach (GameObject root in roots)
         {
@@ -256,8 +260,8 @@ public static partial class Scene
         Btn("Close", t, 240, -310, "Hide");
         memo.Memo = Add<MemoPaper>("Paper", t);
         memo.Memo.MemoCamera = ui;
-        memo.Memo.LeftTop = Obj("LeftTop", memo.Memo.transform, -280, 380).transform;
-        memo.Memo.RightBottom = Obj("RightBottom", memo.Memo.transform, 280, -260).transform;
+        memo.Memo.LeftTop = Obj("LeftTop", t, -280, 380).transform;
+        memo.Memo.RightBottom = Obj("RightBottom", t, 280, -260).transform;
         memo.Memo.LinePrefab = Prefab(() =>
         {
             GameObject line = Obj("Line", null);
@@ -373,6 +377,13 @@ public static partial class Scene
                 MessageDialog dialog = name == "MessageGiftDialog" ? Add<MessageGiftDialog>(name, null) : Add<MessageDialog>(name, null);
                 Back(dialog, true);
                 dialog.Message = Text("Message", dialog.transform, "", 0, 0);
+                if (name == "MovieDialog")
+                {
+                    // HUDPanel plays the ad when this dialog answers No.
+                    dialog.No = Btn("Watch", dialog.transform, -80, -150, "OnButton");
+                    dialog.Yes = Btn("NotNow", dialog.transform, 80, -150, "OnButton");
+                    return dialog.gameObject;
+                }
                 dialog.Yes = Btn("Yes", dialog.transform, -80, -150, "OnButton");
                 dialog.No = Btn("No", dialog.transform, 80, -150, "OnButton");
                 dialog.OK = Btn("OK", dialog.transform, 240, -150, "OnButton");
@@ -411,6 +422,7 @@ public static partial class Scene
                 {
                     Item<GotoNextEventItem>(room, "Door", 150, 0).CompletedSound = "se_door_open";
                 }
+                RoomGames(next, room);
             });
         }
     }

@@ -1,6 +1,6 @@
 // The debug screens beside the Debuger's windows: FacebookDebeger's NGUI panel (SceneSocial) shown
-// in the GUI, its rows clicked through its own NGUI camera; the GUI debug panel in the right margin, behind
-// the other panels (so it takes no tap meant for them).
+// in the GUI, its rows clicked through its own NGUI camera; the GUI debug panel in the right margin, in
+// front of the title (Startup's full-screen collider) and behind the panels shown over it.
 using UnityEngine;
 
 public static partial class Scene
@@ -31,7 +31,7 @@ public static partial class Scene
             }
         }
 
-        GUIDebugPanel panel = Panel<GUIDebugPanel>("GUIDebug", 50, false);
+        GUIDebugPanel panel = Panel<GUIDebugPanel>("GUIDebug", -12, false);
         panel.gameObject.SetActive(true);
         panel.Status = PanelBase.PanelStatus.Showed;
         Btn("ShowDebugPanel", panel.transform, 270, -150);

@@ -224,6 +224,26 @@ public static partial class Scene
         return safe;
     }
 
+    // The rooms' small games, before Chapter02's paid gate: Chapter01's switchboard (its paper tells
+    // the safe's code) and picture; Chapter02's shoe box and safe, whose password box holds the
+    // piece the shoe box's puzzle wants.
+    static void RoomGames(int chapter, Transform room)
+    {
+        if (chapter == 0)
+        {
+            Text("Code", LightBoard(room, "Switchboard", 3, 3).InnerInfo.transform, "3 1 4", 0, -100);
+            Slider(room, "Picture").Owner.transform.localPosition = new Vector3(-200, 220, 0);
+        }
+        else if (chapter == 1)
+        {
+            ShoesBox(room, "ShoesBox");
+            Safe(room, "314", 0, 0, 0);
+            Transform box = room.Find("PasswordBox");
+            box.localPosition = new Vector3(150, 220, 0);
+            Content<EscapeItem>(box.GetComponent<EventItem>(), "item_piece");
+        }
+    }
+
     // Drags from one object to another (collider centres, through the first one's camera).
     public static void Drag(GameObject from, GameObject to)
     {

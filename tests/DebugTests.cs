@@ -54,13 +54,15 @@ public class DebugTests : GameTest, IDisposable
         Scene.ShowDebuger();
         Host.Step();
         Assert.Contains("InterfaceDebuger", GUI.Shown);
-        Click("ShopDebuger");
+        // The shop window would pass the full-game purchase check: `debug` leaves it out.
+        Assert.DoesNotContain("ShopDebuger", GUI.Shown);
+        Click("InterfaceDebuger");
         Click("GameCenterDebuger");
-        Assert.Contains("Shop Debuger", GUI.Shown);
+        Assert.Contains("Interface Debuger", GUI.Shown);
         Assert.Contains("Game Center Debuger", GUI.Shown);
         Click("X");
         Host.Step();
-        Assert.DoesNotContain("Shop Debuger", GUI.Shown);
+        Assert.DoesNotContain("Interface Debuger", GUI.Shown);
         Assert.Contains("Game Center Debuger", GUI.Shown);
     }
 
@@ -68,6 +70,9 @@ public class DebugTests : GameTest, IDisposable
     public void ShopWindowCompletesEachProductThroughThePurchaseReceiver()
     {
         Launch();
+        Scene.ShowDebuger();
+        Debuger debuger = UnityEngine.Object.FindObjectOfType<Debuger>();
+        debuger.Children.Add(Scene.Obj("ShopDebuger", debuger.transform).AddComponent<ShopDebuger>().gameObject);
         Click("ShopDebuger");
         Assert.Contains("unlock 0", GUI.Shown);
         Click("coin5 0");
@@ -132,7 +137,6 @@ public class DebugTests : GameTest, IDisposable
         Assert.Empty(Scene.Find("AddDiamond"));
         Restart();
         Assert.Equal(7, ItemController.Instance.Coin.Value);
-        Play();
         Tap("ShowDebugPanel");
         Tap("Initialize");
         Assert.True(Host.Quitted);

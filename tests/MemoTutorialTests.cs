@@ -16,7 +16,7 @@ public class MemoTutorialTests : GameTest
     }
 
     [Fact]
-    public void PenDrawsInsideThePaperEraserTakesTheNewestClearTakesAll()
+    public void PenDrawsInsideThePaperEraserTakesTheNewestClearTakesAllAndThePenStillDraws()
     {
         Launch();
         Play();
@@ -41,6 +41,8 @@ public class MemoTutorialTests : GameTest
         Scene.Wait(0.1f);
         Assert.Empty(paper.Lines);
         Assert.Equal(0, paper.transform.childCount);
+        Drag(new Vector2(300, 300), new Vector2(310, 300));
+        Assert.Single(paper.Lines);
     }
 
     [Fact]

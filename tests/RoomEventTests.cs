@@ -218,7 +218,7 @@ public class RoomEventTests : GameTest
         Scene.Wait(1f);
         Assert.Contains("The shower turned on by itself.", Line("Text"));
         Scene.Wait(6f);
-        Assert.Equal("Chapter Chapter02: [Door]", Line("Chapter"));
+        Assert.StartsWith("Chapter Chapter02: [Door] ", Line("Chapter"));
         Assert.Equal(1, PlayerPrefs.GetInt("EscapeGameControllerCurrentChapterIndex"));
         Assert.NotNull(Line("HUD"));
     }

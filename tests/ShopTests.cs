@@ -81,6 +81,21 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TheMovieDialogsWatchButtonPlaysTheAd()
+    {
+        Launch();
+        Play();
+        Tap(Line("HUD").Contains("UntiyAdsX2") ? "UntiyAdsX2" : "UntiyAdsX1");
+        int coins = Coins;
+        PlayerPrefs.SetString("IntervalHealerStart", (long.Parse(PlayerPrefs.GetString("IntervalHealerStart")) - 1800).ToString());
+        Scene.Wait(0.1f);
+        Assert.EndsWith("[Watch] [NotNow]", Line("MovieDialog"));
+        Tap("Watch");
+        Scene.Wait(1f);
+        Assert.True(Coins > coins);
+    }
+
+    [Fact]
     public void BuyAsksTheStoreWhichGrantsNothingUnpaid()
     {
         Launch();

@@ -80,13 +80,13 @@ public class StartTests : GameTest
         Play();
         Assert.Contains("\"x3\"", Line("HUD"));
         Assert.Contains("[Bag <item_flashlight_u>]", Line("HUD"));
-        Assert.Equal("Chapter Chapter01: [Door]", Line("Chapter"));
+        Assert.StartsWith("Chapter Chapter01: [Door] ", Line("Chapter"));
         Assert.Equal(new[] { "item_flashlight" }, ItemController.Instance.Items);
         Tap("Door");
         Scene.Wait(3f);
         Restart();
         Play();
-        Assert.Equal("Chapter Chapter02: [Door]", Line("Chapter"));
+        Assert.StartsWith("Chapter Chapter02: [Door] ", Line("Chapter"));
     }
 
     [Fact]

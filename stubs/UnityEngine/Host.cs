@@ -22,6 +22,10 @@ namespace UnityEngine
         static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
         static bool loading;
+        static float scroll;
+
+        // Run at the start of each frame, as a plug-in's manager does (the scene sets it).
+        public static Action EachFrame;
 
         public static bool Quitted { get; private set; }
 
@@ -50,6 +54,7 @@ namespace UnityEngine
             clicks.Clear();
             keys.Clear();
             touching.Clear();
+            scroll = 0f;
             Time.Reset();
             Input.Reset();
             Screen.width = 640;
@@ -125,6 +130,12 @@ namespace UnityEngine
             keys.Add(key);
         }
 
+        // The mouse button of the presses that follow (0 left, 1 right, 2 middle), the wheel's turn in
+        // the next frame, the device's tilt.
+        public static void MouseButton(int button) { Input.button = button; }
+        public static void Scroll(float amount) { scroll = amount; }
+        public static void SetAcceleration(Vector3 acceleration) { Input.tilt = acceleration; }
+
         public static bool ClickButton(string label)
         {
             GUI.PendingClick = label;
@@ -183,6 +194,12 @@ namespace UnityEngine
             Time.Advance(dt);
             Input.BeginFrame(clicks.Count > 0 ? clicks.Dequeue() : (KeyValuePair<bool, Vector2>?)null, keys);
             keys = new List<KeyCode>();
+            Input.wheel = scroll;
+            scroll = 0f;
+            if (EachFrame != null)
+            {
+                EachFrame();
+            }
             string[][] mail;
             lock (messages)
             {
@@ -211,6 +228,7 @@ namespace UnityEngine
                     Call(mb, "Start", NoArg);
                 }
             }
+            Pass(all, "FixedUpdate");
             Pass(all, "Update");
             foreach (Invocation inv in invokes.ToArray())
             {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input (Unity engine): mouse, one touch mirroring it, keys; set by Host each frame.
+// Stand-in for UnityEngine.Input (Unity engine): mouse (buttons, wheel), one touch mirroring it, keys, acceleration; set by Host each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,16 +11,19 @@ namespace UnityEngine
         static bool down;
         static bool up;
         static List<KeyCode> keys = new List<KeyCode>();
+        internal static int button;
+        internal static float wheel;
+        internal static Vector3 tilt;
 
         public static Vector3 mousePosition { get { return mouse; } }
 
-        public static Vector3 acceleration { get { return Vector3.zero; } }
+        public static Vector3 acceleration { get { return tilt; } }
 
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
+        public static bool GetMouseButton(int button) { return button == Input.button && held; }
 
-        public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
+        public static bool GetMouseButtonDown(int button) { return button == Input.button && down; }
 
-        public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
+        public static bool GetMouseButtonUp(int button) { return button == Input.button && up; }
 
         public static int touchCount { get { return held || up ? 1 : 0; } }
 
@@ -36,7 +39,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
-        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxis(string axisName) { return axisName == "Mouse ScrollWheel" ? wheel : 0f; }
 
         internal static void BeginFrame(KeyValuePair<bool, Vector2>? click, List<KeyCode> pressed)
         {
@@ -57,6 +60,9 @@ namespace UnityEngine
         {
             mouse = lastMouse = Vector3.zero;
             held = down = up = false;
+            button = 0;
+            wheel = 0f;
+            tilt = Vector3.zero;
             keys = new List<KeyCode>();
         }
     }

@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine.Rect (Unity engine): 2D rectangle.
+using System.Globalization;
+
 namespace UnityEngine
 {
     public struct Rect
@@ -18,6 +20,11 @@ namespace UnityEngine
 
         public Rect(Rect source) : this(source.x, source.y, source.width, source.height)
         {
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
         }
     }
 }
