@@ -44,6 +44,8 @@ namespace jp.nicovideo.android.sdk.bindings.unity
         bool view;
         bool childView;
         int framesPerSecond = 30;
+        int comments;
+        float started;
 
         public static UnityWrapper getSharedInstance() { return Shared; }
 
@@ -154,6 +156,7 @@ namespace jp.nicovideo.android.sdk.bindings.unity
         public void StartPublishing()
         {
             this.Camera.Running = true;
+            this.started = Time.time;
             Send("DidStartPublishing");
         }
 
@@ -176,6 +179,24 @@ namespace jp.nicovideo.android.sdk.bindings.unity
 
         public void FailWithError(string domain, object code, string description, string reason) { Send("DidFailWithError", Error(domain, code, description, reason)); }
 
+        // What the device's user and the live server do when the example asks, from the stand-in's own state.
+        public void StartProgram()
+        {
+            this.HideView();
+            this.ReadyForPublishing(this.Request);
+            this.BeginWaitingForPublishing();
+            this.StartPublishing();
+        }
+
+        public void Comment(string text) { this.ReceiveComment(new { no = ++this.comments, text }, false); }
+
+        public void Report()
+        {
+            float elapsed = Time.time - this.started;
+            this.UpdateProgramStatistics(new { comments = this.comments, frames = this.DrawnFrames, audio_samples = this.AudioSamples });
+            this.UpdatePublishTimes(elapsed, 1800 - elapsed);
+        }
+
         static string Error(string domain, object code, string description, string reason) { return JsonSerializer.Serialize(new { domain, code, description, reason }); }
 
         static void Send(string callback, object payload = null)
@@ -188,7 +209,6 @@ namespace jp.nicovideo.android.sdk.bindings.unity
     public class CameraWrapper
     {
         public bool Running;
-        public bool VideoSupported = true;
         public bool AudioSupported = true;
         bool audioOnly;
         bool previewVisible;
@@ -205,7 +225,7 @@ namespace jp.nicovideo.android.sdk.bindings.unity
 
         public bool isRunning() { return this.Running; }
 
-        public bool isVideoRecordingSupported() { return this.VideoSupported; }
+        public bool isVideoRecordingSupported() { return true; }
 
         public bool isAudioRecordingSupported() { return this.AudioSupported; }
 
