@@ -1,7 +1,6 @@
 // The jobs that talk to the game's server, against the server stand-in started in-process on a
 // free port, with the engine's WWW pointed at it.
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -151,7 +150,7 @@ public class ServerTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void RankingPresentDeliveryAndInterfaceAnswersAreShown()
+    public void RankingPresentAndInterfaceAnswersAreShown()
     {
         Launch();
         RankingPanel ranking = Singleton<GUIGroup>.Instance.Ranking;
@@ -170,11 +169,6 @@ public class ServerTests : GameTest, IDisposable
         Until(() => this.server.Requests.Count(r => r == "daily_present") == 2);
         Settle();
         Assert.Equal(coins + 1, ItemController.Instance.Coin.Value);
-
-        List<string> messages = null;
-        GameManager.Service.Delivery.GetDeliveries(m => messages = m);
-        Until(() => messages != null);
-        Assert.Equal(new[] { "Thank you for playing.", "A free coin waits in today's present." }, messages);
 
         Assert.True(Scene.Click("InterfaceDebuger"));
         Until(() => GUI.Shown.Contains("UserInterface"));

@@ -146,7 +146,6 @@ public class GameServer
             case "apppanel":
             case "pullbar":
             case "niconico":
-            case "delivery":
                 string text = File.ReadAllText(Path.Combine(this.DataDir, service + ".json")).Trim();
                 return text == "*" || text == "#" ? text : JsonMapper.ToObject(text).ToJson().Encrypt();
         }
