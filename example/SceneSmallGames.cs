@@ -205,8 +205,6 @@ public static partial class Scene
         Transform t = safe.transform;
         safe.gameObject.layer = UILayer;
         safe.Answer = answer;
-        safe.Close = Sprite("Close", t, "safe_close", 0, 150).gameObject;
-        safe.Open = Sprite("Open", t, "safe_open", 0, 150).gameObject;
         safe.Numbers = new NumberButton[digits.Length];
         for (int i = 0; i < digits.Length; i++)
         {

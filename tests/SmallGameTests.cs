@@ -164,7 +164,7 @@ public class SmallGameTests : GameTest
         Play();
         Tap("Safe");
         Scene.Wait(0.1f);
-        Assert.Contains("<safe_close> [Number1] \"9\" [Number2] \"0\" [Number3] \"0\"", Line("Detail"));
+        Assert.Contains("[Number1] \"9\" [Number2] \"0\" [Number3] \"0\"", Line("Detail"));
         Tap("Number1");
         Tap("Number2");
         Tap("Number3");
@@ -172,10 +172,10 @@ public class SmallGameTests : GameTest
         Scene.Wait(1f);
         Tap("Safe");
         Scene.Wait(0.1f);
-        Assert.Contains("<safe_close> [Number1] \"0\" [Number2] \"1\" [Number3] \"1\"", Line("Detail"));
+        Assert.Contains("[Number1] \"0\" [Number2] \"1\" [Number3] \"1\"", Line("Detail"));
         Assert.DoesNotContain("[Open]", Line("Chapter"));
         Tap("Number3");
-        Assert.Contains("<safe_open> [Number1] \"0\" [Number2] \"1\" [Number3] \"2\"", Line("Detail"));
+        Assert.Contains("[Number1] \"0\" [Number2] \"1\" [Number3] \"2\"", Line("Detail"));
         Assert.Contains("se_keyopen", AudioSource.Played);
         Assert.Contains("[Open]", Line("Chapter"));
     }

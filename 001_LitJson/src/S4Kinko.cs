@@ -7,16 +7,6 @@ public class S4Kinko : EscapeInformation
 
     public string Answer;
 
-    public GameObject Open;
-
-    public GameObject Close;
-
-    public override void OnCreate()
-    {
-        base.OnCreate();
-        ShowOpen(PlayerPrefs.GetInt("S4PasswordBox", 0) == 1);
-    }
-
     public void OnValueChanged()
     {
         if (PlayerPrefs.GetInt("S4PasswordBox", 0) == 1)
@@ -35,25 +25,12 @@ public class S4Kinko : EscapeInformation
         PlayerPrefs.SetInt("S4PasswordBox", 1);
         PlayerPrefs.Save();
         GameManager.Sound.PlaySE(Sounds.se_keyopen);
-        ShowOpen(true);
         foreach (S4PassowrdBoxTouchEventItem box in EscapeGameController.Instance.CurrentChapter.GetComponentsInChildren<S4PassowrdBoxTouchEventItem>(true))
         {
             if (!box.IsCompleted)
             {
                 box.Open.SetActive(true);
             }
-        }
-    }
-
-    void ShowOpen(bool open)
-    {
-        if (Open != null)
-        {
-            Open.SetActive(open);
-        }
-        if (Close != null)
-        {
-            Close.SetActive(!open);
         }
     }
 }
