@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs and vibrations are recorded.
+// Stand-in for UnityEngine.Application, Handheld, SystemLanguage and TouchScreenKeyboard (Unity engine): device facts; URLs are recorded, vibrations logged.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,11 +32,8 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static int VibrateCount;
-
         public static void Vibrate()
         {
-            VibrateCount++;
             Debug.Log("Vibrate");
         }
     }
