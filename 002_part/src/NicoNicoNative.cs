@@ -1,7 +1,7 @@
 namespace NicoNicoNative
 {
-    // The Java package of the device's SDK.
-    internal static class JavaPackage
-    {
-    }
+	// The Java package of the device's SDK.
+	internal static class JavaPackage
+	{
+	}
 }

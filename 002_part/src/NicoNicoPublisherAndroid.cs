@@ -2,11 +2,11 @@ using UnityEngine;
 
 class NicoNicoPublisherAndroid : NicoNicoPublisher
 {
-    private AndroidJavaObject publishObject;
+	private AndroidJavaObject publishObject;
 
-    public NicoNicoPublisherAndroid(Program program, AndroidJavaObject javaObject)
-        : base(program)
-    {
-        this.publishObject = javaObject;
-    }
+	public NicoNicoPublisherAndroid(Program program, AndroidJavaObject javaObject)
+		: base(program)
+	{
+		this.publishObject = javaObject;
+	}
 }
