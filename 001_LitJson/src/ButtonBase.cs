@@ -23,7 +23,7 @@ public class ButtonBase : Control
 
     public virtual void OnClick(GameObject sender)
     {
-        GameManager.Sound.PlaySE(Sounds.se_btn.ToString());
+        GameManager.Sound.PlaySE(Sounds.se_btn);
     }
 
     // Shows the pressed (or checked) look: the pressed sprite if named, else a darker tint.

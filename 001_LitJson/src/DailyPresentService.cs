@@ -9,7 +9,7 @@ public class DailyPresentService
     // The server answers today's present as [{"coin":N}], or "*" once it was given.
     public void GetDailyPresent()
     {
-        PrivateServer.Post(new ServicePostData("daily_present"), (string text) =>
+        PrivateServer.Post(new ServicePostData(Services.DailyPresent), (string text) =>
         {
             if (text == null)
             {
