@@ -43,6 +43,12 @@ public static partial class Scene
         pages.PullButton.SetActive(false);
         Btn("Previous", pull.PullBar.transform, -270, 100).GetComponent<Button>().Target = pages.gameObject;
         Btn("Next", pull.PullBar.transform, 270, 100).GetComponent<Button>().Target = pages.gameObject;
+        pages.PageButtons = new PageButton[3];
+        for (int i = 0; i < 3; i++)
+        {
+            pages.PageButtons[i] = Sprite("Page" + (i + 1), pull.PullBar.transform, "dot", 40 * i - 40, 100).gameObject.AddComponent<PageButton>();
+            pages.PageButtons[i].FocusIcon = Sprite("Focus", pages.PageButtons[i].transform, "focus", 0, 0, -1).gameObject;
+        }
         pages.LinkButtonPrefab = LinkPrefab<LinkButton>("LinkButton");
         pages.AppLinkButtonPrefab = LinkPrefab<AppButton>("AppButton");
         pages.ImagePrefab = Prefab(() =>

@@ -117,11 +117,13 @@ public class ServerTests : GameTest, IDisposable
         Scene.Wait(2f);
         Assert.Equal(1, pages.CurrentPage);
         Assert.Equal(-640, pages.PageParent.position.x, 0);
+        Assert.Contains("<dot> <dot> <focus> <dot>", Line("PullBar"));
         Tap("Next");
         Tap("Next");
         Assert.Equal(0, pages.CurrentPage);
         Tap("Previous");
         Assert.Equal(2, pages.CurrentPage);
+        Assert.Contains("<dot> <dot> <dot> <focus>", Line("PullBar"));
         Tap("Pull");
         Scene.Wait(1f);
         Assert.Equal(-600, pull.PullBar.transform.localPosition.y, 1);
@@ -154,15 +156,13 @@ public class ServerTests : GameTest, IDisposable
     public void RankingPresentDeliveryAndInterfaceAnswersAreShown()
     {
         Launch();
-        RankingPanel ranking = Singleton<GUIGroup>.Instance.Ranking;
-        ranking.gameObject.SetActive(true);
-        ranking.ShowRanking();
-        Until(() => ranking.RankingItems.Count == 3);
-        Assert.Equal(new[] { "01 1200 100001", "02 950 100002", "03 400 100003" }, ranking.RankingItems.Select(r => r.No.text + " " + r.Score.text + " " + r.UID));
-
-        int coins = ItemController.Instance.Coin.Value;
         Scene.ShowDebuger();
         Assert.True(Scene.Click("ServiceManager"));
+        Assert.True(Scene.Click("Ranking"));
+        Until(() => Line("Ranking") == "Ranking: \"01\" \"1200\" \"02\" \"950\" \"03\" \"400\"");
+        Assert.Equal(new[] { "100001", "100002", "100003" }, Singleton<GUIGroup>.Instance.Ranking.RankingItems.Select(r => r.UID));
+
+        int coins = ItemController.Instance.Coin.Value;
         Assert.True(Scene.Click("Daily Present"));
         Until(() => ItemController.Instance.Coin.Value == coins + 1);
         Assert.Equal("x" + (coins + 1), Singleton<GUIGroup>.Instance.HUD.CoinLabel.text);

@@ -78,6 +78,10 @@ public class SmallGameTests : GameTest
         Assert.Equal(Enumerable.Range(0, 16), Game<PuzzleController>().UserData);
         Assert.DoesNotContain("[Unlock]", Line("Game"));
         Assert.Equal(1, PlayerPrefs.GetInt("Chapter01PictureIsCompleted"));
+        Tap("Game/Close");
+        Scene.Wait(1f);
+        Tap("Picture");
+        Assert.DoesNotContain("[Unlock]", Line("Game"));
     }
 
     [Fact]

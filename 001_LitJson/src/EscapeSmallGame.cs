@@ -13,14 +13,14 @@ public class EscapeSmallGame : EscapeContent
         {
             GameCamera = Parent.GUICamera;
         }
-    }
-
-    public virtual void LoadGame()
-    {
         if (Owner != null && Owner.IsCompleted)
         {
             SetUnlockButton(false);
         }
+    }
+
+    public virtual void LoadGame()
+    {
     }
 
     public virtual void GameStart()

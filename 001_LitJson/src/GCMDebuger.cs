@@ -21,7 +21,7 @@ public class GCMDebuger : MonoBehaviour
         }
 
         this.d = d;
-        this.rect = d.Window(this.gameObject, this.rect, this.DrawWindow, "Shop Debuger");
+        this.rect = d.Window(this.gameObject, this.rect, this.DrawWindow, "GCM Debuger");
     }
 
     public void DrawWindow(int windowID)

@@ -15,7 +15,7 @@ public class GooglePlusDebeger : MonoBehaviour
             rect = d.PanelRect;
         }
         this.d = d;
-        rect = d.Window(gameObject, rect, DrawWindow, "Facebook Debuger");
+        rect = d.Window(gameObject, rect, DrawWindow, "Google Plus Debuger");
     }
 
     public void DrawWindow(int windowID)

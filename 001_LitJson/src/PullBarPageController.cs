@@ -275,6 +275,8 @@ public class PullBarPageController : MonoBehaviour {
             if (Vector3.Distance(v, PageParent.transform.position) > 0.1)
                 PageParent.transform.position = Vector3.Lerp(PageParent.transform.position, v, Time.deltaTime * MoveSpeed);
         }
+        for(int i = 0; i < PageButtons.Length; i++)
+            PageButtons[i].SetFocus(i == CurrentPage);
     }
     #endregion
 }

@@ -76,7 +76,8 @@ public class ServiceManager : SaveLoadMonoBehaviour
 		if( GUI.Button(new Rect(x2, 150, size.x, size.y),
 		               "Ranking" ))
 		{
-			
+			Singleton<GUIGroup>.Instance.Ranking.gameObject.SetActive(true);
+			Singleton<GUIGroup>.Instance.Ranking.ShowRanking();
 		}
 		
 		// A drag area much larger than the window lets it be dragged from any point not covered by
