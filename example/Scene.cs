@@ -723,14 +723,20 @@ public static partial class Scene
             Vector3 p = camera.WorldToScreenPoint(Centre(g));
             at.Add(new Vector2(p.x, p.y));
         }
+        Drag(at.ToArray());
+        return true;
+    }
+
+    // Presses at the first screen point, moves through the others and releases at the last, a frame each.
+    public static void Drag(params Vector2[] at)
+    {
         foreach (Vector2 p in at)
         {
             Host.Press(p);
             Host.Step();
         }
-        Host.Release(at[at.Count - 1]);
+        Host.Release(at[at.Length - 1]);
         Host.Step();
-        return true;
     }
 
     public static bool Tap(GameObject target)

@@ -248,11 +248,6 @@ public static partial class Scene
         Camera camera = CameraOf(from.layer);
         Vector3 a = camera.WorldToScreenPoint(Centre(from));
         Vector3 b = camera.WorldToScreenPoint(Centre(to));
-        Host.Press(new Vector2(a.x, a.y));
-        Host.Step();
-        Host.Press(new Vector2(b.x, b.y));
-        Host.Step();
-        Host.Release(new Vector2(b.x, b.y));
-        Host.Step();
+        Drag(new Vector2(a.x, a.y), new Vector2(b.x, b.y));
     }
 }

@@ -4,17 +4,6 @@ using Xunit;
 
 public class MemoTutorialTests : GameTest
 {
-    static void Drag(params Vector2[] points)
-    {
-        foreach (Vector2 p in points)
-        {
-            Host.Press(p);
-            Host.Step();
-        }
-        Host.Release(points[points.Length - 1]);
-        Host.Step();
-    }
-
     [Fact]
     public void PenDrawsInsideThePaperEraserTakesTheNewestClearTakesAllAndThePenStillDraws()
     {
@@ -23,25 +12,25 @@ public class MemoTutorialTests : GameTest
         Tap("Memo");
         Scene.Wait(1f);
         MemoPaper paper = Singleton<GUIGroup>.Instance.Memo.Memo;
-        Drag(new Vector2(200, 500), new Vector2(250, 520), new Vector2(-100, 2000));
-        Drag(new Vector2(300, 300), new Vector2(320, 340));
-        Drag(new Vector2(5, 5), new Vector2(300, 300));
+        Scene.Drag(new Vector2(200, 500), new Vector2(250, 520), new Vector2(-100, 2000));
+        Scene.Drag(new Vector2(300, 300), new Vector2(320, 340));
+        Scene.Drag(new Vector2(5, 5), new Vector2(300, 300));
         Assert.Equal(2, paper.Lines.Count);
         LineRenderer first = paper.Lines[0].GetComponent<LineRenderer>();
         Assert.Equal(3, first.positions.Count);
         Assert.Equal(380f, first.positions[2].y);
         Assert.Equal(-280f, first.positions[2].x);
         Tap("Pen");
-        Drag(new Vector2(300, 300));
+        Scene.Drag(new Vector2(300, 300));
         Assert.Single(paper.Lines);
         Assert.Same(first, paper.Lines[0].GetComponent<LineRenderer>());
         Tap("Eraser");
-        Drag(new Vector2(300, 300), new Vector2(310, 300));
+        Scene.Drag(new Vector2(300, 300), new Vector2(310, 300));
         Tap("Clear");
         Scene.Wait(0.1f);
         Assert.Empty(paper.Lines);
         Assert.Equal(0, paper.transform.childCount);
-        Drag(new Vector2(300, 300), new Vector2(310, 300));
+        Scene.Drag(new Vector2(300, 300), new Vector2(310, 300));
         Assert.Single(paper.Lines);
     }
 
