@@ -662,7 +662,7 @@ public static partial class Scene
         {
             foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>())
             {
-                if (box.enabled && Array.Exists(box.GetComponentsInChildren<Transform>(), t => TextOf(t) == path))
+                if (box.enabled && (Piece(box.transform) == path || Array.Exists(box.GetComponentsInChildren<Transform>(), t => TextOf(t) == path)))
                 {
                     found.Add(box.gameObject);
                 }
@@ -894,6 +894,21 @@ public static partial class Scene
         return mesh != null ? mesh.text : label != null ? label.text : "";
     }
 
+    // What a touchable piece (an enabled collider that is no button) shows: its renderer's texture,
+    // else its own or its first shown child's sprite; empty for anything else.
+    static string Piece(Transform t)
+    {
+        BoxCollider box = t.GetComponent<BoxCollider>();
+        if (box == null || !box.enabled || t.GetComponent<ButtonBase>() != null)
+        {
+            return "";
+        }
+        Renderer renderer = t.GetComponent<Renderer>();
+        Texture texture = renderer == null ? null : renderer.material.GetTexture("_MainTex");
+        tk2dBaseSprite[] sprites = t.GetComponentsInChildren<tk2dBaseSprite>();
+        return texture != null ? texture.name : sprites.Length > 0 ? sprites[0].spriteName : "";
+    }
+
     static void Walk(Transform t, StringBuilder line, List<string> lines)
     {
         if (!t.gameObject.activeInHierarchy)
@@ -903,6 +918,13 @@ public static partial class Scene
         string text = TextOf(t);
         tk2dBaseSprite sprite = t.GetComponent<tk2dBaseSprite>();
         string name = sprite == null ? "" : sprite.spriteName;
+        string piece = Piece(t);
+        if (piece.Length > 0)
+        {
+            Vector3 p = CameraOf(t.gameObject.layer).WorldToScreenPoint(Centre(t.gameObject));
+            line.Append(string.Format(CultureInfo.InvariantCulture, " [{0} <{1}> @{2:0},{3:0}]", t.name, piece, p.x, p.y));
+            return;
+        }
         if (t.GetComponent<ButtonBase>() != null)
         {
             line.Append(" [" + t.name + (name.Length > 0 && name != t.name ? " <" + name + ">" : "") + "]");

@@ -219,6 +219,7 @@ public static partial class Scene
         box.GetComponent<BoxCollider>().enabled = false;
         box.Open = Box(Sprite("Open", box.transform, "box_open", 0, 0, -1), 160, 160).gameObject;
         box.Open.SetActive(false);
+        box.OnCompleteHidden = new[] { box.Open };
         return safe;
     }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -9,14 +10,26 @@ public class SmallGameTests : GameTest
         return (T)GUIGroup.Instance.Game.it;
     }
 
+    // The game panel's line with each piece as its picture alone.
+    static string Board()
+    {
+        return Regex.Replace(Line("Game"), @"\[\w+\(Clone\) (<\w+>) @\d+,\d+\]", "$1");
+    }
+
+    // Taps the nth piece (from 0) whose picture matches, at the screen point show prints for it.
+    static void TapPiece(string picture, int n = 0)
+    {
+        Assert.True(Scene.Drag(new[] { Regex.Matches(Line("Game"), "<" + picture + @"> @(\d+,\d+)\]")[n].Groups[1].Value }));
+    }
+
     static void TapLight(int x)
     {
-        Assert.True(Scene.Tap(Game<LightGameController>().Lights[0, x].gameObject));
+        TapPiece(@"light_\w+", x);
     }
 
     static void TapTile(int number)
     {
-        Assert.True(Scene.Tap(Game<PuzzleController>().GetComponentsInChildren<PuzzleItem>().First(p => p.Number == number).gameObject));
+        TapPiece("piece" + number);
         Scene.Wait(0.6f);
     }
 
@@ -27,16 +40,16 @@ public class SmallGameTests : GameTest
         Scene.Chapter("Chapter01", room => Scene.LightBoard(room, "Board", 3, 1));
         Play();
         Tap("Board");
-        Assert.Contains("<light_off> <light_off> <light_off> <door_close>", Line("Game"));
+        Assert.Contains("[Light(Clone) <light_off> @200,480] [Light(Clone) <light_off> @320,480] [Light(Clone) <light_off> @440,480] <door_close>", Line("Game"));
         TapLight(0);
-        Assert.Contains("<light_on> <light_on> <light_off>", Line("Game"));
+        Assert.Contains("<light_on> <light_on> <light_off>", Board());
         TapLight(0);
         TapLight(1);
         Assert.Contains("se_switch3", AudioSource.Played);
         Assert.Equal(1, PlayerPrefs.GetInt("Chapter01BoardLightIsCompleted"));
         Assert.Equal(1, PlayerPrefs.GetInt("CgkIjZrMlNcTEAIQFQ"));
         Scene.Wait(1f);
-        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper]", Line("Game"));
+        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper]", Board());
         Assert.DoesNotContain("[Unlock]", Line("Game"));
         Tap("Paper");
         Assert.Contains("<paper_note>", Line("Detail"));
@@ -50,7 +63,7 @@ public class SmallGameTests : GameTest
         Tap("Board");
         Scene.Wait(0.5f);
         TapLight(2);
-        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper]", Line("Game"));
+        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper]", Board());
         Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
     }
 
@@ -65,7 +78,9 @@ public class SmallGameTests : GameTest
         TapTile(14);
         Assert.Contains("se_partslide", AudioSource.Played);
         Assert.Equal(15, Game<PuzzleController>().UserData[15]);
+        Assert.Contains("[Tile(Clone) <piece7> @425,455]", Line("Game"));
         TapTile(7);
+        Assert.Contains("[Tile(Clone) <piece7> @425,375]", Line("Game"));
         TapTile(8);
         Assert.Contains("Slide the pieces", Line("Game"));
         Tap("Game/Close");
@@ -100,7 +115,8 @@ public class SmallGameTests : GameTest
         Tap("Puzzle");
         Scene.Wait(0.1f);
         Assert.Contains("Slide the pieces", Line("Game"));
-        TapTile(2);
+        Tap("piece2");
+        Scene.Wait(0.6f);
         Assert.Contains("<door_close> \"One piece is missing.\"", Line("Game"));
         Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_ID_S2_NEED4"));
         Tap("Game/Close");
@@ -154,7 +170,7 @@ public class SmallGameTests : GameTest
         Assert.Contains("se_getmoney", AudioSource.Played);
         Assert.Contains("\"x0\"", Line("HUD"));
         Scene.Wait(2.5f);
-        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper] [Close]", Line("Game"));
+        Assert.Contains("<light_on> <light_on> <light_on> <door_open> [Paper] [Close]", Board());
         Restart();
         Play();
         Assert.Contains("\"x0\"", Line("HUD"));
@@ -182,6 +198,10 @@ public class SmallGameTests : GameTest
         Assert.Contains("[Number1] \"0\" [Number2] \"1\" [Number3] \"2\"", Line("Detail"));
         Assert.Contains("se_keyopen", AudioSource.Played);
         Assert.Contains("[Open]", Line("Chapter"));
+        Tap("Detail/Close");
+        Scene.Wait(1f);
+        Tap("Open");
+        Assert.DoesNotContain("[Open]", Line("Chapter"));
     }
 
     [Fact]

@@ -25,6 +25,8 @@ namespace UnityEngine
         public Color GetColor(string name) { return this.colors.TryGetValue(name, out Color c) ? c : new Color(1f, 1f, 1f, 1f); }
 
         public void SetTexture(string name, Texture texture) { this.textures[name] = texture; }
+
+        public Texture GetTexture(string name) { return this.textures.TryGetValue(name, out Texture t) ? t : null; }
     }
 
     public class Renderer : Component
