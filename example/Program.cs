@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Help = "commands: tap NAME (or PANEL/NAME; NAME#2 the second of that name), drag X,Y X,Y ... (screen points from bottom left, 640x960, or NAMEs), key KEY (Escape is back), wait SECONDS, click LABEL (LABEL#2 the second), type TEXT (into the open keyboard, else the OnGUI [field]; TEXT#2 the second), debug (the developer's debug windows), pause, resume, show, quit";
+    const string Help = "commands: tap NAME (or PANEL/NAME; NAME#2 the second of that name), drag [middle|right] X,Y X,Y ... (screen points from bottom left, 640x960, or NAMEs), tilt X,Y (the device's acceleration), wheel N (the mouse wheel), key KEY (Escape is back), wait SECONDS, click LABEL (LABEL#2 the second), type TEXT (into the open keyboard, else the OnGUI [field]; TEXT#2 the second), debug (the developer's debug windows), pause, resume, show, quit";
 
     // What the device's Java side recorded, printed as it comes.
     static readonly List<string>[] device = { jp.tortatra.util.Native.Calls, jp.tortatra.services.social.facebook.FacebookNative.Calls, jp.tortatra.services.social.google.GooglePlusNative.Calls };
@@ -52,6 +52,12 @@ public static class Program
                         break;
                     case "type":
                         answer = Scene.TypeText(arg) ? null : "no keyboard open and no OnGUI text field for " + arg;
+                        break;
+                    case "tilt":
+                        answer = Scene.Tilt(arg) ? null : "tilt takes X,Y: " + arg;
+                        break;
+                    case "wheel":
+                        Scene.Wheel(float.Parse(arg, CultureInfo.InvariantCulture));
                         break;
                     case "key":
                         Scene.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -76,6 +77,7 @@ public static partial class Scene
         escape.ChapterParent = Obj("ChapterParent", escape.transform).transform;
         escape.Chapters = (string[])Chapters.Clone();
         SmallGames(escape);
+        CameraView(escape);
         ItemController items = Add<ItemController>("ItemController", null);
         items.ItemAtlas = Add<tk2dSpriteCollectionData>("ItemAtlas", items.transform);
         MasterDates dates = Add<MasterDates>("MasterDates", null);
@@ -424,6 +426,7 @@ public static partial class Scene
                     Item<GotoNextEventItem>(room, "Door", 150, 0).CompletedSound = "se_door_open";
                 }
                 RoomGames(next, room);
+                EditorParts(next, room);
             });
         }
     }
@@ -700,18 +703,21 @@ public static partial class Scene
         return n;
     }
 
+    static readonly string[] MouseButtons = { "left", "right", "middle" };
+
     // Presses at the first point, moves through the others and releases at the last, a frame each;
-    // a point is X,Y on the screen or an object's name (its centre, as tap finds it).
+    // a point is X,Y on the screen or an object's name (its centre, as tap finds it). A first word
+    // left, right or middle names the mouse button (left when none).
     public static bool Drag(string[] points)
     {
+        int button = Array.IndexOf(MouseButtons, points[0]);
         List<Vector2> at = new List<Vector2>();
-        foreach (string point in points)
+        foreach (string point in points.Skip(button < 0 ? 0 : 1))
         {
-            string[] xy = point.Split(',');
-            float x, y;
-            if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+            Vector2 xy;
+            if (XY(point, out xy))
             {
-                at.Add(new Vector2(x, y));
+                at.Add(xy);
                 continue;
             }
             GameObject g = Pick(point);
@@ -723,8 +729,40 @@ public static partial class Scene
             Vector3 p = camera.WorldToScreenPoint(Centre(g));
             at.Add(new Vector2(p.x, p.y));
         }
+        Host.MouseButton(Math.Max(button, 0));
         Drag(at.ToArray());
+        Host.MouseButton(0);
         return true;
+    }
+
+    // X,Y as two numbers (a screen point, a tilt).
+    static bool XY(string point, out Vector2 at)
+    {
+        string[] xy = point.Split(',');
+        float x = 0, y = 0;
+        bool ok = xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+        at = new Vector2(x, y);
+        return ok;
+    }
+
+    // The device tilts by X,Y (its acceleration) from the next frame on.
+    public static bool Tilt(string point)
+    {
+        Vector2 xy;
+        if (!XY(point, out xy))
+        {
+            return false;
+        }
+        Host.SetAcceleration(new Vector3(xy.x, xy.y, 0));
+        Host.Step();
+        return true;
+    }
+
+    // The mouse wheel turns by amount for one frame.
+    public static void Wheel(float amount)
+    {
+        Host.Scroll(amount);
+        Host.Step();
     }
 
     // Presses at the first screen point, moves through the others and releases at the last, a frame each.
@@ -861,6 +899,7 @@ public static partial class Scene
                 lines.Add(small.name + ":" + string.Concat(Array.ConvertAll(small.GetComponentsInChildren<BoxCollider>(), box => " [" + box.name + "]")));
             }
         }
+        EditorParts(lines);
         if (gui != null && gui.IsFadeing)
         {
             lines.Add("(fading)");

@@ -40,12 +40,18 @@ public static partial class Scene
     // A hidden game under a view 2000 units apart per index, with a camera on its own layer.
     static T View<T>(string name, EscapeGameController escape, int index, out Camera camera) where T : Component
     {
+        camera = ViewCamera(name, escape, index);
+        return Hidden<T>(name, camera.transform.parent);
+    }
+
+    static Camera ViewCamera(string name, EscapeGameController escape, int index)
+    {
         GameObject view = Obj(name + "View", escape.transform, 2000 * (index + 1), 0);
         view.layer = GameLayer + index;
-        camera = Add<Camera>("Camera", view.transform, 0, 0, -100);
+        Camera camera = Add<Camera>("Camera", view.transform, 0, 0, -100);
         camera.orthographicSize = 480;
         camera.cullingMask = 1 << view.layer;
-        return Hidden<T>(name, view.transform);
+        return camera;
     }
 
     // Key (dragged), Target, and a bar moving to and fro whose Door stops it.
