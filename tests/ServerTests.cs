@@ -106,13 +106,14 @@ public class ServerTests : GameTest, IDisposable
         Tap("Pull");
         Scene.Wait(1f);
         Assert.Equal(-300, pull.PullBar.transform.localPosition.y, 1);
-        Host.Press(new Vector2(600, 180));
-        for (int x = 560; x >= 200; x -= 40)
+        // A drag of one page width goes one page.
+        Host.Press(new Vector2(620, 180));
+        for (int x = 580; x >= -20; x -= 40)
         {
             Host.Press(new Vector2(x, 180));
             Host.Step();
         }
-        Host.Release(new Vector2(200, 180));
+        Host.Release(new Vector2(-20, 180));
         Scene.Wait(2f);
         Assert.Equal(1, pages.CurrentPage);
         Assert.Equal(-640, pages.PageParent.position.x, 0);
@@ -183,19 +184,27 @@ public class ServerTests : GameTest, IDisposable
         string dir = this.server.DataDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         File.WriteAllText(Path.Combine(dir, "applink.json"), "*");
-        File.WriteAllText(Path.Combine(dir, "apppanel.json"), "#");
+        File.WriteAllText(Path.Combine(dir, "apppanel.json"), "*");
         File.WriteAllText(Path.Combine(dir, "pullbar.json"), "*");
         File.WriteAllText(Path.Combine(dir, "niconico.json"), "#");
         bool called = false;
         Launch();
         Communications.PrivateServer.Request("UserInterface", "Unknown", null, t => called = true);
-        Until(() => this.server.Requests.Count == 5 && Get<PullBarPanel>("PullBar").PageController.PullButton.activeSelf && Host.Log.Any(l => l.StartsWith("Exception: System.NullReferenceException") && l.Contains("AppLinkButton")));
+        Until(() => this.server.Requests.Count == 5 && Get<PullBarPanel>("PullBar").PageController.PullButton.activeSelf);
         Settle();
         Directory.Delete(dir, true);
-        Assert.Equal(0, Get<AppLinkButton>("AppLink").Anchor.transform.childCount);
-        Assert.Null(Get<AppPanel>("AppPanel").GetComponentsInChildren<LinkButton>(true).FirstOrDefault());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<LinkButton>());
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
         Assert.Equal(0, Get<PullBarPanel>("PullBar").PageController.PageParent.childCount);
         Assert.Null(Get<NicoNicoUI>("NicoTexture").backgroundTexture);
         Assert.False(called);
+    }
+
+    [Fact]
+    public void AnUnreachableServerStillShowsThePullButton()
+    {
+        this.server.Stop();
+        Launch();
+        Until(() => Get<PullBarPanel>("PullBar").PageController.PullButton.activeSelf);
     }
 }

@@ -231,6 +231,8 @@ public class SmallGameTests : GameTest
         Tap("Wrong");
         Assert.Equal(0, escape.MatchGame.AnswerCount);
         Tap("Answer1");
+        Tap("Answer1");
+        Assert.DoesNotContain("Clear", Host.Log);
         Tap("Answer2");
         Assert.Contains("Clear", Host.Log);
         Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));

@@ -41,6 +41,11 @@ public class SocialTests : GameTest
     {
         Launch();
         FacebookOperationResult result = null;
+        GameManager.Service.Facbook.GetMe((u, r) => result = r);
+        Scene.Wait(1f);
+        Assert.Equal("Not logged in.", result.Error.Message);
+        // The completed request's time-out no longer runs, so the next one waits its own five seconds.
+        result = null;
         FacebookNative.Offline = true;
         GameManager.Service.Facbook.GetMe((u, r) => result = r);
         Scene.Wait(4.9f);
@@ -48,6 +53,16 @@ public class SocialTests : GameTest
         Scene.Wait(0.2f);
         Assert.Equal("Time out.", result.Error.Message);
         Assert.False(result.IsSucceeded);
+        // My score and the friends' scores each time out on their own.
+        FacebookOperationResult mine = null, friends = null;
+        GameManager.Service.Facbook.GetMyScore((s, r) => mine = r);
+        Scene.Wait(2f);
+        GameManager.Service.Facbook.GetFriendScores((s, r) => friends = r);
+        Scene.Wait(3.1f);
+        Assert.Equal("Time out.", mine.Error.Message);
+        Assert.Null(friends);
+        Scene.Wait(2f);
+        Assert.Equal("Time out.", friends.Error.Message);
         FacebookNative.Offline = false;
 
         Scene.ShowDebuger();
@@ -81,13 +96,15 @@ public class SocialTests : GameTest
         Click("PostToWall");
         Click("AppPostToWall");
         Click("PostAppRequest");
+        GameManager.Service.Facbook.PostAppRequest(new[] { "100002" }, "Join me", new[] { 7 });
         Click("PostPhoto");
         Click("Logout");
         Click(" GetAccessToken");
         Assert.Contains("Token:", GUI.Shown);
         string[] posts = FacebookNative.Calls.Skip(3).Select(c => c.Split('|')[0]).ToArray();
-        Assert.Equal(new[] { "postToWall:http://www.facebook.com", "postToWall:messages", "postAppRequest:", "postPhoto:test", "logout:" }, posts);
-        Assert.StartsWith("postPhoto:test|iVBORw0KGgo", FacebookNative.Calls[6]);
+        Assert.Equal(new[] { "postToWall:http://www.facebook.com", "postToWall:messages", "postAppRequest:", "postAppRequest:100002", "postPhoto:test", "logout:" }, posts);
+        Assert.Equal("postAppRequest:100002||Join me|[7]|True", FacebookNative.Calls[6]);
+        Assert.StartsWith("postPhoto:test|iVBORw0KGgo", FacebookNative.Calls[7]);
     }
 
     [Fact]
@@ -219,5 +236,6 @@ public class SocialTests : GameTest
         Scene.Key(KeyCode.Escape);
         Assert.Equal("applicationQuit:", Device.Calls.Last());
         Assert.True(Host.Quitted);
+        Assert.Contains("Track.OnEnd", Host.Log);
     }
 }

@@ -87,6 +87,7 @@ public class StartTests : GameTest
         Restart();
         Play();
         Assert.StartsWith("Chapter Chapter02: [Door] ", Line("Chapter"));
+        Assert.Equal(7, GameManager.Service.GetSaveData("NeverSaved", 7));
     }
 
     [Fact]

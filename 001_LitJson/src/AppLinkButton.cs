@@ -20,6 +20,11 @@ public class AppLinkButton : Panel
 
         this.Service.RequestApps((AppLinkButtonService.AppInformation element) =>
         {
+            // The service's no-app reply calls back with null: no button is made.
+            if (element == null)
+            {
+                return;
+            }
             LinkButton linkButton = GameManager.Instantiate<LinkButton>(this.LinkButtonPrefab);
             // Hidden before the download starts, and the download only ever hides it, so it stays
             // hidden even if the icon fails to load.

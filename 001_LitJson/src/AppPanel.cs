@@ -28,6 +28,11 @@ public class AppPanel : Panel
 		Service.RequestApps(
 			(element)=>
 			{
+				// The service's no-app reply calls back with null: no button is made.
+				if(element == null)
+				{
+					return;
+				}
 				LinkButton controller = GameManager.Instantiate<LinkButton>(LinkButtonPrefab);
 				controller.Loading.SetActive(false);
 				controller.Style = null;

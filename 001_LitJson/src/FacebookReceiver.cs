@@ -15,11 +15,14 @@ public class FacebookReceiver : Singleton<FacebookReceiver>
 	private Action<FacebookUserData, FacebookOperationResult> userDataDelegate;
 	private Action<bool> boolDelegate;
 	private Action<List<FacebookAppRequestData>, FacebookOperationResult> apprequestDataDelegate;
+	// A new request stops the time-out of the last one of its kind, which may have completed.
+	private Coroutine userDataTimeOut, userDatasTimeOut, userScoreDataTimeOut, userScoreDatasTimeOut, apprequestDataTimeOut;
 	
 	public void RegestUserDataDelegate(Action<FacebookUserData, FacebookOperationResult> callback)
 	{
 		userDataDelegate = callback;
-		StartCoroutine(UserDataDelegateTimeOut(TimeOut));
+		if(userDataTimeOut != null) StopCoroutine(userDataTimeOut);
+		userDataTimeOut = StartCoroutine(UserDataDelegateTimeOut(TimeOut));
 	}
 	
 	private IEnumerator UserDataDelegateTimeOut(float timeOut)
@@ -31,7 +34,8 @@ public class FacebookReceiver : Singleton<FacebookReceiver>
 	public void RegestUserDatasDelegate(Action<List<FacebookUserData>, FacebookOperationResult> callback)
 	{
 		this.userDataDelegates = callback;
-		StartCoroutine(UserDataDelegatesTimeOut(TimeOut));
+		if(userDatasTimeOut != null) StopCoroutine(userDatasTimeOut);
+		userDatasTimeOut = StartCoroutine(UserDataDelegatesTimeOut(TimeOut));
 	}
 	
 	private IEnumerator UserDataDelegatesTimeOut(float timeOut)
@@ -43,19 +47,40 @@ public class FacebookReceiver : Singleton<FacebookReceiver>
 	public void RegestUserScoreDataDelegate(Action<FacebookUserScoreData, FacebookOperationResult> callback)
 	{
 		this.userScoreDataDelegate = callback;
-		StartCoroutine(UserScoreDataDelegateTimeOut(TimeOut));
+		if(userScoreDataTimeOut != null) StopCoroutine(userScoreDataTimeOut);
+		userScoreDataTimeOut = StartCoroutine(UserScoreDataDelegateTimeOut(TimeOut));
 	}
 	
 	public void RegestUserScoreDatasDelegate(Action<List<FacebookUserScoreData>, FacebookOperationResult> callback)
 	{
 		this.userScoreDataDelegates = callback;
-		StartCoroutine(UserScoreDataDelegateTimeOut(TimeOut));
+		if(userScoreDatasTimeOut != null) StopCoroutine(userScoreDatasTimeOut);
+		userScoreDatasTimeOut = StartCoroutine(UserScoreDatasDelegateTimeOut(TimeOut));
 	}
 	
+	// The single score and the scores lists time out on their own, so one fails only its own callback.
 	private IEnumerator UserScoreDataDelegateTimeOut(float timeOut)
 	{
 		yield return new WaitForSeconds(timeOut);
-		OnGetScoresError("Time out.");
+		var callback = userScoreDataDelegate;
+		userScoreDataDelegate = null;
+		
+		if(callback != null) 
+		{
+			callback.Invoke(null, new FacebookOperationResult(false, new Exception("Time out.")));
+		}
+	}
+	
+	private IEnumerator UserScoreDatasDelegateTimeOut(float timeOut)
+	{
+		yield return new WaitForSeconds(timeOut);
+		var callbacks = userScoreDataDelegates;
+		userScoreDataDelegates = null;
+		
+		if(callbacks != null) 
+		{
+			callbacks.Invoke(null, new FacebookOperationResult(false, new Exception("Time out.")));
+		}
 	}
 	
 	public void RegestBoolDelegate(Action<bool> callback)
@@ -66,7 +91,8 @@ public class FacebookReceiver : Singleton<FacebookReceiver>
 	public void RegestAppRequestDatasDelegate(Action<List<FacebookAppRequestData>, FacebookOperationResult> callback)
 	{
 		this.apprequestDataDelegate = callback;
-		StartCoroutine(ApprequestDataDelegateTimeOut(TimeOut));
+		if(apprequestDataTimeOut != null) StopCoroutine(apprequestDataTimeOut);
+		apprequestDataTimeOut = StartCoroutine(ApprequestDataDelegateTimeOut(TimeOut));
 	}
 	
 	private IEnumerator ApprequestDataDelegateTimeOut(float timeOut)

@@ -93,17 +93,17 @@ public abstract class FacbookService
 
 	public void PostAppRequest(string[] uids, string message, object data)
 	{
-		this.PostAppRequest(uids, null, message, message, true);
+		this.PostAppRequest(uids, null, message, data, true);
 	}
 
 	public void PostAppRequest(string[] uids, string message, object data, bool frictionless)
 	{
-		this.PostAppRequest(uids, null, message, message, frictionless);
+		this.PostAppRequest(uids, null, message, data, frictionless);
 	}
 
 	public void PostAppRequest(string[] uids, string title, string message, object data)
 	{
-		this.PostAppRequest(uids, title, message, message, true);
+		this.PostAppRequest(uids, title, message, data, true);
 	}
 
 	public abstract void PostAppRequest(object data);

@@ -1,8 +1,9 @@
 /*
  * Runs the tap-to-find game. GameStart spawns a MatchItem and zeroes AnswerCount. Each press that
- * raycasts onto one of its Answers objects adds one, and a message is logged once the count
- * reaches the number of answers.
+ * raycasts onto one of its Answers objects not found before adds one, and a message is logged once
+ * the count reaches the number of answers.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 public class MatchController : MonoBehaviour {
@@ -14,10 +15,13 @@ public class MatchController : MonoBehaviour {
 
     public int AnswerCount;
 
+    List<GameObject> found = new List<GameObject>();
+
     public void GameStart()
     {
         transform.Clear();
         AnswerCount = 0;
+        found.Clear();
         MatchItem = GameManager.Instantiate(MatchItemPrefab);
         MatchItem.transform.parent = transform;
     }
@@ -30,10 +34,10 @@ public class MatchController : MonoBehaviour {
             RaycastHit hitInfo;
             if (Physics.Raycast(ray, out hitInfo))
             {
-                // Nothing records which answers were found, so tapping the same answer twice
-                // counts twice.
-                if (MatchItem.Answers.Contains(hitInfo.collider.gameObject))
+                // An answer counts once, however often it is tapped.
+                if (MatchItem.Answers.Contains(hitInfo.collider.gameObject) && !found.Contains(hitInfo.collider.gameObject))
                 {
+                    found.Add(hitInfo.collider.gameObject);
                     AnswerCount++;
                     if (AnswerCount >= MatchItem.Answers.Count)
                     {

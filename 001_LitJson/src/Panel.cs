@@ -119,7 +119,7 @@ public class Panel : PanelBase {
                 param["delay"] = backAnim.MoveDelay;
                 param["easeType"] = backAnim.MoveEaseType;
                 param["ignoretimescale"] = backAnim.MoveIgnoreTimeScale;
-                iTween.MoveFrom(Background.gameObject, param);
+                iTween.MoveTo(Background.gameObject, param);
             }
             if (backAnim.EnableScale) {
                 var param = new Hashtable();
@@ -133,10 +133,11 @@ public class Panel : PanelBase {
             }
         }
         if (foreAnim != null) {
-            backdelays[0] = foreAnim.ColorTime + foreAnim.ColorDelay;
-            backdelays[1] = foreAnim.MoveTime + foreAnim.MoveDelay;
-            backdelays[2] = foreAnim.ScaleTime + foreAnim.ScaleDelay;
-            backdelays[3] = foreAnim.RotationTime + foreAnim.RotationDelay;
+            // A disabled channel runs no tween, so it can't be the one that completes.
+            backdelays[0] = foreAnim.EnableColor ? foreAnim.ColorTime + foreAnim.ColorDelay : -1;
+            backdelays[1] = foreAnim.EnableMove ? foreAnim.MoveTime + foreAnim.MoveDelay : -1;
+            backdelays[2] = foreAnim.EnableScale ? foreAnim.ScaleTime + foreAnim.ScaleDelay : -1;
+            backdelays[3] = foreAnim.EnableRotation ? foreAnim.RotationTime + foreAnim.RotationDelay : -1;
             var index = GetMaxMinIndex(backdelays);
             if (!foreAnim.EnableColor && !foreAnim.EnableMove && !foreAnim.EnableScale && !foreAnim.EnableRotation) {
                 OnForeComplete();
@@ -201,6 +202,8 @@ public class Panel : PanelBase {
                 }
                 iTween.RotateBy(Foreground.gameObject, param);
             }
+        } else {
+            OnForeComplete();
         }
     }
 
@@ -214,20 +217,26 @@ public class Panel : PanelBase {
             OnBackComplete();
             return;
         }
-        var backdelays = new float[8];
+        // A channel that runs no tween (disabled, or the background's rotation, which is never
+        // animated) stays at -1, so it can't be the one that completes.
+        var backdelays = new float[] {-1, -1, -1, -1, -1, -1, -1, -1};
         if (backAnim != null) {
-            backdelays[0] = backAnim.ColorDelay + backAnim.ColorTime;
-            backdelays[1] = backAnim.MoveDelay + backAnim.MoveTime;
-            backdelays[2] = backAnim.ScaleDelay + backAnim.ScaleTime;
-            backdelays[3] = backAnim.RotationDelay + backAnim.RotationTime;
+            backdelays[0] = backAnim.EnableColor ? backAnim.ColorDelay + backAnim.ColorTime : -1;
+            backdelays[1] = backAnim.EnableMove ? backAnim.MoveDelay + backAnim.MoveTime : -1;
+            backdelays[2] = backAnim.EnableScale ? backAnim.ScaleDelay + backAnim.ScaleTime : -1;
+            backdelays[3] = -1;
         }
         if (foreAnim != null) {
-            backdelays[4] = foreAnim.ColorDelay + foreAnim.ColorTime;
-            backdelays[5] = foreAnim.MoveDelay + foreAnim.MoveTime;
-            backdelays[6] = foreAnim.ScaleDelay + foreAnim.ScaleTime;
-            backdelays[7] = foreAnim.RotationDelay + foreAnim.RotationTime;
+            backdelays[4] = foreAnim.EnableColor ? foreAnim.ColorDelay + foreAnim.ColorTime : -1;
+            backdelays[5] = foreAnim.EnableMove ? foreAnim.MoveDelay + foreAnim.MoveTime : -1;
+            backdelays[6] = foreAnim.EnableScale ? foreAnim.ScaleDelay + foreAnim.ScaleTime : -1;
+            backdelays[7] = foreAnim.EnableRotation ? foreAnim.RotationDelay + foreAnim.RotationTime : -1;
         }
         var index = GetMaxMinIndex(backdelays);
+        if (backdelays[index[0]] < 0) {
+            OnBackComplete();
+            return;
+        }
         if (backAnim != null) {
             if (backAnim.EnableColor) {
                 var param = new Hashtable();

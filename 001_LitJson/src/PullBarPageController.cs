@@ -238,12 +238,12 @@ public class PullBarPageController : MonoBehaviour {
             Vector3 Position = (GUICamera.ScreenToWorldPoint(Input.mousePosition));
             float sx = Position.x - StartPosition.x;
             // The drag picks a page only after the button has been held longer than
-            // ActiveMoveTime. The offset from the start page's rest position is divided by half a
-            // page, truncated, and added to StartPage. Example with SpaceOfPage 10, StartPage 1
-            // and StartPagesPosition.x -10: sx -6 gives (-10-6+10)/-5 = 1.2, truncated to 1, plus
-            // 1 is page 2, while sx -4 gives 0.8, truncated to 0, so the page stays 1.
+            // ActiveMoveTime. The offset from the start page's rest position is divided by a
+            // page, rounded, and added to StartPage. Example with SpaceOfPage 10, StartPage 1
+            // and StartPagesPosition.x -10: sx -6 gives (-10-6+10)/-10 = 0.6, rounded to 1, plus
+            // 1 is page 2, while sx -4 gives 0.4, rounded to 0, so the page stays 1.
             if(MoveTime > ActiveMoveTime) {
-                CurrentPage = (int)((StartPagesPosition.x + sx + StartPage * SpaceOfPage) / (-SpaceOfPage / 2)) + StartPage;
+                CurrentPage = Mathf.RoundToInt((StartPagesPosition.x + sx + StartPage * SpaceOfPage) / -SpaceOfPage) + StartPage;
                 int page = Mathf.Clamp(CurrentPage, 0, PageCount - 1);
                 if(CurrentPage != page)
                     CurrentPage = page;

@@ -38,11 +38,11 @@ public class PullBarService {
         form.AddField("data", System.Uri.EscapeUriString(JsonMapper.ToJson(data).Encrypt()));
         var request = new WWW("https://services.example/index.php", form);
         yield return request;
-        // A response starting with "*" means no data and calls back with null. One starting with
-        // "#" ends the coroutine without calling back at all. Anything else is treated as
-        // encrypted JSON.
+        // A failed request, or a response starting with "*", means no data and calls back with
+        // null. One starting with "#" ends the coroutine without calling back at all. Anything
+        // else is treated as encrypted JSON.
         if(request.isDone && callback != null) {
-            if(request.text.StartsWith("*")) {
+            if(!string.IsNullOrEmpty(request.error) || request.text.StartsWith("*")) {
                 callback(null);
             } else if(request.text.StartsWith("#")) {
                 yield break;

@@ -144,7 +144,7 @@ public class ServiceManager : SaveLoadMonoBehaviour
 
     public T GetSaveData<T>(string key, T defaultValue)
     {
-        return this.GetData<T>(key);
+        return this.GetData<T>(key, defaultValue);
     }
 
     public void SetSaveData(string key, System.Object value)

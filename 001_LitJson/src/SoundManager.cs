@@ -159,7 +159,7 @@ public class SoundManager : MonoBehaviour
     public void PlayLoopSE(Sounds index)
     {
         // A time of -1 starts no stop timer, so the effect loops until StopLoopSE is called.
-        PlayLoopSE(index,-1);
+        PlayLoopSE(index,-1f);
     }
     public void PlayLoopSE(Sounds index,float time)
     {

@@ -38,13 +38,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject g in objects.ToArray())
-            {
-                if (g.tr.parent0 == null)
-                {
-                    DestroyNow(g);
-                }
-            }
+            DestroyAll();
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
@@ -189,12 +183,25 @@ namespace UnityEngine
             Broadcast("OnApplicationPause", false);
         }
 
+        // As in Unity, the objects are destroyed once the application has quit.
         public static void Quit()
         {
             if (!Quitted)
             {
                 Broadcast("OnApplicationQuit", NoArg);
                 Quitted = true;
+                DestroyAll();
+            }
+        }
+
+        static void DestroyAll()
+        {
+            foreach (GameObject g in objects.ToArray())
+            {
+                if (g.tr.parent0 == null)
+                {
+                    DestroyNow(g);
+                }
             }
         }
 

@@ -16,5 +16,6 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) { return v < min ? min : (v > max ? max : v); }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
+        public static int RoundToInt(float f) { return (int)Math.Round(f); }
     }
 }

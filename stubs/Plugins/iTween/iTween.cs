@@ -44,7 +44,6 @@ public class iTween : MonoBehaviour
     }
 
     public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", "to", args); }
-    public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, "move", "from", args); }
     public static void MoveAdd(GameObject target, Hashtable args) { Launch(target, "move", "add", args); }
     public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", "to", args); }
     public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, "rotate", "add", args); }
@@ -79,10 +78,6 @@ public class iTween : MonoBehaviour
         tween.local = args["islocal"] is bool && (bool)args["islocal"];
         tween.delay = Number(args, "delay", 0f);
         tween.loopType = args["looptype"] is LoopType ? (LoopType)args["looptype"] : LoopType.none;
-        if (method == "from")
-        {
-            tween.Begin();
-        }
     }
 
     static float Number(Hashtable args, string key, float fallback)
@@ -198,12 +193,6 @@ public class iTween : MonoBehaviour
             else
             {
                 distance = Vector3.Distance(start, end);
-            }
-            if (this.method == "from")
-            {
-                this.from = end;
-                this.to = start;
-                this.Current = end;
             }
         }
         this.time = this.args["time"] == null && this.args["speed"] != null ? distance / Number(this.args, "speed", 1f) : Number(this.args, "time", 1f);
