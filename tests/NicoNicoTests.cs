@@ -191,6 +191,7 @@ public class NicoNicoTests
         Assert.True(c.IsVideoRecordingSupported && c.IsAudioRecordingSupported);
         sdk.Camera.AudioSupported = false;
         Assert.False(c.IsAudioRecordingSupported);
+        Assert.False(c.CheckMicrophoneRecordingPermission());
     }
 
     [Fact]

@@ -43,10 +43,14 @@ public class NicoNicoAudioAndroid : MonoBehaviour
 		unityWrapper.Call( "onUpdateAudioData", new object[] { audioData[0], audioData[1] } );
 	}
 
+	private AndroidJavaObject wrapper;
 	private AndroidJavaObject unityWrapper {
 		get {
-			var ret = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
-			return ret.CallStatic <AndroidJavaObject> ("getSharedInstance");
+			if( wrapper == null ) {
+				var ret = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
+				wrapper = ret.CallStatic <AndroidJavaObject> ("getSharedInstance");
+			}
+			return wrapper;
 		}
 	}
 }

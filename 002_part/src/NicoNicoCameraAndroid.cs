@@ -207,6 +207,6 @@ class NicoNicoCameraAndroid : NicoNicoCamera
 
 	public override bool CheckMicrophoneRecordingPermission()
 	{
-		return IsVideoRecordingSupported;
+		return IsAudioRecordingSupported;
 	}	
 }
