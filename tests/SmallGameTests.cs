@@ -78,9 +78,9 @@ public class SmallGameTests : GameTest
         TapTile(14);
         Assert.Contains("se_partslide", AudioSource.Played);
         Assert.Equal(15, Game<PuzzleController>().UserData[15]);
-        Assert.Contains("[Tile(Clone) <piece7> @425,455]", Line("Game"));
+        Assert.Contains("[Tile(Clone) <piece7> @455,435]", Line("Game"));
         TapTile(7);
-        Assert.Contains("[Tile(Clone) <piece7> @425,375]", Line("Game"));
+        Assert.Contains("[Tile(Clone) <piece7> @455,345]", Line("Game"));
         TapTile(8);
         Assert.Contains("Slide the pieces", Line("Game"));
         Tap("Game/Close");

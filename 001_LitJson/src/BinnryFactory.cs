@@ -40,7 +40,7 @@ public class BinnryFactory
         try
         {
             bf.Serialize(ms, serializeObj);                             // バイナリ化したオブジェクトをメモリストリームに書き込む
-            bufferText = Convert.ToBase64String(ms.GetBuffer());        // バイナリ部のベース64文字列を作成
+            bufferText = Convert.ToBase64String(ms.ToArray());          // バイナリ部のベース64文字列を作成
         }
         catch (System.Runtime.Serialization.SerializationException ex)  // シリアザイズの不具合をキャッチ
         {

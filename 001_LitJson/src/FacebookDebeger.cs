@@ -32,9 +32,10 @@ public class FacebookDebeger : MonoBehaviour
 
 		GUI.Label(new Rect(left, 52, 60, 30), " Score");
 		score = GUI.TextField(new Rect(left + 50, 50, 230, 25), score);
-		if (GUI.Button(new Rect(left + 300, 48, c.x, c.y), " PostScore"))
+		uint value;
+		if (GUI.Button(new Rect(left + 300, 48, c.x, c.y), " PostScore") && uint.TryParse(score, out value))
 		{
-			Panel.SetScore(Convert.ToUInt32(score));
+			Panel.SetScore(value);
 		}
 
 		if (GUI.Button(new Rect(left, 100, c.x, c.y), "Login"))

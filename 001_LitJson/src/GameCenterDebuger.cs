@@ -55,9 +55,10 @@ public class GameCenterDebuger : MonoBehaviour
 
         text = GUI.TextField(new Rect(left, 350, 220, c.y), text);
 		progress = GUI.TextField(new Rect(left + 230, 350, 50, c.y), progress);
-        if (GUI.Button(new Rect(left + 290, 350, c.x + 20, c.y), "ReportAchievement"))
+        double value;
+        if (GUI.Button(new Rect(left + 290, 350, c.x + 20, c.y), "ReportAchievement") && double.TryParse(progress, out value))
 		{
-            GameManager.Service.GameCenter.ReportAchievement(text, Convert.ToDouble(progress), (obj) =>
+            GameManager.Service.GameCenter.ReportAchievement(text, value, (obj) =>
             {
                 Debug.Log("Achie:" + obj.ID + " S:" + obj.Status);
             });

@@ -23,10 +23,7 @@ public class GooglePlusServiceForAndroid : GooglePlusService
 		{
 			achieve_id
 		});
-		if (callback != null)
-		{
-			GooglePlusReceiver.RegistUnLockAchievementCalback(callback);
-		}
+		GooglePlusReceiver.RegistUnLockAchievementCalback(callback);
 	}
 
 	public override void SignOut()

@@ -325,7 +325,7 @@ public class HUDPanel : Panel
             var dt = DateTime.Now;
 
             var h = dt.Hour;
-            var hourDt = dt;
+            var hourDt = dt.Date.AddDays(1).AddHours(12);
             if (h < 12)
             {
                 hourDt = new DateTime(dt.Year, dt.Month, dt.Day, 12, 0, 0);

@@ -9,6 +9,7 @@ public class Image : MonoBehaviour
 {
 	public GameObject Loading;
 	public MeshRenderer Sprite;
+	Texture2D texture;
 	
 	public void SetTexture(string url, int version)
 	{
@@ -23,8 +24,12 @@ public class Image : MonoBehaviour
 		if (string.IsNullOrEmpty(request.error) && request.isDone)
 		{
 			Loading.SetActive(false);
-			Sprite.material.SetTexture("_MainTex", request.texture);
-			Sprite.transform.localScale = new Vector3(request.texture.width, request.texture.height, 1);
+			if (texture != null)
+				Destroy(texture);
+			texture = request.texture;
+			Sprite.material.SetTexture("_MainTex", texture);
+			Sprite.transform.localScale = new Vector3(texture.width, texture.height, 1);
 		}
+		request.Dispose();
 	}
 }

@@ -55,12 +55,13 @@ public class LinkButton : Button
         if (string.IsNullOrEmpty(w.error) && w.isDone)
         {
             this.Loading.SetActive(false);
-            this.Sprite.material.SetTexture("_MainTex", w.texture);
+            Texture2D texture = w.texture;
+            this.Sprite.material.SetTexture("_MainTex", texture);
 
             Transform trans = this.Sprite.transform;
             // A 128x64 icon gives a scale of (128, 64, 1) and the same collider size; the cast
             // needs a BoxCollider on this object.
-            Vector3 size = new Vector3(w.texture.width, w.texture.height, 1);
+            Vector3 size = new Vector3(texture.width, texture.height, 1);
             ((BoxCollider)this.GetComponent<Collider>()).size = size;
             trans.localScale = size;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -234,7 +235,8 @@ public class PanelBase : MonoBehaviour {
     /// </summary>
     private void OnDisable() {
         if (Owner != null) {
-            Owner.SubPanels.Pop();
+            Owner.SubPanels = new Stack<PanelBase>(Owner.SubPanels.Where(p => p != this).Reverse());
+            Owner = null;
         }
     }
 

@@ -139,9 +139,9 @@ public class PuzzleController : EscapeSmallGame
 
     public Vector3 GetPosition(int y, int x)
     {
-        // Rows go downward, and z is 0. With the numbers above, cell (y 0, x 2) sits at (2 * 100 -
-        // 165, 165) = (35, 165).
-        return new Vector3((x) * GridSize.x + startX, (y) * -GridSize.y + startY);
+        // Rows go downward, and z is 0. With the numbers above, cell (y 0, x 2) sits at (2 * 110 -
+        // 165, 165) = (55, 165).
+        return new Vector3((x) * (GridSize.x + Space) + startX, (y) * -(GridSize.y + Space) + startY);
     }
 
     protected virtual void Update()

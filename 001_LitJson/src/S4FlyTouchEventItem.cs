@@ -43,7 +43,7 @@ public class S4FlyTouchEventItem : TouchEventItem
                      "easetype", iTween.EaseType.linear,
                      "time", 1,
                      "oncomplete", "oncompleteplay",
-                     "oncompletetarget", gameObject,
+                     "oncompletetarget", this.gameObject,
                      "oncompleteparams", fly);
             iTween.MoveTo(fly.gameObject, ht);
 

@@ -32,6 +32,7 @@ public class S52MotherTimeEventItem : TimeEventItem
         Singleton<EffectController>.Instance.ShowHeartEffect(0.5f, 10);
 
         Face.ColorTo(Color.white, new Color(1, 1, 1, 0), 0.2f);
+        yield return new WaitForSeconds(0.2f);
         Face.gameObject.SetActive(false);
         Complete();
     }

@@ -118,7 +118,7 @@ public class S5CheckAllEventItem : EventItem
                                     "easetype", iTween.EaseType.linear
                                 ));
 
-            yield return new WaitForSeconds(UnityEngine.Random.Range(1, 2));
+            yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 2f));
         }
 
         Complete();

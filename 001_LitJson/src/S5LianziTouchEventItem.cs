@@ -42,7 +42,7 @@ public class S5LianziTouchEventItem : TouchEventItem
         {
             Chapter.Audio.gameObject.SetActive(false);
 
-            StartCoroutine(StartSoundCoroutine());
+            StartCoroutine("StartSoundCoroutine");
         }
     }
 
@@ -88,6 +88,7 @@ public class S5LianziTouchEventItem : TouchEventItem
         if (IsOn)
         {
             IsOn = false;
+            StopCoroutine("StartSoundCoroutine");
             foreach (GameObject go in Open)
             {
                 go.SetActive(IsOn);
@@ -116,7 +117,7 @@ public class S5LianziTouchEventItem : TouchEventItem
         {
             Chapter.Audio.gameObject.SetActive(false);
 
-            StartCoroutine(StartSoundCoroutine());
+            StartCoroutine("StartSoundCoroutine");
 
             Normal.SetActive(true);
             Gui.SetActive(false);

@@ -38,6 +38,11 @@ public class S7FlyTouchEventItem : TouchEventItem
         
         
         Outed = PlayerPrefs.GetInt("ISFLAYED") == 1;
+        if (Outed)
+        {
+            this.Hae.SetActive(false);
+            this.Audio.Stop();
+        }
     }
 
     private void Update()

@@ -170,14 +170,18 @@ public class SoundManager : MonoBehaviour
         LoopSEPlayer.pitch = 1;		
 		LoopSEPlayer.loop = true;		
 		LoopSEPlayer.clip = this.mSEList[index];
+		if(loopTimer != null)
+			StopCoroutine(loopTimer);
 		LoopSEPlayer.Play();
-		// Any time above -1 starts a coroutine that stops the loop player after that many seconds.
+		// Any time above -1 starts a coroutine that stops the loop player after that many seconds,
+		// unless a later loop cancels it first.
 		if(time>-1)
-			StartCoroutine( StopLoopSE(time));
+			loopTimer = StartCoroutine( StopLoopSE(time));
 		
 		
     }
 	
+	Coroutine loopTimer;
 	IEnumerator StopLoopSE(float time)
 	{
 		yield return new WaitForSeconds(time);

@@ -68,7 +68,7 @@ public class Typewriter : MonoBehaviour
         SpriteText.text = sb.ToString();
         yield return new WaitForSeconds(Delay);
         if (SpriteText.text != Text)
-            StartCoroutine(Print(0));
+            StartCoroutine("Print", 0f);
         else 
         {
             isRunning = false;

@@ -41,6 +41,8 @@ namespace UnityEngine
 
         public string text { get { return this.finished ? Encoding.UTF8.GetString(this.data) : ""; } }
 
+        public void Dispose() { }
+
         public Texture2D texture
         {
             get
