@@ -218,16 +218,10 @@ public class SocialTests : GameTest
         DateTime now = DateTime.Now;
         Host.Pause();
         string notice = Device.Calls.LastOrDefault(c => c.StartsWith("registNotification:"));
-        if (now.Hour >= 21)
-        {
-            Assert.Null(notice);
-        }
-        else
-        {
-            double wait = (now.Date.AddHours(now.Hour < 12 ? 12 : 21) - now).TotalSeconds;
-            Assert.InRange(int.Parse(notice.Split(':', '|')[1]), wait - 2, wait + 1);
-            Assert.EndsWith("|" + Localize.Format(Strings.LK_PUSH_TITLE) + "|" + Localize.Format(Strings.LK_PUSH_CONTENT), notice);
-        }
+        // The reminder is for the next noon or 21:00; after 21:00, the next day's noon.
+        double wait = (now.Date.AddHours(now.Hour < 12 ? 12 : now.Hour < 21 ? 21 : 36) - now).TotalSeconds;
+        Assert.InRange(int.Parse(notice.Split(':', '|')[1]), wait - 2, wait + 1);
+        Assert.EndsWith("|" + Localize.Format(Strings.LK_PUSH_TITLE) + "|" + Localize.Format(Strings.LK_PUSH_CONTENT), notice);
         Host.Resume();
         Tap("Setting");
         Tap("GoTitle");
