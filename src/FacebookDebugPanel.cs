@@ -46,13 +46,13 @@ public class FacebookDebugPanel : MonoBehaviour
 
 	public void MeRequest()
 	{
-        GameManager.Service.Facbook.GetMe((obj, s) =>
+        GameManager.Service.Facbook.GetMe((me, result) =>
         {
             var user = new FacebookUserScoreData();
-            user.first_name = obj.first_name;
-            user.last_name = obj.last_name;
-            user.is_app_user = obj.is_app_user;
-            user.uid = obj.uid;
+            user.first_name = me.first_name;
+            user.last_name = me.last_name;
+            user.is_app_user = me.is_app_user;
+            user.uid = me.uid;
             user.score = 0;
             ShowUserProfiles(user);
         });
@@ -60,16 +60,16 @@ public class FacebookDebugPanel : MonoBehaviour
 
 	public void ScoreRequest()
 	{
-        GameManager.Service.Facbook.GetMyScore((obj, s) =>
+        GameManager.Service.Facbook.GetMyScore((me, result) =>
         {
-            ShowUserProfiles(obj);
+            ShowUserProfiles(me);
         });
 	}
 
-	public void ShowProfile(GameObject go)
+	public void ShowProfile(GameObject row)
 	{
-		var tag = (FacebookUserScoreData)go.GetComponent<FacebookRankingItem>().Tag;
-		ShowUserProfiles(tag);
+		var user = (FacebookUserScoreData)row.GetComponent<FacebookRankingItem>().Tag;
+		ShowUserProfiles(user);
 	}
 
 	public void ShowUserProfiles(FacebookUserScoreData profile)
@@ -98,8 +98,8 @@ public class FacebookDebugPanel : MonoBehaviour
 
 	public void PostPhoto()
 	{
-		var s = new ScreenShot();
-        GameManager.Service.Facbook.PostPhoto("test", s.Capture());
+		var screenShot = new ScreenShot();
+        GameManager.Service.Facbook.PostPhoto("test", screenShot.Capture());
 	}
 
 	public void PostImageToWall()
@@ -113,9 +113,9 @@ public class FacebookDebugPanel : MonoBehaviour
 
 	public void SetScore(uint score)
 	{
-        GameManager.Service.Facbook.PostScore(score, (obj) =>
+        GameManager.Service.Facbook.PostScore(score, (succeeded) =>
         {
-            UnityEngine.Debug.Log("PostScore:" + obj);
+            UnityEngine.Debug.Log("PostScore:" + succeeded);
         });
 	}
 
@@ -124,26 +124,26 @@ public class FacebookDebugPanel : MonoBehaviour
         GameManager.Service.Facbook.GetFriendScores(this.GetFacebookFriendsProfile);
 	}
 
-	public void GetFacebookFriendsProfile(List<FacebookUserScoreData> users, FacebookOperationResult r)
+	public void GetFacebookFriendsProfile(List<FacebookUserScoreData> users, FacebookOperationResult result)
 	{
 		this.UsersGrid.transform.Clear(t => t.parent = null);
 
 		int n = 0;
-		foreach (var u in users.OrderByDescending(u => u.score))
+		foreach (var user in users.OrderByDescending(u => u.score))
 		{
 			++n;
 
 			var item = (FacebookRankingItem)GameObject.Instantiate(this.ItemPrefab);
 
-			item.Tag = u;
+			item.Tag = user;
 			item.GetComponent<UIButtonMessage>().target = this.gameObject;
 			item.transform.parent = this.UsersGrid.transform;
 			GameObject.Destroy(item.GetComponent<UIPanel>());
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = Vector2.zero;
 			item.No.text = n.ToString();
-			item.Score.text = u.score.ToString();
-			item.Refresh(u);
+			item.Score.text = user.score.ToString();
+			item.Refresh(user);
 		}
 
 		this.UsersGrid.Reposition();
@@ -154,7 +154,7 @@ public class FacebookDebugPanel : MonoBehaviour
         GameManager.Service.Facbook.GetAppRequests(this.OnGetAppRequestsCompleted);
 	}
 
-	public void OnGetAppRequestsCompleted(List<FacebookAppRequestData> datas, FacebookOperationResult r)
+	public void OnGetAppRequestsCompleted(List<FacebookAppRequestData> datas, FacebookOperationResult result)
 	{
 		List<GameObject> destroy = new List<GameObject>();
 		foreach (Transform item in this.MessageGrid.transform)
@@ -162,39 +162,39 @@ public class FacebookDebugPanel : MonoBehaviour
 			destroy.Add(item.gameObject);
 		}
 
-		foreach (var go in destroy)
+		foreach (var child in destroy)
 		{
-			go.transform.parent = null;
-			GameObject.Destroy(go);
+			child.transform.parent = null;
+			GameObject.Destroy(child);
 		}
 
 		this.MessageGrid.Reposition();
 
 		int n = 0;
-		foreach (var g in datas)
+		foreach (var request in datas)
 		{
 			++n;
 			var item = (FacebookAppRequestsItem)GameObject.Instantiate(this.AppRequestItemPrefab);
-			item.Tag = g;
+			item.Tag = request;
 			item.Button.target = this.gameObject;
 			item.transform.parent = this.MessageGrid.transform;
 			GameObject.Destroy(item.GetComponent<UIPanel>());
 			item.transform.localScale = Vector3.one;
 			item.transform.localPosition = Vector2.zero;
 			item.No.text = n.ToString();
-			item.Refresh(g);
+			item.Refresh(request);
 		}
 
 		this.MessageGrid.Reposition();
 	}
 
-	public void DeleteAppRequest(GameObject go)
+	public void DeleteAppRequest(GameObject button)
 	{
-		var item = go.transform.parent.GetComponent<FacebookAppRequestsItem>();
-		var ag = (FacebookAppRequestData)item.Tag;
-        GameManager.Service.Facbook.DeleteAppRequest(ag.request_id, (obj) =>
+		var item = button.transform.parent.GetComponent<FacebookAppRequestsItem>();
+		var request = (FacebookAppRequestData)item.Tag;
+        GameManager.Service.Facbook.DeleteAppRequest(request.request_id, (succeeded) =>
         {
-            if (obj)
+            if (succeeded)
             {
                 AppRequest();
             }

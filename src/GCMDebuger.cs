@@ -26,7 +26,7 @@ public class GCMDebuger : MonoBehaviour
 
     public void DrawWindow(int windowID)
     {
-        var c = new Vector3(120, 30);
+        var buttonSize = new Vector3(120, 30);
         var left = 10;
 
         if (GUI.Button(new Rect(2, 2, 30, 30), "X"))
@@ -34,12 +34,12 @@ public class GCMDebuger : MonoBehaviour
             d.CloseWindows(d.Children.IndexOf(this.gameObject));
         }
 
-        if (GUI.Button(new Rect(left, 50, c.x, c.y), " RequestRegistrationId"))
+        if (GUI.Button(new Rect(left, 50, buttonSize.x, buttonSize.y), " RequestRegistrationId"))
         {
             Native.RequestRegistrationId();
         }
 
-        if (GUI.Button(new Rect(left + 150, 50, c.x, c.y), "UnRegistrationId"))
+        if (GUI.Button(new Rect(left + 150, 50, buttonSize.x, buttonSize.y), "UnRegistrationId"))
         {
         }
 
@@ -55,13 +55,13 @@ public class GCMDebuger : MonoBehaviour
     {
         Debug.Log(progress);
     }
-    public void AllRequestCompleted<AssetBundle>(List<AssetBundle> result)
+    public void AllRequestCompleted<T>(List<T> result)
     {
         Debug.Log(result);
 
-        foreach(var v in result)
+        foreach(var bundle in result)
         {
-            Debug.Log(v);
+            Debug.Log(bundle);
         }
     }
 }

@@ -22,7 +22,7 @@ public class GameCenterDebuger : MonoBehaviour
 
 	public void DrawWindow(int windowID)
 	{
-		var c = new Vector3(120, 30);
+		var buttonSize = new Vector3(120, 30);
 		var left = 10;
 
 		if (GUI.Button(new Rect(2, 2, 30, 30), "X"))
@@ -30,7 +30,7 @@ public class GameCenterDebuger : MonoBehaviour
 			d.CloseWindows(d.Children.IndexOf(this.gameObject));
 		}
 
-        if (GUI.Button(new Rect(left, 50, c.x, c.y), "Initialize"))
+        if (GUI.Button(new Rect(left, 50, buttonSize.x, buttonSize.y), "Initialize"))
         {
             GameManager.Service.GameCenter.Initialize((b) =>
             {
@@ -38,29 +38,29 @@ public class GameCenterDebuger : MonoBehaviour
             });
         }
 
-        if (GUI.Button(new Rect(left + 150, 50, c.x, c.y), "Synchronize"))
+        if (GUI.Button(new Rect(left + 150, 50, buttonSize.x, buttonSize.y), "Synchronize"))
 		{
             GameManager.Service.GameCenter.Synchronize();
         }
 
-        if (GUI.Button(new Rect(left, 100, c.x, c.y), "Leaderboard"))
+        if (GUI.Button(new Rect(left, 100, buttonSize.x, buttonSize.y), "Leaderboard"))
         {
             GameManager.Service.GameCenter.ShowLeaderboard();
         }
 
-        if (GUI.Button(new Rect(left + 150, 100, c.x, c.y), "Achievements"))
+        if (GUI.Button(new Rect(left + 150, 100, buttonSize.x, buttonSize.y), "Achievements"))
         {
             GameManager.Service.GameCenter.ShowAchievements();
         }
 
-        text = GUI.TextField(new Rect(left, 350, 220, c.y), text);
-		progress = GUI.TextField(new Rect(left + 230, 350, 50, c.y), progress);
+        text = GUI.TextField(new Rect(left, 350, 220, buttonSize.y), text);
+		progress = GUI.TextField(new Rect(left + 230, 350, 50, buttonSize.y), progress);
         double value;
-        if (GUI.Button(new Rect(left + 290, 350, c.x + 20, c.y), "ReportAchievement") && double.TryParse(progress, out value))
+        if (GUI.Button(new Rect(left + 290, 350, buttonSize.x + 20, buttonSize.y), "ReportAchievement") && double.TryParse(progress, out value))
 		{
-            GameManager.Service.GameCenter.ReportAchievement(text, value, (obj) =>
+            GameManager.Service.GameCenter.ReportAchievement(text, value, (status) =>
             {
-                Debug.Log("Achie:" + obj.ID + " S:" + obj.Status);
+                Debug.Log("Achie:" + status.ID + " S:" + status.Status);
             });
         }
 
@@ -76,13 +76,13 @@ public class GameCenterDebuger : MonoBehaviour
 	{
 		Debug.Log(progress);
 	}
-	public void AllRequestCompleted<AssetBundle>(List<AssetBundle> result)
+	public void AllRequestCompleted<T>(List<T> result)
 	{
 		Debug.Log(result);
 
-		foreach (var v in result)
+		foreach (var bundle in result)
 		{
-			Debug.Log(v);
+			Debug.Log(bundle);
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class InterfaceDebuger : MonoBehaviour
 
     private Vector2 scrollPosition = Vector2.zero;
     private Vector2 functionScrollPosition = Vector2.zero;
-    private Vector2 scrollPosition2 = Vector2.zero;
+    private Vector2 formScrollPosition = Vector2.zero;
     private Vector2 scrollViewVector = Vector2.zero;
     private string result = string.Empty;
 
@@ -37,10 +37,10 @@ public class InterfaceDebuger : MonoBehaviour
         if (this.d == null)
         {
             rect = d.PanelRect;
-            Communications.PrivateServer.Request<Interfaces>("DebugInterface", "GetDebugInfo", (Interfaces obj) =>
+            Communications.PrivateServer.Request<Interfaces>("DebugInterface", "GetDebugInfo", (Interfaces interfaces) =>
             {
-                Debug.Log(obj.List.Count);
-                apis = obj;
+                Debug.Log(interfaces.List.Count);
+                apis = interfaces;
                 api = apis.List[0];
                 function = apis.List[0].Functions[0];
             });
@@ -125,7 +125,7 @@ public class InterfaceDebuger : MonoBehaviour
             {
                 float formHeight = function.Params.Count * (FormSpace + FormLabelRect.height);
                 GUI.Box(FormRect, string.Empty);
-                scrollPosition2 = GUI.BeginScrollView(FormRect, scrollPosition2, new Rect(0f, 0f, FormRect.width - 17f, formHeight));
+                formScrollPosition = GUI.BeginScrollView(FormRect, formScrollPosition, new Rect(0f, 0f, FormRect.width - 17f, formHeight));
                 for (int i = 0; i < function.Params.Count; i++)
                 {
                     Rect labelRect = new Rect(FormLabelRect.x, i * FormLabelRect.height + 5f + i * FormSpace, FormLabelRect.width, FormLabelRect.height);
@@ -159,9 +159,9 @@ public class InterfaceDebuger : MonoBehaviour
                 {
                     postDatas.Add(function.Params[i].Name, function.Params[i].Value);
                 }
-                Communications.PrivateServer.Request(api.Name, function.Name, postDatas, (string obj) =>
+                Communications.PrivateServer.Request(api.Name, function.Name, postDatas, (string response) =>
                 {
-                    result = obj;
+                    result = response;
                 });
             }
         }

@@ -54,10 +54,10 @@ public class ShopDebuger : MonoBehaviour
         Debug.Log(progress);
     }
 
-    public void AllRequestCompleted<AssetBundle>(List<AssetBundle> result)
+    public void AllRequestCompleted<T>(List<T> result)
     {
         Debug.Log(result);
-        foreach (AssetBundle bundle in result)
+        foreach (T bundle in result)
         {
             Debug.Log(bundle);
         }
