@@ -50,7 +50,7 @@ public class AppLinkButton : Panel
             // Every button shares this one anchor, so the last entry handled decides its point.
             // Codes 1 to 9 go row by row from upper left, so 6 gives MiddleRight; any other value
             // leaves the point unchanged.
-            switch ((int)element.anchor)
+            switch (element.anchor)
             {
                 case 1:
                     this.Anchor.AnchorPoint = tk2dBaseSprite.Anchor.UpperLeft;

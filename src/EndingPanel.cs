@@ -24,7 +24,7 @@ public class EndingPanel : MonoBehaviour
 			value += PlayerPrefs.GetInt(key,0);
 		}
 		
-		float seikaiRitsu = (float) value/(float)Keys.Length;
+		float seikaiRitsu = (float) value/Keys.Length;
 		
 		if(seikaiRitsu == 1.0f)
 		{
@@ -38,7 +38,7 @@ public class EndingPanel : MonoBehaviour
 			value += PlayerPrefs.GetInt(key,0);
 		}
 		
-		seikaiRitsu = (float) value/(float)Keys.Length;
+		seikaiRitsu = (float) value/Keys.Length;
 		
 		if(seikaiRitsu == 1.0f)
 		{
@@ -52,7 +52,7 @@ public class EndingPanel : MonoBehaviour
 			value += PlayerPrefs.GetInt(key,0);
 		}
 		
-		seikaiRitsu = (float) value/(float)Keys.Length;
+		seikaiRitsu = (float) value/Keys.Length;
 		
 		if(seikaiRitsu == 1.0f)
 		{
@@ -133,7 +133,7 @@ public class EndingPanel : MonoBehaviour
 		{
 			value += PlayerPrefs.GetInt(key,0);
 		}
-		return (((float) value/(float)Keys.Length)).ToString("0%");
+		return (((float) value/Keys.Length)).ToString("0%");
 	}
 
 	public void OpenJusou0()

@@ -119,7 +119,7 @@ public class HUDPanel : Panel
             this.MapController.gameObject.SetActive(true);
         }
 
-        var result = GameController.Instance.intervalHealer.GetTimeRemaining(1);
+        var result = GameController.Instance.intervalHealer.GetTimeRemaining(IntervalHealer.MOVIE_REWARD);
 
         if ("--:--" != result)
         {
@@ -128,9 +128,9 @@ public class HUDPanel : Panel
         }
         else if ( "--:--" == result)
         {
-            var one = IsTime();
-            UntiyAdsX2.SetActive(one);
-            UntiyAdsX1.SetActive(!one);
+            var bonusTime = IsTime();
+            UntiyAdsX2.SetActive(bonusTime);
+            UntiyAdsX1.SetActive(!bonusTime);
             if (!DialogShowd) {
                 DialogShowd = true;
             
@@ -139,7 +139,7 @@ public class HUDPanel : Panel
                 md.Yes.SetActive(true);
                 md.No.SetActive(true);
 
-                if (one)
+                if (bonusTime)
                 {
                     md.Message.text = Localize.Format(Strings.LK_MADS_POPUP_DESCRIPTION_02);
                 }
@@ -336,14 +336,14 @@ public class HUDPanel : Panel
                 hourDt = new DateTime(dt.Year, dt.Month, dt.Day, 21, 0, 0);
             }
 
-            var s = hourDt - dt;
+            var untilNotification = hourDt - dt;
 
-            var s2 = (int)s.TotalSeconds;
+            var seconds = (int)untilNotification.TotalSeconds;
 
-            if (s2 > 0)
+            if (seconds > 0)
             {
-                Debug.Log("RegistNotification:" + s2);
-                Native.RegistNotification(s2, Localize.Format(Strings.LK_PUSH_TITLE), Localize.Format(Strings.LK_PUSH_CONTENT));
+                Debug.Log("RegistNotification:" + seconds);
+                Native.RegistNotification(seconds, Localize.Format(Strings.LK_PUSH_TITLE), Localize.Format(Strings.LK_PUSH_CONTENT));
             }
 
 

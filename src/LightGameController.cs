@@ -67,15 +67,15 @@ public class LightGameController : EscapeSmallGame
 	{
 		ObjectExtends.Clear(this.LightParent);
 		this.Lights = new LightItem[this.GridY, this.GridX];
-		float num = this.GridSize.x * (float)this.GridX / -2f + this.GridSize.x / 2f;
-		float num2 = this.GridSize.y * (float)this.GridY / -2f + this.GridSize.y / 2f;
+		float startX = this.GridSize.x * this.GridX / -2f + this.GridSize.x / 2f;
+		float startY = this.GridSize.y * this.GridY / -2f + this.GridSize.y / 2f;
 		for (int i = 0; i < this.GridY; i++)
 		{
 			for (int j = 0; j < this.GridX; j++)
 			{
 				LightItem lightItem = GameManager.Instantiate<LightItem>(this.LightPrefab);
 				lightItem.transform.parent = this.LightParent;
-				lightItem.transform.localPosition = new Vector3((float)j * this.GridSize.x + num, (float)i * this.GridSize.y + num2);
+				lightItem.transform.localPosition = new Vector3(j * this.GridSize.x + startX, i * this.GridSize.y + startY);
 				((BoxCollider)lightItem.GetComponent<Collider>()).size = new Vector3(this.GridSize.x, this.GridSize.y, 1f);
 				lightItem.IsOn = false;
 				lightItem.X = j;
@@ -95,10 +95,10 @@ public class LightGameController : EscapeSmallGame
 				RaycastHit raycastHit;
 				if (Physics.Raycast(ray, out raycastHit))
 				{
-					LightItem component = raycastHit.collider.gameObject.GetComponent<LightItem>();
-					if (component != null)
+					LightItem lightItem = raycastHit.collider.gameObject.GetComponent<LightItem>();
+					if (lightItem != null)
 					{
-						this.TapLight(component);
+						this.TapLight(lightItem);
 					}
 				}
 			}
@@ -129,14 +129,13 @@ public class LightGameController : EscapeSmallGame
 
 	public bool CheckAllOn()
 	{
-		LightItem[,] array = this.Lights;
-		int length = array.GetLength(0);
-		int length2 = array.GetLength(1);
-		for (int i = 0; i < length; i++)
+		int rows = this.Lights.GetLength(0);
+		int columns = this.Lights.GetLength(1);
+		for (int i = 0; i < rows; i++)
 		{
-			for (int j = 0; j < length2; j++)
+			for (int j = 0; j < columns; j++)
 			{
-				LightItem lightItem = array[i, j];
+				LightItem lightItem = this.Lights[i, j];
 				if (!lightItem.IsOn)
 				{
 					return false;
@@ -162,7 +161,6 @@ public class LightGameController : EscapeSmallGame
 		this.Close.SetActive(false);
 		this.Open.SetActive(true);
 		GameManager.Sound.PlaySE(Sounds.se_door_open);
-		yield break;
 	}
 
 	private void GetItem()
@@ -197,14 +195,13 @@ public class LightGameController : EscapeSmallGame
 	private IEnumerator UnlockCoroutine()
 	{
 		yield return new WaitForSeconds(1f);
-		LightItem[,] array = this.Lights;
-		int length = array.GetLength(0);
-		int length2 = array.GetLength(1);
-		for (int i = 0; i < length; i++)
+		int rows = this.Lights.GetLength(0);
+		int columns = this.Lights.GetLength(1);
+		for (int i = 0; i < rows; i++)
 		{
-			for (int j = 0; j < length2; j++)
+			for (int j = 0; j < columns; j++)
 			{
-				LightItem lightItem = array[i, j];
+				LightItem lightItem = this.Lights[i, j];
 				lightItem.IsOn = true;
 			}
 		}
@@ -213,6 +210,5 @@ public class LightGameController : EscapeSmallGame
 		base.StartCoroutine(this.GameClearCoroutine());
 		yield return new WaitForSeconds(1f);
 		GameManager.Sound.PlaySE(Sounds.se_switch3);
-		yield break;
 	}
 }

@@ -63,7 +63,7 @@ public class S32MotherBodyTimeEventItem : TimeEventItem {
         Face.ColorTo(Color.white, new Color(1f, 1f, 1f, 0f), 0.2f);
         yield return new WaitForSeconds(0.3f);
         light.intensity = 10f;
-        GameObject b = (GameObject)GameManager.Instantiate(Bomb);
+        GameObject b = GameManager.Instantiate(Bomb);
         b.transform.parent = LightPoint;
         b.transform.localPosition = Vector3.zero;
         Destroy(b, 1f);

@@ -22,7 +22,7 @@ public class S3DollTouchEventItem : TouchEventItem
                 }
                 if(CurrentCount > 5) {
                     GameManager.Sound.PlaySE(Sounds.se_bomb);
-                    GameObject b = (GameObject)GameManager.Instantiate(Bomb);
+                    GameObject b = GameManager.Instantiate(Bomb);
                     b.transform.parent = Head;
                     b.transform.localPosition = Vector3.zero;
                     Destroy(b, 1f);

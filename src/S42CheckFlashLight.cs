@@ -27,7 +27,7 @@ public class S42CheckFlashLight : EventItem {
     public void StartEffect() {
         PlayerPrefs.SetInt(CompletedKey, 1);
         PlayerPrefs.Save();
-        FlyCome f = (FlyCome)GameManager.Instantiate(FlyPrefab);
+        FlyCome f = GameManager.Instantiate(FlyPrefab);
         f.transform.parent = transform;
         f.transform.localPosition = new Vector3(0f, 0f, -100f);
         GameManager.Sound.PlaySE(Sounds.se_voice_gyaaaa);
@@ -39,8 +39,8 @@ public class S42CheckFlashLight : EventItem {
 
     void oncompleteplay(FlyCome f) {
         Destroy(f.gameObject);
-        GameObject obj = GameManager.Instantiate(FlyHibi);
-        obj.transform.position = Vector3.back * 700f;
+        GameObject hibi = GameManager.Instantiate(FlyHibi);
+        hibi.transform.position = Vector3.back * 700f;
         GameManager.Sound.PlaySE(Sounds.se_hibi);
         GameManager.Sound.Vibrate();
         IsCompleting = false;

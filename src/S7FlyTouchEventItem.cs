@@ -49,7 +49,7 @@ public class S7FlyTouchEventItem : TouchEventItem
     {
         this.SoundTime += Time.deltaTime;
 
-        if (this.SoundTime > 30f)
+        if (this.SoundTime > this.SoundSpace)
         {
             this.SoundTime = 0;
 
