@@ -32,8 +32,8 @@ public class CameraController : MonoBehaviour
         if (Input.GetMouseButtonDown(2))
         {
             isMouseMiddle = true;
-            var x = (Input.mousePosition);
-            lastMousePosition = this.GetComponent<Camera>().ScreenToWorldPoint(x);
+            var mousePosition = Input.mousePosition;
+            lastMousePosition = this.GetComponent<Camera>().ScreenToWorldPoint(mousePosition);
         }
         if (Input.GetMouseButtonUp(2))
         {
@@ -51,11 +51,11 @@ public class CameraController : MonoBehaviour
         }
         if (isMouseMiddle)
         {
-            var x2 = (Input.mousePosition);
+            var mousePosition = Input.mousePosition;
             // Adding the anchor minus the pointer's current world point keeps the grabbed spot
             // under the cursor; the anchor is then re-read after the move.
-            this.transform.position += (lastMousePosition - this.GetComponent<Camera>().ScreenToWorldPoint(x2));
-            lastMousePosition = this.GetComponent<Camera>().ScreenToWorldPoint(x2);
+            this.transform.position += (lastMousePosition - this.GetComponent<Camera>().ScreenToWorldPoint(mousePosition));
+            lastMousePosition = this.GetComponent<Camera>().ScreenToWorldPoint(mousePosition);
         }
     }
 }

@@ -49,18 +49,18 @@ public class Chapter5Controller : ChapterController {
 		else
 			Items = Items1;
 
-		foreach (var o in Items) {
-			o.Chapter = this;
-			o.Initialize ();
+		foreach (var item in Items) {
+			item.Chapter = this;
+			item.Initialize ();
 		}
 
 		if (!GameManager.Sound.IsBGMEnabled) {
 
 			var audioSources = GetComponentsInChildren<AudioSource>();
 			
-			foreach (var item in audioSources) {
-				if (item.loop) {
-					item.Stop();
+			foreach (var source in audioSources) {
+				if (source.loop) {
+					source.Stop();
 				}
 			}
 		}

@@ -105,9 +105,9 @@ public class EscapeGameController : SaveLoadMonoBehaviour {
         Save(true);
     }
 
-    public void StartChapter(string c) {
+    public void StartChapter(string chapterName) {
 
-        Track.OnMissionBegin(c);
+        Track.OnMissionBegin(chapterName);
         if (CurrentChapter != null ) {
             Track.OnMissionCompleted(CurrentChapter.name.Replace("(Clone)", string.Empty) + "T:" + StagePlayTime);
         }
@@ -116,7 +116,7 @@ public class EscapeGameController : SaveLoadMonoBehaviour {
         ChapterParent.Clear();
         Resources.UnloadUnusedAssets();
 
-        ChapterController instance = GameManager.Load<ChapterController>(c);
+        ChapterController instance = GameManager.Load<ChapterController>(chapterName);
         instance.transform.parent = ChapterParent;
         instance.transform.localPosition = Vector3.zero;
         CurrentChapter = instance;

@@ -66,8 +66,8 @@ public class EventItem : SaveLoadMonoBehaviour
     }
 
     public virtual bool LoadData() {
-        bool key = this.GetData<int>(SaveKey, 0) == 1;
-        if (key) {
+        bool saved = this.GetData<int>(SaveKey, 0) == 1;
+        if (saved) {
             IsStart = this.GetData<int>(SaveKey + "IsStart", 0) == 1;
             if (IsStart) {
                 foreach (GameObject show in OnStartShow) {
@@ -84,7 +84,7 @@ public class EventItem : SaveLoadMonoBehaviour
                 }
             }
         }
-        return key;
+        return saved;
     }
 
     public virtual void Save() {

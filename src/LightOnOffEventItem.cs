@@ -16,7 +16,7 @@ public class LightOnOffEventItem : TouchEventItem {
         iTween.ValueTo(gameObject, iTween.Hash("from", From, "to", To, "time", time, "onupdate", "OnValueUpdate"));
     }
 
-    void OnValueUpdate(float l) {
-        light.intensity = l;
+    void OnValueUpdate(float intensity) {
+        light.intensity = intensity;
     }
 }

@@ -55,9 +55,9 @@ public class LockController : MonoBehaviour {
 
             if (Input.GetMouseButton(0) && Key != null)
             {
-                var v = GameCamera.ScreenToWorldPoint(Input.mousePosition) - KeyOffset;
-                v.z = 0f;
-                Key.transform.position = v;
+                var position = GameCamera.ScreenToWorldPoint(Input.mousePosition) - KeyOffset;
+                position.z = 0f;
+                Key.transform.position = position;
             }
 
             if (Input.GetMouseButtonUp(0))

@@ -14,8 +14,8 @@ public class LockKey : MonoBehaviour {
         {
             if (other.gameObject.name == "Door")
             {
-                var stop = other.gameObject.transform.parent.parent.GetComponent<LockObstacle>();
-                stop.Stop();
+                var obstacle = other.gameObject.transform.parent.parent.GetComponent<LockObstacle>();
+                obstacle.Stop();
             }
             else if (other.gameObject.name == "Target")
             {
@@ -23,8 +23,8 @@ public class LockKey : MonoBehaviour {
             }
             else if (other.gameObject.name == "Obstacle")
             {
-                var t = other.gameObject.transform.parent.GetComponent<LockObstacle>();
-                if (t != null && !t.IsStop)
+                var obstacle = other.gameObject.transform.parent.GetComponent<LockObstacle>();
+                if (obstacle != null && !obstacle.IsStop)
                 {
                     EscapeGameController.Instance.LockGame.GameStart();
                 }

@@ -114,8 +114,8 @@ public class PuzzleController : EscapeSmallGame
         {
             for (int x = 0; x < GridX; x++)
             {
-                var temp = UserData[index];
-                if (temp != Ana)
+                var tileNumber = UserData[index];
+                if (tileNumber != Ana)
                 {
                     var item = GameManager.Instantiate(PuzzleItemPrefab);
                     item.transform.parent = PuzzleItemParent;
@@ -125,8 +125,8 @@ public class PuzzleController : EscapeSmallGame
                     // Reading Renderer.material gives each tile its own material instance, so
                     // setting one tile's texture leaves the others unchanged. Textures needs an
                     // entry for every tile number.
-                    item.Sprite.material.SetTexture("_MainTex", Textures[temp]);
-                    item.Number = temp;
+                    item.Sprite.material.SetTexture("_MainTex", Textures[tileNumber]);
+                    item.Number = tileNumber;
                     item.X = x;
                     item.Y = y;
 
@@ -194,10 +194,10 @@ public class PuzzleController : EscapeSmallGame
                 // ReFormatMatrix re-slots them, so later iterations still index correctly.
                 PuzzleItems[y, item.X].Y++;
 
-                var boxcollider = PuzzleItems[y, item.X];
+                var tile = PuzzleItems[y, item.X];
 
-                iTween.MoveTo(boxcollider.gameObject, iTween.Hash(
-                    "position", GetPosition(boxcollider.Y, boxcollider.X),
+                iTween.MoveTo(tile.gameObject, iTween.Hash(
+                    "position", GetPosition(tile.Y, tile.X),
                     "islocal", true,
                     "time", 0.5));
             }
@@ -225,10 +225,10 @@ public class PuzzleController : EscapeSmallGame
                 {
                     PuzzleItems[y, item.X].Y--;
 
-                    var boxcollider = PuzzleItems[y, item.X];
+                    var tile = PuzzleItems[y, item.X];
 
-                    iTween.MoveTo(boxcollider.gameObject, iTween.Hash(
-                        "position", GetPosition(boxcollider.Y, boxcollider.X),
+                    iTween.MoveTo(tile.gameObject, iTween.Hash(
+                        "position", GetPosition(tile.Y, tile.X),
                         "islocal", true,
                         "time", 0.5));
                 }
@@ -238,28 +238,28 @@ public class PuzzleController : EscapeSmallGame
         }
 
         // The column has no gap, so the same pattern runs along the row using X.
-        bool check = false;
+        bool isRowAnimated = false;
         int lineSpaceCount = 0;
         for (int x = item.X; x < GridX; x++)
         {
             if (PuzzleItems[item.Y, x] == null)
             {
-                check = true;
+                isRowAnimated = true;
                 break;
             }
             lineSpaceCount++;
         }
 
-        if (check)
+        if (isRowAnimated)
         {
             for (int x = item.X + lineSpaceCount - 1; x >= item.X; x--)
             {
                 PuzzleItems[item.Y, x].X++;
 
-                var boxcollider = PuzzleItems[item.Y, x];
+                var tile = PuzzleItems[item.Y, x];
 
-                iTween.MoveTo(boxcollider.gameObject, iTween.Hash(
-                    "position", GetPosition(boxcollider.Y, boxcollider.X),
+                iTween.MoveTo(tile.gameObject, iTween.Hash(
+                    "position", GetPosition(tile.Y, tile.X),
                     "islocal", true,
                     "time", 0.5));
             }
@@ -273,22 +273,22 @@ public class PuzzleController : EscapeSmallGame
             {
                 if (PuzzleItems[item.Y, x] == null)
                 {
-                    check = true;
+                    isRowAnimated = true;
                     break;
                 }
                 lineSpaceCount++;
             }
 
-            if (check)
+            if (isRowAnimated)
             {
                 for (int x = item.X - (lineSpaceCount - 1); x <= item.X; x++)
                 {
                     PuzzleItems[item.Y, x].X--;
 
-                    var boxcollider = PuzzleItems[item.Y, x];
+                    var tile = PuzzleItems[item.Y, x];
 
-                    iTween.MoveTo(boxcollider.gameObject, iTween.Hash(
-                        "position", GetPosition(boxcollider.Y, boxcollider.X),
+                    iTween.MoveTo(tile.gameObject, iTween.Hash(
+                        "position", GetPosition(tile.Y, tile.X),
                         "islocal", true,
                         "time", 0.5));
                 }

@@ -74,7 +74,7 @@ public class S2LightTouchEventItem : LightOnOffTouchEventItem {
         Face.mesh.colors = cs;
     }
 
-    void OnValueUpdate(float l) {
-        GetComponent<Light>().intensity = l;
+    void OnValueUpdate(float intensity) {
+        GetComponent<Light>().intensity = intensity;
     }
 }

@@ -25,12 +25,12 @@ public class S4CheckAllEventItem : EventItem
     {
         if (!IsCompleting)
         {
-            bool flag = true;
+            bool all = true;
             foreach (EventItem item in EventItems)
             {
-                flag &= item.IsCompleted;
+                all &= item.IsCompleted;
             }
-            if (flag && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
+            if (all && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.Detail.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.ItemDetail.gameObject.activeInHierarchy)
             {

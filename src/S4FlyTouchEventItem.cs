@@ -58,8 +58,8 @@ public class S4FlyTouchEventItem : TouchEventItem
     {
         Destroy(f.gameObject);
 
-        GameObject go = GameManager.Instantiate(FlyHibi);
-        go.transform.position = Vector3.back * 700;
+        GameObject hibi = GameManager.Instantiate(FlyHibi);
+        hibi.transform.position = Vector3.back * 700;
 
         GameManager.Sound.PlaySE(Sounds.se_hibi);
         GameManager.Sound.Vibrate();

@@ -41,12 +41,12 @@ public class S5CheckAllEventItem : EventItem
     {
         if (!IsCompleted)
         {
-            bool flag = true;
+            bool all = true;
             foreach (EventItem item in EventItems)
             {
-                flag &= item.IsCompleted;
+                all &= item.IsCompleted;
             }
-            if (flag && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
+            if (all && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.Detail.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.ItemDetail.gameObject.activeInHierarchy)
             {
@@ -99,8 +99,8 @@ public class S5CheckAllEventItem : EventItem
 
         for (int i = 0; i < Bloods.Length; i++)
         {
-            GameObject go = Bloods[i];
-            go.SetActive(true);
+            GameObject blood = Bloods[i];
+            blood.SetActive(true);
 
             if (i < 3)
             {

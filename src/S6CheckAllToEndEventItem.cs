@@ -17,12 +17,12 @@ public class S6CheckAllToEndEventItem : EventItem
     {
         if (!IsCompleted && !IsCompleting)
         {
-            bool flag = true;
+            bool allCompleted = true;
             foreach (EventItem item in EventItems)
             {
-                flag &= item.IsCompleted;
+                allCompleted &= item.IsCompleted;
             }
-            if (flag && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
+            if (allCompleted && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.Detail.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.ItemDetail.gameObject.activeInHierarchy)
             {

@@ -366,19 +366,19 @@ public class S6FindGirlTimeEventItem : EventItem
             box.enabled = false;
         }
 
-        MessageDialog ins = MessageDialog.Show(Localize.Format(Strings.LK_POPUP_JUSOU0), DialogButtons.YesNo);
+        MessageDialog dialog = MessageDialog.Show(Localize.Format(Strings.LK_POPUP_JUSOU0), DialogButtons.YesNo);
 
-        ins.transform.position = Vector3.forward * 1000f + this.DialogCamera.transform.position;
+        dialog.transform.position = Vector3.forward * 1000f + this.DialogCamera.transform.position;
 
-        ins.gameObject.SetLayer(this.DialogCamera.gameObject.layer, true);
+        dialog.gameObject.SetLayer(this.DialogCamera.gameObject.layer, true);
 
-        ins.GUICamera = this.DialogCamera;
+        dialog.GUICamera = this.DialogCamera;
 
-        ins.LayerMask = this.DialogCamera.cullingMask;
+        dialog.LayerMask = this.DialogCamera.cullingMask;
 
         GameObject layerObj = new GameObject();
 
-        layerObj.transform.parent = ins.Background.transform;
+        layerObj.transform.parent = dialog.Background.transform;
 
         layerObj.transform.localPosition = Vector3.zero;
 
@@ -388,9 +388,9 @@ public class S6FindGirlTimeEventItem : EventItem
 
         layerCollider.size = new Vector3(1000f, 1000f, 1f);
 
-        ins.Callback = delegate (DialogButtons b)
+        dialog.Callback = delegate (DialogButtons button)
         {
-            if (b == DialogButtons.Yes)
+            if (button == DialogButtons.Yes)
             {
                 Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.sequel");
             }
