@@ -33,20 +33,20 @@ public class AppPanel : Panel
 				{
 					return;
 				}
-				LinkButton controller = GameManager.Instantiate<LinkButton>(LinkButtonPrefab);
-				controller.Loading.SetActive(false);
-				controller.Style = null;
-				controller.Url = element.link;
+				LinkButton linkButton = GameManager.Instantiate<LinkButton>(LinkButtonPrefab);
+				linkButton.Loading.SetActive(false);
+				linkButton.Style = null;
+				linkButton.Url = element.link;
 				// The background and close button stay hidden until this callback runs.
-				controller.SetTexture(element.texture, ()=>
+				linkButton.SetTexture(element.texture, ()=>
 				      {
 					Background.gameObject.SetActive(true);
 					CloseButton.gameObject.SetActive(true);
 					CloseButton.transform.localPosition = new Vector3( element.closex, element.closey, -20f);
 				});
 				
-				controller.transform.parent = Foreground.transform;
-				controller.transform.localPosition = Vector3.zero;
+				linkButton.transform.parent = Foreground.transform;
+				linkButton.transform.localPosition = Vector3.zero;
 			});
 	}
 }

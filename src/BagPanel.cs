@@ -119,15 +119,15 @@ public class BagPanel : UpdateMeshColorPanel
 		// The new image begins fading in halfway through the merge, so it overlaps the old pair.
 		yield return new WaitForSeconds(usetime / 2);
 
-		var ii = GameManager.Instantiate(ItemDetailPrefab);
-		var sp = ii.Image;
-		ii.Text.text = Localize.Format(newItem);
+		var detail = GameManager.Instantiate(ItemDetailPrefab);
+		var sp = detail.Image;
+		detail.Text.text = Localize.Format(newItem);
 		sp.color = new Color(1, 1, 1, 0);
-		ii.Text.color = new Color(1, 1, 1, 0);
-		ii.transform.parent = DetailParent;
-		ii.transform.localPosition = Vector3.zero;
+		detail.Text.color = new Color(1, 1, 1, 0);
+		detail.transform.parent = DetailParent;
+		detail.transform.localPosition = Vector3.zero;
 		sp.SetSprite(newItem);
-		ii.Text.ColorTo(new Color(1, 1, 1, 1), usetime / 2);
+		detail.Text.ColorTo(new Color(1, 1, 1, 1), usetime / 2);
 		sp.ColorTo(new Color(1, 1, 1, 1), usetime / 2);
 
 		yield return new WaitForSeconds(0.1f);
@@ -196,9 +196,9 @@ public class BagPanel : UpdateMeshColorPanel
 		// most two stay selected.
 		if (!item.Selected && Selected.Count > 1)
 		{
-			foreach (var i in Items)
+			foreach (var button in Items)
 			{
-				i.Selected = false;
+				button.Selected = false;
 			}
 
 			Selected.Clear();
@@ -226,12 +226,12 @@ public class BagPanel : UpdateMeshColorPanel
 
 		foreach (var item in Selected)
 		{
-			var ii = GameManager.Instantiate(ItemDetailPrefab);
-			var sp = ii.Image;
-			ii.Text.text = Localize.Format(item.Name);
-			ii.transform.parent = DetailParent;
+			var detail = GameManager.Instantiate(ItemDetailPrefab);
+			var sp = detail.Image;
+			detail.Text.text = Localize.Format(item.Name);
+			detail.transform.parent = DetailParent;
 			sp.SetSprite(item.Name);
-			DetailItems.Add(ii);
+			DetailItems.Add(detail);
 
 			for (int i = 0; i < DetailItems.Count; i++)
 			{

@@ -42,8 +42,8 @@ public class DetailPanel : UpdateMeshColorPanel
             {
                 this.isTouch = false;
 
-                var c = GameManager.Display.UICamera;
-                var effect = Singleton<EffectController>.Instance.ShowTouchEffect(c.ScreenToWorldPoint(Input.mousePosition));
+                var uiCamera = GameManager.Display.UICamera;
+                var effect = Singleton<EffectController>.Instance.ShowTouchEffect(uiCamera.ScreenToWorldPoint(Input.mousePosition));
                 effect.SetLayer(this.gameObject.layer);
             }
         }
@@ -95,9 +95,9 @@ public class DetailPanel : UpdateMeshColorPanel
     }
     
 
-    public void SetUnlockButton(bool ac)
+    public void SetUnlockButton(bool active)
     {
-        this.UnlockButton.SetActive(ac);
+        this.UnlockButton.SetActive(active);
     }
     protected override void OnPanelHided()
     {
@@ -141,9 +141,9 @@ public class DetailPanel : UpdateMeshColorPanel
         }
     }
 
-    void OnColorUpdate(Color a)
+    void OnColorUpdate(Color color)
     {
-        this.Message.color = a;
+        this.Message.color = color;
 
     }
 

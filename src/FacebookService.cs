@@ -129,13 +129,13 @@ public abstract class FacbookService
 
 	protected string FormatIDs(string[] uids)
 	{
-		string text = string.Empty;
+		string ids = string.Empty;
 		if (uids != null && uids.Length > 0)
 		{
-			text = string.Join(",", uids);
+			ids = string.Join(",", uids);
 		}
-		Debug.Log(text);
-		return text;
+		Debug.Log(ids);
+		return ids;
 	}
 }
 public class FacbookServiceForAndroid : FacbookService

@@ -49,7 +49,7 @@ public class GUIGroup : Singleton<GUIGroup>
         FadeIn(onFadeInComplete, onFadeOutComplete);
     }
 
-    private void FadeIn(Action callback, Action callback2)
+    private void FadeIn(Action onFadeInComplete, Action onFadeOutComplete)
     {
         FadeSprite.color = new Color(0, 0, 0, 0);
         FadeSprite.gameObject.SetActive(true);
@@ -59,7 +59,7 @@ public class GUIGroup : Singleton<GUIGroup>
             "to", Color.black,
             "onupdate", "FadeColorUpdate",
             "oncomplete", "OnFadeInCompleted",
-            "oncompleteparams", new object[] { callback, callback2 },
+            "oncompleteparams", new object[] { onFadeInComplete, onFadeOutComplete },
             "time", FadeTime / 2,
             "easetype", iTween.EaseType.linear,
             "ignoretimescale", true));
@@ -94,12 +94,12 @@ public class GUIGroup : Singleton<GUIGroup>
     {
         // The fade-out starts before the first callback runs. The callback therefore runs on a
         // fully black screen, with the one-second wait before lightening begins.
-        var action = (Action)callbacks[0];
-        var action2 = (Action)callbacks[1];
-        FadeOut(action2);
-        if (action != null)
+        var onFadeInComplete = (Action)callbacks[0];
+        var onFadeOutComplete = (Action)callbacks[1];
+        FadeOut(onFadeOutComplete);
+        if (onFadeInComplete != null)
         {
-            action();
+            onFadeInComplete();
         }
     }
 

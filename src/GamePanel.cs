@@ -63,9 +63,9 @@ public class GamePanel : UpdateMeshColorPanel
     #endregion
 
 
-    public void SetUnlockButton(bool ac)
+    public void SetUnlockButton(bool active)
     {
-        this.UnlockButton.SetActive(ac);
+        this.UnlockButton.SetActive(active);
     }
     protected override void OnPanelHideing()
     {
@@ -156,9 +156,9 @@ public class GamePanel : UpdateMeshColorPanel
         }
     }
 
-    void OnColorUpdate(Color a)
+    void OnColorUpdate(Color color)
     {
-        this.Message.color = a;
+        this.Message.color = color;
 
     }
 

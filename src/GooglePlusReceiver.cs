@@ -11,7 +11,7 @@ public class GooglePlusReceiver : MonoBehaviour
 
 	private static Action<bool> mUnLockAchievementCalback;
 
-	private static Action<bool> SubmitScore;
+	private static Action<bool> SubmitScoreCalback;
 
 	public static void RegistLoadAchievementsCallback(Action<List<Achievement>> callback)
 	{
@@ -30,7 +30,7 @@ public class GooglePlusReceiver : MonoBehaviour
 
 	public static void RegistSubmitScoreCalback(Action<bool> callback)
 	{
-		GooglePlusReceiver.SubmitScore = callback;
+		GooglePlusReceiver.SubmitScoreCalback = callback;
 	}
 
 	public void OnSignInFailed()
@@ -51,17 +51,17 @@ public class GooglePlusReceiver : MonoBehaviour
 
 	public void OnScoreSumittedCompleted()
 	{
-		if (GooglePlusReceiver.SubmitScore != null)
+		if (GooglePlusReceiver.SubmitScoreCalback != null)
 		{
-			GooglePlusReceiver.SubmitScore(true);
+			GooglePlusReceiver.SubmitScoreCalback(true);
 		}
 	}
 
 	public void OnScoreSumittedFailed(string param)
 	{
-		if (GooglePlusReceiver.SubmitScore != null)
+		if (GooglePlusReceiver.SubmitScoreCalback != null)
 		{
-			GooglePlusReceiver.SubmitScore(false);
+			GooglePlusReceiver.SubmitScoreCalback(false);
 		}
 	}
 

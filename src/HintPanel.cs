@@ -64,11 +64,11 @@ public class HintPanel : Panel
 
 
         HintParent.Clear();
-        var cc = 0;
-        for (int a = 0; a < MasterDates.Hints.Count; a++)
+        var row = 0;
+        for (int i = 0; i < MasterDates.Hints.Count; i++)
         {
-            var d = MasterDates.Hints[a];
-            if (d.Stage == EscapeGameController.Instance.CurrentChapterIndex || d.Stage == -1)
+            var hint = MasterDates.Hints[i];
+            if (hint.Stage == EscapeGameController.Instance.CurrentChapterIndex || hint.Stage == -1)
             {
 
 
@@ -78,11 +78,11 @@ public class HintPanel : Panel
 
                 item.transform.parent = HintParent;
 
-                item.Initialize(d);
+                item.Initialize(hint);
 
-                item.transform.localPosition = new Vector3(0, cc * -100, 0);
+                item.transform.localPosition = new Vector3(0, row * -100, 0);
 
-                cc++;
+                row++;
             }
         }
 

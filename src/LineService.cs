@@ -5,11 +5,11 @@ public class LineService
 {
     public static void PostToWall(string message)
     {
-        string text = "jp.naver.line.android";
-        if (Native.CheckInstallPackage(text))
+        string packageName = "jp.naver.line.android";
+        if (Native.CheckInstallPackage(packageName))
         {
-            string str = "line://msg/text/{0}";
-            string url = string.Format(str, Uri.EscapeDataString(message));
+            string format = "line://msg/text/{0}";
+            string url = string.Format(format, Uri.EscapeDataString(message));
             Native.OpenURL(url);
         }
     }

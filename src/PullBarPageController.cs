@@ -151,15 +151,15 @@ public class PullBarPageController : MonoBehaviour {
                 // With SpaceOfPage 10, the third page (i = 2) sits at local x 20.
                 page.transform.localPosition = new Vector3(i * SpaceOfPage, 0 ,0);
                 foreach(var element in pages[pagekey]) {
-                    GameObject obj = null;
+                    GameObject elementObject = null;
                     if(element.type == PullBarService.ElementTypes.AppButton) {
                         var button = GameManager.Instantiate<AppButton>(AppLinkButtonPrefab);
                         button.SetTexture(element.icon, element.label, 0);
                         button.Url = element.googleplay;
-                        obj = button.gameObject;
+                        elementObject = button.gameObject;
                     } else if(element.type == PullBarService.ElementTypes.LinkButton) {
                         var button = GameManager.Instantiate<LinkButton>(LinkButtonPrefab);
-                        obj = button.gameObject;
+                        elementObject = button.gameObject;
                         // If both texture and poster are given, poster is applied last and wins.
                         if(element.texture != null)
                             button.SetTexture(element.texture, 0);
@@ -172,13 +172,13 @@ public class PullBarPageController : MonoBehaviour {
                             button.Url = element.googleplay;
                     } else if(element.type == PullBarService.ElementTypes.Image) {
                         var img = GameManager.Instantiate<Image>(ImagePrefab);
-                        obj = img.gameObject;
+                        elementObject = img.gameObject;
                         img.SetTexture(element.texture, 0);
                     }
-                    obj.transform.parent = page.transform;
+                    elementObject.transform.parent = page.transform;
                     // Element coordinates are local to the page object, so each page's layout
                     // moves with it.
-                    obj.transform.localPosition = new Vector3(element.x, element.y, element.z);
+                    elementObject.transform.localPosition = new Vector3(element.x, element.y, element.z);
                 }
                 i++;
             }

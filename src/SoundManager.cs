@@ -120,9 +120,9 @@ public class SoundManager : MonoBehaviour
 		if(!string.IsNullOrEmpty(sound))
 		{
 			try{
-				Sounds m = (Sounds)Enum.Parse(typeof(Sounds),sound);
+				Sounds se = (Sounds)Enum.Parse(typeof(Sounds),sound);
 				
-				this.PlaySE(m);
+				this.PlaySE(se);
 			}catch{}		
 		}	
     }

@@ -89,7 +89,7 @@ public class StartupPanel : Panel {
 	}
 
 	private void RestGame() {
-		List<string> list = new List<string>();
+		List<string> unlockedKeys = new List<string>();
 		string[] Achievemnets = new string[]{
 			"ACHIEVEMENT_ID_01",
 			"ACHIEVEMENT_ID_02",
@@ -117,7 +117,7 @@ public class StartupPanel : Panel {
 		// stored as 1 survive.
 		foreach(string key in Achievemnets) {
 			if(PlayerPrefs.GetInt(key, 0) == 1) {
-				list.Add(key);
+				unlockedKeys.Add(key);
 			}
 		}
 
@@ -126,7 +126,7 @@ public class StartupPanel : Panel {
 		// player as new and replays the alert and opening.
 		PlayerPrefs.DeleteAll();
 
-		foreach(string key in list) {
+		foreach(string key in unlockedKeys) {
 			PlayerPrefs.SetInt(key, 1);
 		}
 		// IsGameAllUnlock is written back whatever its value, including 0.
@@ -225,8 +225,8 @@ public class StartupPanel : Panel {
 		}
 		
 		tk2dTextMesh[] texts = Alert.GetComponentsInChildren<tk2dTextMesh>(true);
-		foreach(var sprite in texts) {
-			sprite.color = color;
+		foreach(var textMesh in texts) {
+			textMesh.color = color;
 		}
 	}
 

@@ -66,12 +66,12 @@ public class TextPanel : Panel {
 		}
 	}
 	
-	private void OnColorUpdate(Color a) {
-		Title.color = a;
+	private void OnColorUpdate(Color color) {
+		Title.color = color;
 	}
 
-	private void OnBackColorUpdate(Color a) {
-		Back.color = a;
+	private void OnBackColorUpdate(Color color) {
+		Back.color = color;
 	}
 	
 	private void OnShowCompleted() {

@@ -6,8 +6,8 @@ public class TwitterService
 {
     public static void PostToWall(string message)
     {
-        string str = "https://twitter.com/intent/tweet?text={0}";
-        string url = string.Format(str, Uri.EscapeDataString(message));
+        string urlFormat = "https://twitter.com/intent/tweet?text={0}";
+        string url = string.Format(urlFormat, Uri.EscapeDataString(message));
         Application.OpenURL(url);
     }
 }
