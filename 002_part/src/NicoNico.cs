@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using NicoNicoMiniJSON;
-using Json = NicoNicoMiniJSON.Json;
 
 // Unity Plugin NicoNico SDK(Android).
 // 現在は Android のみサポート
@@ -771,8 +770,8 @@ public partial class NicoNico : MonoBehaviour {
 	}
 	#endregion
 	
-	// --------------- NicoNicoDelegateNicoNicoDelegateForView ---------------
-	#region --------------- NicoNicoDelegateNicoNicoDelegateForView ---------------
+	// --------------- NicoNicoDelegateForView ---------------
+	#region --------------- NicoNicoDelegateForView ---------------
 	private void NicoNicoWillShowView() {
 		if(WillOpenView != null) WillOpenView();
 	}

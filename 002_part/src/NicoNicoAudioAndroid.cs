@@ -30,7 +30,6 @@ public class NicoNicoAudioAndroid : MonoBehaviour
 	{
 		if( !active )return;
 		
-		AndroidJavaObject unityWrapper = this.unityWrapper;
 		int samples = unityWrapper.Call <int>( "getNumberOfRequiredAudioSamples", new object[] { Time.deltaTime } );
 		if( samples == 0 )return;
 
@@ -47,8 +46,8 @@ public class NicoNicoAudioAndroid : MonoBehaviour
 	private AndroidJavaObject unityWrapper {
 		get {
 			if( wrapper == null ) {
-				var ret = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
-				wrapper = ret.CallStatic <AndroidJavaObject> ("getSharedInstance");
+				var unityWrapperClass = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
+				wrapper = unityWrapperClass.CallStatic <AndroidJavaObject> ("getSharedInstance");
 			}
 			return wrapper;
 		}

@@ -16,7 +16,7 @@ public abstract class NicoNicoCamera
 	 * カメラのプレビューウィンドウの縦あるいは横の座標の値がマイナスのパーセント値であることをしめす
 	 * 例) 下から20%, 右から10%の場合は PositionX = -3.4028235E+38f, PositionY = 20f, 
 	 */
-	public const float PreviewPositionNegative = -3.4028235E+38f;
+	public const float PreviewPositionNegative = float.MinValue;
 	
 	/**
 	 * カメラが動いているときに YES

@@ -116,4 +116,4 @@ public class NicoNicoFeatures : ScriptableObject
 		return Json.Serialize( dict ); 
 	}
 }
-#pragma warning disable 0414
+#pragma warning restore 0414

@@ -128,8 +128,8 @@ public class NicoNicoImplementationAndroid : NicoNico.Implementation
 	
 	public static bool CanBeEnabled()
 	{
-		var ret = new AndroidJavaClass("jp.nicovideo.android.sdk.NicoNico");
-		return ret.CallStatic<bool>( "isEnabled" );
+		var nicoNicoClass = new AndroidJavaClass("jp.nicovideo.android.sdk.NicoNico");
+		return nicoNicoClass.CallStatic<bool>( "isEnabled" );
 	}
 	
 	public override string Version {
@@ -193,8 +193,7 @@ public class NicoNicoImplementationAndroid : NicoNico.Implementation
 			if (json != null && json.Length > 0) {
 				Dictionary<string,object> dict = Json.Deserialize( json ) as Dictionary<string,object>;
 				if (dict != null) {			
-					var user = new NicoNico.User( dict );
-					return user;
+					return new NicoNico.User( dict );
 				}
 			}
 			return null;
@@ -274,8 +273,8 @@ public class NicoNicoImplementationAndroid : NicoNico.Implementation
 	
 	private AndroidJavaObject unityWrapper {
 		get {
-			var ret = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
-			return ret.CallStatic <AndroidJavaObject> ("getSharedInstance");
+			var unityWrapperClass = new AndroidJavaClass("jp.nicovideo.android.sdk.bindings.unity.UnityWrapper");
+			return unityWrapperClass.CallStatic <AndroidJavaObject> ("getSharedInstance");
 		}
 	}
 	
