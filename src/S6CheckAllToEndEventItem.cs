@@ -17,12 +17,12 @@ public class S6CheckAllToEndEventItem : EventItem
     {
         if (!IsCompleted && !IsCompleting)
         {
-            bool allCompleted = true;
+            bool all = true;
             foreach (EventItem item in EventItems)
             {
-                allCompleted &= item.IsCompleted;
+                all &= item.IsCompleted;
             }
-            if (allCompleted && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
+            if (all && !Singleton<GUIGroup>.Instance.Bag.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.Detail.gameObject.activeInHierarchy
                 && !Singleton<GUIGroup>.Instance.ItemDetail.gameObject.activeInHierarchy)
             {
